@@ -1,0 +1,102 @@
+using GameWork;
+using UnityEngine;
+using System;
+using LitJson;
+using MsgGameClient;
+using ProtoBuf;
+using HotManager.EventSys;
+namespace HotFix_Project
+{
+    public class Funcs
+    {
+        public static string GetStringValue(uint value)
+        {
+            string str = "";
+            // Values below 1000 print as they are; larger ones are scaled and rounded to one
+            // decimal, e.g. 1234 gives "1.2K" and 2500000 gives "2.5M".
+            if (value < 1000)
+                str = value.ToString();
+            else if (value < 1000000)
+                str = (Convert.ToSingle(value) / 1000).ToString("0.0") + "K";
+            else
+                str = (Convert.ToSingle(value) / 1000000).ToString("0.0") + "M";
+            return str;
+        }
+
+
+        /// <summary>
+        /// 把数值（只能是数字字符串）加上分隔符返回
+        /// </summary>
+        /// <param name="value"></param>
+        /// <returns></returns>
+        public static string GetStrSpliteValue(int value)
+        {
+            // A negative value keeps its minus sign as a character, so -123456 becomes
+            // "-,123,456".
+            string old = value.ToString();
+            string str = string.Empty;
+            for (int i = 0; i < old.Length; i++)
+            {
+                // A comma goes before a digit when the count of digits left, including it, is a
+                // multiple of three, e.g. 1234567 becomes "1,234,567".
+                if ((old.Length - i) % 3 == 0 && i != 0)
+                {
+                    str += ",";
+                }
+                str += old[i];
+
+            }
+            return str;
+        }
+
+        public static string ToStrTime(int second)
+        {
+            string str = "";
+            // The span is built from seconds only; hours wrap at 24 and the rest moves into Days,
+            // e.g. 90061 gives "1d 01:01:01".
+            System.TimeSpan ts = new System.TimeSpan(0, 0, System.Convert.ToInt32(second));
+            if (ts.Days > 0)
+                str = ts.Days.ToString() + "d ";
+             str += ts.Hours.ToString("00") + ":" + ts.Minutes.ToString("00") + ":" + ts.Seconds.ToString("00");
+            return str;
+        }
+
+        /// <summary>
+        /// Expects "x,y" with at least two integer parts; any other text throws from Split indexing
+        /// or int.Parse.
+        /// </summary>
+        public static int GetNodeID(string s)
+        {
+            string[] arr = s.Split(',');
+            return HotFix_Project.Node.GetID(int.Parse(arr[0]), int.Parse(arr[1]));
+        }
+
+
+
+        /// <summary>
+        /// Maps a resource type to its localized name through fixed localization IDs; an unknown
+        /// type gives an empty string.
+        /// </summary>
+        public static string GetResName(int resType)
+        {
+            if (resType == (int)eSpecialResType.ResType0_Food)
+                return Singleton<LocalizationMgr>.Instance.GetStr(73);
+            else if (resType == (int)eSpecialResType.ResType1_Building)
+                return Singleton<LocalizationMgr>.Instance.GetStr(5);
+            else if (resType == (int)eSpecialResType.ResType2_Petrol)
+                return Singleton<LocalizationMgr>.Instance.GetStr(69);
+            else if (resType == (int)eSpecialResType.ResType3_Scrap)
+                return Singleton<LocalizationMgr>.Instance.GetStr(4);
+            else if (resType == (int)eSpecialResType.ResType4_Ammo)
+                return Singleton<LocalizationMgr>.Instance.GetStr(8);
+            else if (resType == (int)eSpecialResType.ResType5_Steel)
+                return Singleton<LocalizationMgr>.Instance.GetStr(70);
+            else if (resType == (int)eSpecialResType.ResType6_Medical)
+                return Singleton<LocalizationMgr>.Instance.GetStr(71);
+            else if (resType == (int)eSpecialResType.ResType7_Uranium)
+                return Singleton<LocalizationMgr>.Instance.GetStr(72);
+            else
+                return "";
+        }
+    }
+}

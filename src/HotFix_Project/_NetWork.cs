@@ -1,0 +1,153 @@
+using GameWork;
+using UnityEngine;
+
+namespace HotFix_Project
+{
+    /// <summary>
+    /// Connection state, heartbeats every 3.3 s, reconnects and error tips for the game socket.
+    /// </summary>
+    class _NetWork : Base
+    {
+        public static void Init()
+        {
+            // Runs in a throttled group, so deltaTime is time since that group last ran.
+            GameEnter.AddUpdateLow(Update);
+        }
+
+        private static bool isConnect = false;
+        private static float waitPingTime = 0;
+        private static float waitReconnetTime = 0;
+        public static bool isOpenReconnet = false;
+        public static bool isReconnet = false;//正在重连
+
+        private static void Update(float deltaTime)
+        {
+            if (Singleton<Login>.Instance.currentState == ConnectState.Game)
+            {
+                if (isConnect)
+                {
+                    waitPingTime += deltaTime;
+                    if (waitPingTime > 3.3f)
+                    {
+                        SendHert();
+                        waitPingTime = 0;
+                    }
+                }
+                // The counter resets on each heartbeat send, so with a 3.3 s send period this 10 s
+                // check does not trigger while connected.
+                if (isConnect && waitPingTime > 10)
+                {
+                    OnDisConnet();
+                }
+
+                if (!isConnect && isOpenReconnet)
+                {
+                    // Reconnect sets the wait back to 4 via SendConnect, so retries follow roughly
+                    // every 4 seconds.
+                    if (waitReconnetTime < 0)
+                    {
+                        Reconnect();
+                    }
+                    waitReconnetTime -= deltaTime;
+                }
+            }
+        }
+
+        public static void Unload()
+        {
+            // Removes from the per-frame list only; this handler was added to a throttled list, so
+            // it stays registered.
+            GameEnter.RemoveUpdate(Update);
+        }
+
+        public static void OnSocket(NetArgs args)
+        {
+            if(args.errocode != 0)
+                Debug.LogError("recive error msg->>" + args);
+            else
+                Debug.LogWarning("recive msg->>" + args);
+
+            // Protocol 54 errors are logged but show no red tip.
+            if (args.errocode != 0 && args.proto != 54)
+                OnErrorCode(args.errocode);
+
+            // 10001 marks connected, 10002 and 10003 disconnected; disconnect events are not
+            // broadcast to listeners.
+            if (args.proto == 10001)
+            {
+                OnConnect();
+                _Event.Brocast(args.proto, args);
+            }
+            else if (args.proto == 10002 || args.proto == 10003)
+            {
+                OnDisConnet();
+            }
+            else
+            {
+                _Event.Brocast(args.proto, args);
+            }
+        }
+        private static void OnConnect()
+        {
+            isConnect = true;
+        }
+        private static void OnHert()
+        {
+        }
+
+        private static void SendHert()
+        {
+            // Heartbeat is protocol 1 with no body.
+            Base.NetworkMgr.SendMessage((ushort)1, null);
+        }
+
+        private static void OnDisConnet()
+        {
+            isConnect = false;
+            if (isOpenReconnet) Reconnect();
+            UnityEngine.Debug.LogError("Network.OnDisconnect------->>>>");
+        }
+
+        public static void Send(int proto, byte[] data)
+        {
+            Debug.Log("send msg:->>" + proto);
+            Base.NetworkMgr.SendMessage((ushort)proto, data);
+        }
+
+        public static void SendConnect()
+        {
+            waitReconnetTime = 4;
+            Base.NetworkMgr.SendConnect();
+        }
+
+        private static void Reconnect()
+        {
+            UnityEngine.Debug.Log("Reconnect");
+            BaseViewModel<TipsPanel>.Instance.ShowWaitTip("正在重连...", Color.white);
+            waitReconnetTime = 0;
+            isReconnet = true;
+            SendConnect();
+        }
+        /// <summary>
+        /// Turns off auto-reconnect before closing so the close does not start a retry.
+        /// </summary>
+        public static void DisConnect()
+        {
+            isConnect = false;
+            isOpenReconnet = false;
+            Base.NetworkMgr.Close();
+        }
+        public static void OnErrorCode(int errorCode) 
+        {
+            MsgErrorCodeCfg cfg = Base.CfgMgr.GetData<MsgErrorCodeCfg>((int)errorCode);
+            if (cfg != null) {
+                string msg = Base.LocalizeMgr.type == eLanguageType.English ? cfg.Eng : cfg.Ch;
+                BaseViewModel<TipsPanel>.Instance.ShowRedTip(msg, 1);
+            }
+            else
+            {
+                BaseViewModel<TipsPanel>.Instance.ShowRedTip("Unknow Error! Code:" + errorCode, 1);
+            }
+        }
+    }
+}
