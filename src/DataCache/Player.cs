@@ -1,6 +1,5 @@
 using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
-using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
 #region Messages
 namespace DataCache {
@@ -25,9 +24,9 @@ namespace DataCache {
         /// Null means "absent". WriteTo and CalculateSize both skip field 1 when this is null, so
         /// an unset Data1 costs no bytes.
         /// </summary>
-        private DataCache.sData1 data1_;
+        private SqlRole.Data1 data1_;
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public DataCache.sData1 Data1 {
+        public SqlRole.Data1 Data1 {
             get { return data1_; }
             set {
                 data1_ = value;
@@ -42,9 +41,9 @@ namespace DataCache {
         /// Repeated fields are readonly and never null. An empty list writes nothing, and callers
         /// change contents through the getter instead of replacing the list.
         /// </summary>
-        private readonly pbc::RepeatedField<DataCache.sResource> resources_ = new pbc::RepeatedField<DataCache.sResource>();
+        private readonly pbc::RepeatedField<SqlRole.sResource> resources_ = new pbc::RepeatedField<SqlRole.sResource>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sResource> Resources {
+        public pbc::RepeatedField<SqlRole.sResource> Resources {
             get { return resources_; }
         }
 
@@ -52,9 +51,9 @@ namespace DataCache {
         /// 道具信息
         /// </summary>
         public const int ItemsFieldNumber = 3;
-        private readonly pbc::RepeatedField<DataCache.sItem> items_ = new pbc::RepeatedField<DataCache.sItem>();
+        private readonly pbc::RepeatedField<SqlRole.sItem> items_ = new pbc::RepeatedField<SqlRole.sItem>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sItem> Items {
+        public pbc::RepeatedField<SqlRole.sItem> Items {
             get { return items_; }
         }
 
@@ -62,9 +61,9 @@ namespace DataCache {
         /// 建筑信息
         /// </summary>
         public const int BuildingsFieldNumber = 4;
-        private readonly pbc::RepeatedField<DataCache.sBuilding> buildings_ = new pbc::RepeatedField<DataCache.sBuilding>();
+        private readonly pbc::RepeatedField<SqlRole.sBuilding> buildings_ = new pbc::RepeatedField<SqlRole.sBuilding>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sBuilding> Buildings {
+        public pbc::RepeatedField<SqlRole.sBuilding> Buildings {
             get { return buildings_; }
         }
 
@@ -72,9 +71,9 @@ namespace DataCache {
         /// 铺路信息
         /// </summary>
         public const int RoadsFieldNumber = 5;
-        private readonly pbc::RepeatedField<DataCache.sRoad> roads_ = new pbc::RepeatedField<DataCache.sRoad>();
+        private readonly pbc::RepeatedField<SqlRole.sRoad> roads_ = new pbc::RepeatedField<SqlRole.sRoad>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sRoad> Roads {
+        public pbc::RepeatedField<SqlRole.sRoad> Roads {
             get { return roads_; }
         }
 
@@ -99,9 +98,9 @@ namespace DataCache {
         /// 工人信息
         /// </summary>
         public const int WorkersFieldNumber = 7;
-        private readonly pbc::RepeatedField<DataCache.sWorker> workers_ = new pbc::RepeatedField<DataCache.sWorker>();
+        private readonly pbc::RepeatedField<SqlRole.sWorker> workers_ = new pbc::RepeatedField<SqlRole.sWorker>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sWorker> Workers {
+        public pbc::RepeatedField<SqlRole.sWorker> Workers {
             get { return workers_; }
         }
 
@@ -122,9 +121,9 @@ namespace DataCache {
         /// 建材
         /// </summary>
         public const int MaterialsFieldNumber = 9;
-        private readonly pbc::RepeatedField<DataCache.sBuildMaterial> materials_ = new pbc::RepeatedField<DataCache.sBuildMaterial>();
+        private readonly pbc::RepeatedField<SqlRole.sBuildMaterial> materials_ = new pbc::RepeatedField<SqlRole.sBuildMaterial>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sBuildMaterial> Materials {
+        public pbc::RepeatedField<SqlRole.sBuildMaterial> Materials {
             get { return materials_; }
         }
 
@@ -132,9 +131,9 @@ namespace DataCache {
         /// 英雄
         /// </summary>
         public const int HerosFieldNumber = 10;
-        private readonly pbc::RepeatedField<DataCache.sHero> heros_ = new pbc::RepeatedField<DataCache.sHero>();
+        private readonly pbc::RepeatedField<SqlRole.sHero> heros_ = new pbc::RepeatedField<SqlRole.sHero>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sHero> Heros {
+        public pbc::RepeatedField<SqlRole.sHero> Heros {
             get { return heros_; }
         }
 
@@ -142,9 +141,9 @@ namespace DataCache {
         /// 士兵
         /// </summary>
         public const int SoldiersFieldNumber = 11;
-        private readonly pbc::RepeatedField<DataCache.sSoldier> soldiers_ = new pbc::RepeatedField<DataCache.sSoldier>();
+        private readonly pbc::RepeatedField<SqlRole.sSoldier> soldiers_ = new pbc::RepeatedField<SqlRole.sSoldier>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sSoldier> Soldiers {
+        public pbc::RepeatedField<SqlRole.sSoldier> Soldiers {
             get { return soldiers_; }
         }
 
@@ -152,9 +151,9 @@ namespace DataCache {
         /// 马车
         /// </summary>
         public const int TrucksFieldNumber = 12;
-        private readonly pbc::RepeatedField<DataCache.sTruck> trucks_ = new pbc::RepeatedField<DataCache.sTruck>();
+        private readonly pbc::RepeatedField<SqlRole.sTruck> trucks_ = new pbc::RepeatedField<SqlRole.sTruck>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sTruck> Trucks {
+        public pbc::RepeatedField<SqlRole.sTruck> Trucks {
             get { return trucks_; }
         }
 
@@ -166,9 +165,9 @@ namespace DataCache {
         /// Wounded, dead and curing soldiers share the sSoldier type but use separate field numbers
         /// (13, 14, 15), so the list an entry belongs to depends only on its tag.
         /// </summary>
-        private readonly pbc::RepeatedField<DataCache.sSoldier> woundedSoldiers_ = new pbc::RepeatedField<DataCache.sSoldier>();
+        private readonly pbc::RepeatedField<SqlRole.sSoldier> woundedSoldiers_ = new pbc::RepeatedField<SqlRole.sSoldier>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sSoldier> WoundedSoldiers {
+        public pbc::RepeatedField<SqlRole.sSoldier> WoundedSoldiers {
             get { return woundedSoldiers_; }
         }
 
@@ -176,9 +175,9 @@ namespace DataCache {
         /// 死兵
         /// </summary>
         public const int DeathSoldiersFieldNumber = 14;
-        private readonly pbc::RepeatedField<DataCache.sSoldier> deathSoldiers_ = new pbc::RepeatedField<DataCache.sSoldier>();
+        private readonly pbc::RepeatedField<SqlRole.sSoldier> deathSoldiers_ = new pbc::RepeatedField<SqlRole.sSoldier>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sSoldier> DeathSoldiers {
+        public pbc::RepeatedField<SqlRole.sSoldier> DeathSoldiers {
             get { return deathSoldiers_; }
         }
 
@@ -186,9 +185,9 @@ namespace DataCache {
         /// 治疗中的伤兵
         /// </summary>
         public const int CureSoldiersFieldNumber = 15;
-        private readonly pbc::RepeatedField<DataCache.sSoldier> cureSoldiers_ = new pbc::RepeatedField<DataCache.sSoldier>();
+        private readonly pbc::RepeatedField<SqlRole.sSoldier> cureSoldiers_ = new pbc::RepeatedField<SqlRole.sSoldier>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sSoldier> CureSoldiers {
+        public pbc::RepeatedField<SqlRole.sSoldier> CureSoldiers {
             get { return cureSoldiers_; }
         }
 
@@ -226,9 +225,9 @@ namespace DataCache {
         /// 士兵训练
         /// </summary>
         public const int SoldierTrainFieldNumber = 18;
-        private readonly pbc::RepeatedField<DataCache.sSoldierTrain> soldierTrain_ = new pbc::RepeatedField<DataCache.sSoldierTrain>();
+        private readonly pbc::RepeatedField<SqlRole.sSoldierTrain> soldierTrain_ = new pbc::RepeatedField<SqlRole.sSoldierTrain>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sSoldierTrain> SoldierTrain {
+        public pbc::RepeatedField<SqlRole.sSoldierTrain> SoldierTrain {
             get { return soldierTrain_; }
         }
 
@@ -236,9 +235,9 @@ namespace DataCache {
         /// 资源加速
         /// </summary>
         public const int ExpeditesFieldNumber = 19;
-        private readonly pbc::RepeatedField<DataCache.sResourceExpedite> expedites_ = new pbc::RepeatedField<DataCache.sResourceExpedite>();
+        private readonly pbc::RepeatedField<SqlRole.sResourceExpedite> expedites_ = new pbc::RepeatedField<SqlRole.sResourceExpedite>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sResourceExpedite> Expedites {
+        public pbc::RepeatedField<SqlRole.sResourceExpedite> Expedites {
             get { return expedites_; }
         }
 
@@ -246,9 +245,9 @@ namespace DataCache {
         /// 任务
         /// </summary>
         public const int TasksFieldNumber = 20;
-        private readonly pbc::RepeatedField<DataCache.sTask> tasks_ = new pbc::RepeatedField<DataCache.sTask>();
+        private readonly pbc::RepeatedField<SqlRole.sTask> tasks_ = new pbc::RepeatedField<SqlRole.sTask>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sTask> Tasks {
+        public pbc::RepeatedField<SqlRole.sTask> Tasks {
             get { return tasks_; }
         }
 
@@ -416,7 +415,7 @@ namespace DataCache {
                         // Data1 is created only on first sight. A second field-1 entry merges into
                         // the same object rather than replacing it.
                         if (data1_ == null) {
-                            data1_ = new DataCache.sData1();
+                            data1_ = new SqlRole.Data1();
                         }
                         input.ReadMessage(data1_);
                         break;
@@ -519,40 +518,40 @@ namespace DataCache {
         /// to another case or skips.
         /// </summary>
         private static readonly pb::MessageParser<sPlayerData> _parser = new pb::MessageParser<sPlayerData>(() => new sPlayerData());
-        private static readonly pb::FieldCodec<DataCache.sResource> _repeated_resources_codec
-            = pb::FieldCodec.ForMessage(18, DataCache.sResource.Parser);
-        private static readonly pb::FieldCodec<DataCache.sItem> _repeated_items_codec
-            = pb::FieldCodec.ForMessage(26, DataCache.sItem.Parser);
-        private static readonly pb::FieldCodec<DataCache.sBuilding> _repeated_buildings_codec
-            = pb::FieldCodec.ForMessage(34, DataCache.sBuilding.Parser);
-        private static readonly pb::FieldCodec<DataCache.sRoad> _repeated_roads_codec
-            = pb::FieldCodec.ForMessage(42, DataCache.sRoad.Parser);
-        private static readonly pb::FieldCodec<DataCache.sWorker> _repeated_workers_codec
-            = pb::FieldCodec.ForMessage(58, DataCache.sWorker.Parser);
-        private static readonly pb::FieldCodec<DataCache.sBuildMaterial> _repeated_materials_codec
-            = pb::FieldCodec.ForMessage(74, DataCache.sBuildMaterial.Parser);
-        private static readonly pb::FieldCodec<DataCache.sHero> _repeated_heros_codec
-            = pb::FieldCodec.ForMessage(82, DataCache.sHero.Parser);
-        private static readonly pb::FieldCodec<DataCache.sSoldier> _repeated_soldiers_codec
-            = pb::FieldCodec.ForMessage(90, DataCache.sSoldier.Parser);
-        private static readonly pb::FieldCodec<DataCache.sTruck> _repeated_trucks_codec
-            = pb::FieldCodec.ForMessage(98, DataCache.sTruck.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sResource> _repeated_resources_codec
+            = pb::FieldCodec.ForMessage(18, SqlRole.sResource.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sItem> _repeated_items_codec
+            = pb::FieldCodec.ForMessage(26, SqlRole.sItem.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sBuilding> _repeated_buildings_codec
+            = pb::FieldCodec.ForMessage(34, SqlRole.sBuilding.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sRoad> _repeated_roads_codec
+            = pb::FieldCodec.ForMessage(42, SqlRole.sRoad.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sWorker> _repeated_workers_codec
+            = pb::FieldCodec.ForMessage(58, SqlRole.sWorker.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sBuildMaterial> _repeated_materials_codec
+            = pb::FieldCodec.ForMessage(74, SqlRole.sBuildMaterial.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sHero> _repeated_heros_codec
+            = pb::FieldCodec.ForMessage(82, SqlRole.sHero.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sSoldier> _repeated_soldiers_codec
+            = pb::FieldCodec.ForMessage(90, SqlRole.sSoldier.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sTruck> _repeated_trucks_codec
+            = pb::FieldCodec.ForMessage(98, SqlRole.sTruck.Parser);
         /// <summary>
         /// Wounded, dead and curing soldiers all use sSoldier.Parser. Only the tags 106, 114 and
         /// 122 keep them apart.
         /// </summary>
-        private static readonly pb::FieldCodec<DataCache.sSoldier> _repeated_woundedSoldiers_codec
-            = pb::FieldCodec.ForMessage(106, DataCache.sSoldier.Parser);
-        private static readonly pb::FieldCodec<DataCache.sSoldier> _repeated_deathSoldiers_codec
-            = pb::FieldCodec.ForMessage(114, DataCache.sSoldier.Parser);
-        private static readonly pb::FieldCodec<DataCache.sSoldier> _repeated_cureSoldiers_codec
-            = pb::FieldCodec.ForMessage(122, DataCache.sSoldier.Parser);
-        private static readonly pb::FieldCodec<DataCache.sSoldierTrain> _repeated_soldierTrain_codec
-            = pb::FieldCodec.ForMessage(146, DataCache.sSoldierTrain.Parser);
-        private static readonly pb::FieldCodec<DataCache.sResourceExpedite> _repeated_expedites_codec
-            = pb::FieldCodec.ForMessage(154, DataCache.sResourceExpedite.Parser);
-        private static readonly pb::FieldCodec<DataCache.sTask> _repeated_tasks_codec
-            = pb::FieldCodec.ForMessage(162, DataCache.sTask.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sSoldier> _repeated_woundedSoldiers_codec
+            = pb::FieldCodec.ForMessage(106, SqlRole.sSoldier.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sSoldier> _repeated_deathSoldiers_codec
+            = pb::FieldCodec.ForMessage(114, SqlRole.sSoldier.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sSoldier> _repeated_cureSoldiers_codec
+            = pb::FieldCodec.ForMessage(122, SqlRole.sSoldier.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sSoldierTrain> _repeated_soldierTrain_codec
+            = pb::FieldCodec.ForMessage(146, SqlRole.sSoldierTrain.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sResourceExpedite> _repeated_expedites_codec
+            = pb::FieldCodec.ForMessage(154, SqlRole.sResourceExpedite.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sTask> _repeated_tasks_codec
+            = pb::FieldCodec.ForMessage(162, SqlRole.sTask.Parser);
     }
 
     /// <summary>
@@ -679,9 +678,9 @@ namespace DataCache {
         /// Resources are field 8 here (tag 66), not field 2 as in sPlayerData, so each message
         /// needs its own codec.
         /// </summary>
-        private readonly pbc::RepeatedField<DataCache.sResource> resources_ = new pbc::RepeatedField<DataCache.sResource>();
+        private readonly pbc::RepeatedField<SqlRole.sResource> resources_ = new pbc::RepeatedField<SqlRole.sResource>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sResource> Resources {
+        public pbc::RepeatedField<SqlRole.sResource> Resources {
             get { return resources_; }
         }
 
@@ -689,9 +688,9 @@ namespace DataCache {
         /// 道具信息
         /// </summary>
         public const int ItemsFieldNumber = 9;
-        private readonly pbc::RepeatedField<DataCache.sItem> items_ = new pbc::RepeatedField<DataCache.sItem>();
+        private readonly pbc::RepeatedField<SqlRole.sItem> items_ = new pbc::RepeatedField<SqlRole.sItem>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sItem> Items {
+        public pbc::RepeatedField<SqlRole.sItem> Items {
             get { return items_; }
         }
 
@@ -699,9 +698,9 @@ namespace DataCache {
         /// 建筑信息
         /// </summary>
         public const int BuildingsFieldNumber = 10;
-        private readonly pbc::RepeatedField<DataCache.sBuilding> buildings_ = new pbc::RepeatedField<DataCache.sBuilding>();
+        private readonly pbc::RepeatedField<SqlRole.sBuilding> buildings_ = new pbc::RepeatedField<SqlRole.sBuilding>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sBuilding> Buildings {
+        public pbc::RepeatedField<SqlRole.sBuilding> Buildings {
             get { return buildings_; }
         }
 
@@ -709,9 +708,9 @@ namespace DataCache {
         /// 铺路信息
         /// </summary>
         public const int RoadsFieldNumber = 11;
-        private readonly pbc::RepeatedField<DataCache.sRoad> roads_ = new pbc::RepeatedField<DataCache.sRoad>();
+        private readonly pbc::RepeatedField<SqlRole.sRoad> roads_ = new pbc::RepeatedField<SqlRole.sRoad>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sRoad> Roads {
+        public pbc::RepeatedField<SqlRole.sRoad> Roads {
             get { return roads_; }
         }
 
@@ -732,9 +731,9 @@ namespace DataCache {
         /// 工人信息
         /// </summary>
         public const int WorkersFieldNumber = 13;
-        private readonly pbc::RepeatedField<DataCache.sWorker> workers_ = new pbc::RepeatedField<DataCache.sWorker>();
+        private readonly pbc::RepeatedField<SqlRole.sWorker> workers_ = new pbc::RepeatedField<SqlRole.sWorker>();
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        public pbc::RepeatedField<DataCache.sWorker> Workers {
+        public pbc::RepeatedField<SqlRole.sWorker> Workers {
             get { return workers_; }
         }
 
@@ -930,16 +929,16 @@ namespace DataCache {
         /// 8, 9, 10, 11 and 13.
         /// </summary>
         private static readonly pb::MessageParser<sPlayerCreateSave> _parser = new pb::MessageParser<sPlayerCreateSave>(() => new sPlayerCreateSave());
-        private static readonly pb::FieldCodec<DataCache.sResource> _repeated_resources_codec
-            = pb::FieldCodec.ForMessage(66, DataCache.sResource.Parser);
-        private static readonly pb::FieldCodec<DataCache.sItem> _repeated_items_codec
-            = pb::FieldCodec.ForMessage(74, DataCache.sItem.Parser);
-        private static readonly pb::FieldCodec<DataCache.sBuilding> _repeated_buildings_codec
-            = pb::FieldCodec.ForMessage(82, DataCache.sBuilding.Parser);
-        private static readonly pb::FieldCodec<DataCache.sRoad> _repeated_roads_codec
-            = pb::FieldCodec.ForMessage(90, DataCache.sRoad.Parser);
-        private static readonly pb::FieldCodec<DataCache.sWorker> _repeated_workers_codec
-            = pb::FieldCodec.ForMessage(106, DataCache.sWorker.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sResource> _repeated_resources_codec
+            = pb::FieldCodec.ForMessage(66, SqlRole.sResource.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sItem> _repeated_items_codec
+            = pb::FieldCodec.ForMessage(74, SqlRole.sItem.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sBuilding> _repeated_buildings_codec
+            = pb::FieldCodec.ForMessage(82, SqlRole.sBuilding.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sRoad> _repeated_roads_codec
+            = pb::FieldCodec.ForMessage(90, SqlRole.sRoad.Parser);
+        private static readonly pb::FieldCodec<SqlRole.sWorker> _repeated_workers_codec
+            = pb::FieldCodec.ForMessage(106, SqlRole.sWorker.Parser);
     }
 
 }
