@@ -132,6 +132,17 @@ namespace HotFix.Tests
         }
 
         [Fact]
+        public void SpeedUpRequestCarriesOneItem()
+        {
+            MsgGameClient.MsgAccelereteReq request = new MsgGameClient.MsgAccelereteReq { Type = 1, TargetId = 5 };
+            Assert.Null(RoundTrip(request).Items);
+            request.Items = new MsgGameClient.sItem { CfgId = 1001, Count = 1 };
+            MsgGameClient.MsgAccelereteReq read = RoundTrip(request);
+            Assert.Equal(1001u, read.Items.CfgId);
+            Assert.Equal(5, read.TargetId);
+        }
+
+        [Fact]
         public void UnknownFieldsAreSkipped()
         {
             // Field 15 (varint) and field 14 (length-delimited) are unknown to sItem.
