@@ -1,0 +1,337 @@
+// Stand-in for the Unity engine: the frame loop the host drives (non-Unity PlayerLoop), Time, Input, Screen, Camera.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// Non-Unity extra: the host drives frames with Advance(dt), Update(), LateUpdate(), EndOfFrame().
+    /// Start runs before a behaviour's first Update; behaviours added during an Update call start on the next one.
+    /// </summary>
+    public static class PlayerLoop
+    {
+        static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
+        static readonly List<Coroutine> s_Waiting = new List<Coroutine>();
+        static readonly List<KeyValuePair<Object, float>> s_PendingDestroy = new List<KeyValuePair<Object, float>>();
+
+        /// <summary>Count of Update calls so far; a coroutine yielding null resumes in a later Update.</summary>
+        internal static int s_Tick;
+
+        /// <summary>Starts a new frame: sets Time.deltaTime, adds to Time.time and realtimeSinceStartup, counts the frame,
+        /// clears the input edges (button down/up, axes) that an Update has already seen.</summary>
+        public static void Advance(float deltaTime)
+        {
+            Input.EndFrame();
+            Time.Advance(deltaTime);
+        }
+
+        /// <summary>Start of pending behaviours, Update of live ones, then coroutines waiting for a frame or for seconds.</summary>
+        public static void Update()
+        {
+            s_Tick++;
+            DestroyPending();
+            s_Behaviours.RemoveAll(b => b.m_Destroyed);
+            var list = s_Behaviours.ToArray();
+            foreach (var b in list)
+            {
+                if (b.m_Destroyed || b.m_Started || !b.m_EnabledState) continue;
+                b.m_Started = true;
+                b.Call(b.m_Cb.Start);
+            }
+            foreach (var b in list)
+                if (!b.m_Destroyed && b.m_Started && b.m_EnabledState && b.m_Cb.Update != null) b.Call(b.m_Cb.Update);
+
+            Resume(c => (c.m_Wait == Coroutine.Wait.NextFrame && s_Tick > c.m_Tick)
+                        || (c.m_Wait == Coroutine.Wait.Seconds && s_Tick > c.m_Tick && Time.time >= c.m_Until));
+        }
+
+        public static void LateUpdate()
+        {
+            foreach (var b in s_Behaviours.ToArray())
+                if (!b.m_Destroyed && b.m_Started && b.m_EnabledState && b.m_Cb.LateUpdate != null) b.Call(b.m_Cb.LateUpdate);
+        }
+
+        /// <summary>Resumes the coroutines waiting on WaitForEndOfFrame.</summary>
+        public static void EndOfFrame() => Resume(c => c.m_Wait == Coroutine.Wait.EndOfFrame);
+
+        internal static void Register(MonoBehaviour b) => s_Behaviours.Add(b);
+
+        internal static void ScheduleDestroy(Object obj, float at) => s_PendingDestroy.Add(new KeyValuePair<Object, float>(obj, at));
+
+        static void DestroyPending()
+        {
+            if (s_PendingDestroy.Count == 0) return;
+            var due = s_PendingDestroy.FindAll(p => Time.time >= p.Value);
+            s_PendingDestroy.RemoveAll(p => Time.time >= p.Value);
+            foreach (var p in due) Object.DestroyNow(p.Key);
+        }
+
+        static void Resume(Predicate<Coroutine> ready)
+        {
+            var now = new List<Coroutine>();
+            s_Waiting.RemoveAll(c =>
+            {
+                if (c.m_Done) return true;
+                if (!ready(c)) return false;
+                now.Add(c);
+                return true;
+            });
+            foreach (var c in now)
+                if (!c.m_Done) Step(c);
+        }
+
+        static void WaitFor(Coroutine co, Coroutine.Wait wait, float until = 0f)
+        {
+            co.m_Wait = wait;
+            co.m_Tick = s_Tick;
+            co.m_Until = until;
+            s_Waiting.Add(co);
+        }
+
+        /// <summary>Runs a coroutine until its next yield and files it under what it waits for.</summary>
+        internal static void Step(Coroutine co)
+        {
+            co.m_Wait = Coroutine.Wait.None;
+            while (true)
+            {
+                if (co.m_Done) return;
+                if (co.m_Owner.m_Destroyed) { Finish(co); return; }
+                var top = co.m_Stack.Peek();
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e)
+                {
+                    Debug.LogException(e, co.m_Owner);
+                    Finish(co);
+                    return;
+                }
+                if (co.m_Done) return;
+                if (!more)
+                {
+                    co.m_Stack.Pop();
+                    if (co.m_Stack.Count == 0) { Finish(co); return; }
+                    continue;
+                }
+                switch (top.Current)
+                {
+                    case WaitForSeconds w:
+                        WaitFor(co, Coroutine.Wait.Seconds, Time.time + w.m_Seconds);
+                        return;
+                    case WaitForEndOfFrame _:
+                        WaitFor(co, Coroutine.Wait.EndOfFrame);
+                        return;
+                    case Coroutine other:
+                        if (other.m_Done) continue;
+                        co.m_Wait = Coroutine.Wait.Other;
+                        other.m_Waiters.Add(co);
+                        return;
+                    case System.Collections.IEnumerator nested:
+                        co.m_Stack.Push(nested);
+                        continue;
+                    default:
+                        WaitFor(co, Coroutine.Wait.NextFrame);
+                        return;
+                }
+            }
+        }
+
+        static void Finish(Coroutine co)
+        {
+            if (co.m_Done) return;
+            co.m_Done = true;
+            co.m_Owner.m_Coroutines.Remove(co);
+            var waiters = co.m_Waiters.ToArray();
+            co.m_Waiters.Clear();
+            foreach (var w in waiters)
+                if (!w.m_Done) Step(w);
+        }
+
+        /// <summary>Stops a coroutine; whatever waited on it resumes on the next frame.</summary>
+        internal static void Stop(Coroutine co)
+        {
+            if (co.m_Done) return;
+            co.m_Done = true;
+            co.m_Owner.m_Coroutines.Remove(co);
+            foreach (var w in co.m_Waiters)
+                if (!w.m_Done) WaitFor(w, Coroutine.Wait.NextFrame);
+            co.m_Waiters.Clear();
+        }
+    }
+
+    public class Time
+    {
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float timeSinceLevelLoad => time;
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float timeScale { get; set; } = 1f;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+
+        internal static void Advance(float dt)
+        {
+            unscaledDeltaTime = dt;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
+            unscaledTime += dt;
+            realtimeSinceStartup += dt;
+            frameCount++;
+        }
+    }
+
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 rawPosition { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public int tapCount { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    /// <summary>Input set by the host (SetMousePosition, SetMouseButton, SetAxis, SetTouches are non-Unity extras).
+    /// A button's down/up edge and an axis value are seen by one frame: they are cleared by the next
+    /// PlayerLoop.Advance that follows an Update.</summary>
+    public class Input
+    {
+        const int Buttons = 7;
+        static Vector3 s_MousePosition;
+        static readonly bool[] s_Held = new bool[Buttons];
+        static readonly int[] s_DownTick = Filled(-1), s_UpTick = Filled(-1);
+        static readonly Dictionary<string, KeyValuePair<float, int>> s_Axes = new Dictionary<string, KeyValuePair<float, int>>();
+        static Touch[] s_Touches = new Touch[0];
+
+        static int[] Filled(int v)
+        {
+            var a = new int[Buttons];
+            for (int i = 0; i < a.Length; i++) a[i] = v;
+            return a;
+        }
+
+        public static Vector3 mousePosition => s_MousePosition;
+        public static bool mousePresent => true;
+        public static bool touchSupported => false;
+        public static bool multiTouchEnabled { get; set; } = true;
+
+        public static bool GetMouseButton(int button) => button >= 0 && button < Buttons && s_Held[button];
+        public static bool GetMouseButtonDown(int button) => button >= 0 && button < Buttons && s_DownTick[button] >= 0;
+        public static bool GetMouseButtonUp(int button) => button >= 0 && button < Buttons && s_UpTick[button] >= 0;
+
+        public static float GetAxis(string axisName) => s_Axes.TryGetValue(axisName, out var v) ? v.Key : 0f;
+        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
+
+        public static int touchCount => s_Touches.Length;
+        public static Touch[] touches => (Touch[])s_Touches.Clone();
+        public static Touch GetTouch(int index) => s_Touches[index];
+
+        // ---- host side ----
+        public static void SetMousePosition(Vector3 position) => s_MousePosition = position;
+
+        public static void SetMouseButton(int button, bool pressed)
+        {
+            if (button < 0 || button >= Buttons) throw new ArgumentOutOfRangeException(nameof(button));
+            if (pressed && !s_Held[button]) s_DownTick[button] = PlayerLoop.s_Tick;
+            else if (!pressed && s_Held[button]) s_UpTick[button] = PlayerLoop.s_Tick;
+            s_Held[button] = pressed;
+        }
+
+        public static void SetAxis(string name, float value) => s_Axes[name] = new KeyValuePair<float, int>(value, PlayerLoop.s_Tick);
+
+        public static void SetTouches(Touch[] touches) => s_Touches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
+
+        internal static void EndFrame()
+        {
+            int tick = PlayerLoop.s_Tick;
+            for (int i = 0; i < Buttons; i++)
+            {
+                if (s_DownTick[i] >= 0 && tick > s_DownTick[i]) s_DownTick[i] = -1;
+                if (s_UpTick[i] >= 0 && tick > s_UpTick[i]) s_UpTick[i] = -1;
+            }
+            foreach (var key in new List<string>(s_Axes.Keys))
+                if (tick > s_Axes[key].Value) s_Axes.Remove(key);
+        }
+    }
+
+    public sealed class Screen
+    {
+        static int s_Width = 1280, s_Height = 720;
+
+        public static int width => s_Width;
+        public static int height => s_Height;
+        public static bool fullScreen { get; set; }
+        public static float dpi => 96f;
+
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            s_Width = Math.Max(1, width);
+            s_Height = Math.Max(1, height);
+            fullScreen = fullscreen;
+        }
+    }
+
+    /// <summary>Orthographic camera arithmetic: the view is centred on the camera's position,
+    /// half the screen height spans orthographicSize world units; screen z is the distance from the camera.</summary>
+    public sealed class Camera : Behaviour
+    {
+        static readonly List<Camera> s_All = new List<Camera>();
+
+        public bool orthographic { get; set; } = true;
+        public float orthographicSize { get; set; } = 5f;
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public float depth { get; set; }
+        public int cullingMask { get; set; } = -1;
+        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
+
+        public float aspect => (float)Screen.width / Screen.height;
+        public int pixelWidth => Screen.width;
+        public int pixelHeight => Screen.height;
+
+        internal override void OnAttach() => s_All.Add(this);
+        internal override void DestroyComponent()
+        {
+            s_All.Remove(this);
+            base.DestroyComponent();
+        }
+
+        /// <summary>The first enabled camera on an active object tagged "MainCamera".</summary>
+        public static Camera main
+        {
+            get
+            {
+                foreach (var c in s_All)
+                    if (c.isActiveAndEnabled && c.gameObject.CompareTag("MainCamera")) return c;
+                return null;
+            }
+        }
+
+        public static Camera[] allCameras => s_All.FindAll(c => c.isActiveAndEnabled).ToArray();
+
+        float UnitsPerPixel => orthographicSize / (Screen.height * 0.5f);
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float k = UnitsPerPixel;
+            var local = new Vector3((position.x - Screen.width * 0.5f) * k, (position.y - Screen.height * 0.5f) * k, position.z);
+            return transform.position + transform.rotation * local;
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float k = UnitsPerPixel;
+            return new Vector3(local.x / k + Screen.width * 0.5f, local.y / k + Screen.height * 0.5f, local.z);
+        }
+
+        public Vector3 ScreenToViewportPoint(Vector3 position) => new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
+        public Vector3 ViewportToScreenPoint(Vector3 position) => new Vector3(position.x * Screen.width, position.y * Screen.height, position.z);
+        public Vector3 ViewportToWorldPoint(Vector3 position) => ScreenToWorldPoint(ViewportToScreenPoint(position));
+        public Vector3 WorldToViewportPoint(Vector3 position) => ScreenToViewportPoint(WorldToScreenPoint(position));
+    }
+}
