@@ -58,7 +58,7 @@ namespace HotFix_Project
             MsgGameExpediteDurableAddReq msg = Msgs.GetMsg<MsgGameExpediteDurableAddReq>();
             // The request only carries the building id; the cost shown in this panel is not sent.
             msg.Id = building.id;
-            _NetWork.Send(eMsgOperateCode.OnMsgGameExpediteDurableAddReq, msg.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameExpediteDurableAddReq, msg.ToByteArray());
             Hide();
         }
 

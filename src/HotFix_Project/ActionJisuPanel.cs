@@ -39,7 +39,7 @@ namespace HotFix_Project
             toggleShowCgl = go.transform.Find("Top/ToggleShowCgl").GetComponent<UnityEngine.UI.Toggle>();
             // The response listener is registered once in Init, not on each Show, so one panel
             // instance handles every reply.
-            _Event.AddListener((int)eMsgOperateCode.OnMsgGameResourceExpediteRes, Msg_NmGameResourceExpediteRes);
+            _Event.AddListener((int)Protocol.NmGameResourceExpediteRes, Msg_NmGameResourceExpediteRes);
 
             base.Init(go, _layer);
         }
@@ -79,7 +79,7 @@ namespace HotFix_Project
             {
                 MsgResourceExpediteReq msg = Msgs.GetMsg<MsgResourceExpediteReq>();
                 msg.Id = data.Id;
-                _NetWork.Send(eMsgOperateCode.OnMsgGameResourceExpediteReq, msg.ToByteArray());
+                _NetWork.Send((int)Protocol.NmGameResourceExpediteReq, msg.ToByteArray());
             }
             
         }
@@ -160,7 +160,7 @@ namespace HotFix_Project
             {
                 if (playerData.Expedites[i].Id == building.id) return playerData.Expedites[i];
             }
-            Debug.LogError("未能找到资源急速同步的数据信息！");
+            UnityEngine.Debug.LogError("未能找到资源急速同步的数据信息！");
             return null;
         }
     }

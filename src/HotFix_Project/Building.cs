@@ -245,9 +245,9 @@ namespace HotFix_Project
             if (isSnow && !snowRender.gameObject.activeSelf && cfg.Level > 0)
                 snowRender.gameObject.SetActive(true);
             Singleton<WeatherSystem>.Instance.lsCtrl.SetBuildingSnow(id, isSnow, Singleton<GameMain>.Instance.bInit);
-            // The base and Building_Type71_Zhidu keep their particles whatever the snow state;
+            // The base and type 71 (Zhidu) keep their particles whatever the snow state;
             // other buildings stop them while snowed in.
-            if (typeCfg.ID != (int)eBuildingType.Building_Type1_Base && typeCfg.ID != (int)eBuildingType.Building_Type71_Zhidu)
+            if (typeCfg.ID != (int)eBuildingType.BuildingTypeBase && typeCfg.ID != (int)eBuildingType.BuildingTypeResourceType14)
             {
                 EnableEffectParticle(!isSnow);
             }

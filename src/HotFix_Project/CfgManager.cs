@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using GameWork;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
-using Base;
 
 namespace HotFix_Project
 {

@@ -181,11 +181,11 @@ namespace HotFix_Project
             btnBackZhujidi.onClick.AddListener(BtnBackZhujidi_OnClick);
             btnTaskPanel.onClick.AddListener(BtnTaskPanel_OnClick);
 
-            _Event.AddListener((int)ChannelEvents.Event_NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
-            _Event.AddListener((int)ChannelEvents.Event_NmGameTaskSyn, Msg_NmGameTaskSyn);
-            _Event.AddListener((int)ChannelEvents.Event_NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
-            _Event.AddListener((int)ChannelEvents.Event_NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
-            _Event.AddListener((int)ChannelEvents.Event_NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
+            _Event.AddListener((int)Protocol.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
+            _Event.AddListener((int)Protocol.NmGameTaskSyn, Msg_NmGameTaskSyn);
+            _Event.AddListener((int)Protocol.NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
+            _Event.AddListener((int)Protocol.NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
+            _Event.AddListener((int)Protocol.NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
 
         }
 
@@ -338,11 +338,11 @@ namespace HotFix_Project
         public override void Destory()
         {
             // These are the same five channel events that AddUIEvent registers.
-            _Event.RemoveListener((int)ChannelEvents.Event_NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
-            _Event.RemoveListener((int)ChannelEvents.Event_NmGameTaskSyn, Msg_NmGameTaskSyn);
-            _Event.RemoveListener((int)ChannelEvents.Event_NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
-            _Event.RemoveListener((int)ChannelEvents.Event_NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
-            _Event.RemoveListener((int)ChannelEvents.Event_NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
+            _Event.RemoveListener((int)Protocol.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
+            _Event.RemoveListener((int)Protocol.NmGameTaskSyn, Msg_NmGameTaskSyn);
+            _Event.RemoveListener((int)Protocol.NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
+            _Event.RemoveListener((int)Protocol.NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
+            _Event.RemoveListener((int)Protocol.NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
             base.Destory();
         }
 
@@ -425,7 +425,7 @@ namespace HotFix_Project
             btnWenduZhizheng.gameObject.SetActive(false);
             textBack.enabled = true;
             CityMain.Instance.city.heatPic.Open();
-            CityMain.Instance.buildingActions.HideView();
+            CityMain.Instance.buildingActions.HideView(false);
             HotTipsPanel.Instance.Show();
         }
 
@@ -469,7 +469,7 @@ namespace HotFix_Project
                     MsgTaskRewardReq _msg = new MsgTaskRewardReq();
                     _msg.CfgId = _curTask.CfgId;
                     _msg.Type = 2;
-                    _NetWork.Send((int)ChannelEvents.Event_NmGameTaskRewardReq, _msg.ToByteArray());
+                    _NetWork.Send((int)Protocol.NmGameTaskRewardReq, _msg.ToByteArray());
                 }
                 else if (_curTask.Status == 1)
                 {
@@ -533,7 +533,7 @@ namespace HotFix_Project
             else
             {
                 // Sent when no task is current, which is the mode 2 state set by SetTaskText.
-                _NetWork.Send((int)ChannelEvents.Event_NmGameTaskChapterRewardReq);
+                _NetWork.Send((int)Protocol.NmGameTaskChapterRewardReq, null);
             }
         }
 
@@ -592,7 +592,7 @@ namespace HotFix_Project
         //插旗子进行探索
         protected void BtnWorkers_OnClick()
         {
-            WorkersPanel.Instance.ShowWithState(eWorkerAction.WorkerActionExplore);
+            WorkersPanel.Instance.ShowWithState(eWorkerAction.WorkerActionExplore, 0);
         }
 
         protected void BtnTechnology_OnClick()
@@ -714,7 +714,7 @@ namespace HotFix_Project
             {
                 // Counts every worker whose action is not idle. For example, 3 busy workers out of
                 // 5 shows "3/5".
-                if (_msg.Workers[i].Action != eWorkerAction.WorkerActionIdle) //选取正在执行工作的工作人员的数量
+                if (_msg.Workers[i].Action != (int)eWorkerAction.WorkerActionNone) //选取正在执行工作的工作人员的数量
                     worksCount++;
             }
             textWorkers.text = worksCount.ToString() + "/" + _msg.Workers.Count;

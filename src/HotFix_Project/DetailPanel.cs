@@ -1,4 +1,4 @@
-using Base;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -17,6 +17,11 @@ namespace HotFix_Project
         Game = 3,
     }
 
+    public enum EMTaskChapterStatus
+    {
+        AllFinish = 3,
+    }
+
     public enum GameState
     {
         None = 0,
@@ -37,11 +42,51 @@ namespace HotFix_Project
         RoadLightY = 2,
     }
 
+    public enum MsgErros
+    {
+        Ok = 0,
+    }
+
+    /// <summary>
+    /// Ids of the login chain: the local connect event 10001 that _NetWork broadcasts, then the
+    /// account, login and game server messages.
+    /// </summary>
+    public static class NetDefines
+    {
+        public enum NetMsg
+        {
+            NmGameReconnect = 3,
+            NmGameUserAuth = 20,
+            NmGameUserAuthSyn = 21,
+            NmGamePlayerCreate = 22,
+            NmLoginUserLogin = 8000,
+            NmAccountAuth = 9000,
+            NmAccountAuthAToken = 9001,
+            NmAccountAuthRToken = 9002,
+            NmDeviceAuthReq = 9003,
+            NmConnSvrSucc = 10001,
+        }
+    }
+
     /// <summary>
     /// Callback signature for socket traffic. proto carries a protocol number from whichever
     /// protocol enum is in use, and errorCode comes from the matching ErrorCode enum.
     /// </summary>
     public delegate void SocketEvent(int proto, int errorCode, byte[] data);
+
+    public enum TaskConType
+    {
+        GeneralConstruct = 1,
+        BuildLvUp = 2,
+        BuildingUnlocked = 3,
+    }
+
+    public enum TaskStatus
+    {
+        UnFinish = 1,
+        Finish = 2,
+        NoGet = 3,
+    }
 
     public enum eAbilityItemType
     {

@@ -3,8 +3,6 @@ using UnityEngine;
 using System;
 using LitJson;
 using MsgGameClient;
-using ProtoBuf;
-using HotManager.EventSys;
 namespace HotFix_Project
 {
     public class Funcs
@@ -79,21 +77,21 @@ namespace HotFix_Project
         /// </summary>
         public static string GetResName(int resType)
         {
-            if (resType == (int)eSpecialResType.ResType0_Food)
+            if (resType == (int)eResourceType.ResourceType0)//Food
                 return Singleton<LocalizationMgr>.Instance.GetStr(73);
-            else if (resType == (int)eSpecialResType.ResType1_Building)
+            else if (resType == (int)eResourceType.ResourceType1)//Building
                 return Singleton<LocalizationMgr>.Instance.GetStr(5);
-            else if (resType == (int)eSpecialResType.ResType2_Petrol)
+            else if (resType == (int)eResourceType.ResourceType2)//Petrol
                 return Singleton<LocalizationMgr>.Instance.GetStr(69);
-            else if (resType == (int)eSpecialResType.ResType3_Scrap)
+            else if (resType == (int)eResourceType.ResourceType3)//Scrap
                 return Singleton<LocalizationMgr>.Instance.GetStr(4);
-            else if (resType == (int)eSpecialResType.ResType4_Ammo)
+            else if (resType == (int)eResourceType.ResourceType4)//Ammo
                 return Singleton<LocalizationMgr>.Instance.GetStr(8);
-            else if (resType == (int)eSpecialResType.ResType5_Steel)
+            else if (resType == (int)eResourceType.ResourceType5)//Steel
                 return Singleton<LocalizationMgr>.Instance.GetStr(70);
-            else if (resType == (int)eSpecialResType.ResType6_Medical)
+            else if (resType == (int)eResourceType.ResourceType6)//Medical
                 return Singleton<LocalizationMgr>.Instance.GetStr(71);
-            else if (resType == (int)eSpecialResType.ResType7_Uranium)
+            else if (resType == (int)eResourceType.ResourceType7)//Uranium
                 return Singleton<LocalizationMgr>.Instance.GetStr(72);
             else
                 return "";

@@ -4,7 +4,6 @@ using UnityEngine;
 using Google.Protobuf;
 using GameWork;
 using MsgGameClient;
-using Battle;
 
 namespace HotFix_Project
 {
@@ -43,22 +42,22 @@ namespace HotFix_Project
         public void Init()
         {
             // main
-            _Event.AddListener((int)MSGIDS.NmGameSrvInfoRes, Msg_NmGameSrvInfoRes);
-            _Event.AddListener((int)MSGIDS.NmGamePlayerData1Res, Msg_NmGamePlayerData1Res);
-            _Event.AddListener((int)MSGIDS.NmGamePlayerData2Res, Msg_NmGamePlayerData2Res);
-            _Event.AddListener((int)MSGIDS.NmGamePlayerData3Res, Msg_NmGamePlayerData3Res);
-            _Event.AddListener((int)MSGIDS.NmGameWorkerListRes, Msg_NmGameWorkerListRes);
+            _Event.AddListener((int)Protocol.NmGameSrvInfoRes, Msg_NmGameSrvInfoRes);
+            _Event.AddListener((int)Protocol.NmGamePlayerData1Res, Msg_NmGamePlayerData1Res);
+            _Event.AddListener((int)Protocol.NmGamePlayerData2Res, Msg_NmGamePlayerData2Res);
+            _Event.AddListener((int)Protocol.NmGamePlayerData3Res, Msg_NmGamePlayerData3Res);
+            _Event.AddListener((int)Protocol.NmGameWorkerListRes, Msg_NmGameWorkerListRes);
 
-            _Event.AddListener((int)MSGIDS.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
+            _Event.AddListener((int)Protocol.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
 
-            _Event.AddListener((int)MSGIDS.NmGamePlayerData5Res, Msg_NmGamePlayerData5Res);
+            _Event.AddListener((int)Protocol.NmGamePlayerData5Res, Msg_NmGamePlayerData5Res);
 
-            _Event.AddListener((int)MSGIDS.NmGameBuildingSyn, Msg_NmGameBuildingSyn);
-            _Event.AddListener((int)MSGIDS.NmGameResourceSyn, Msg_NmGameResourceSyn);
-            _Event.AddListener((int)MSGIDS.NmGameWorkerSyn, Msg_NmGameWorkerSyn);
-            _Event.AddListener((int)MSGIDS.NmGameItemSyn, Msg_NmGameItemSyn);
-            _Event.AddListener((int)MSGIDS.NmGameBuildMaterialSyn, Msg_NmGameBuildMaterialSyn);
-            _Event.AddListener((int)MSGIDS.NmGameExpediteSyn, Msg_NmGameExpediteSyn);
+            _Event.AddListener((int)Protocol.NmGameBuildingSyn, Msg_NmGameBuildingSyn);
+            _Event.AddListener((int)Protocol.NmGameResourceSyn, Msg_NmGameResourceSyn);
+            _Event.AddListener((int)Protocol.NmGameWorkerSyn, Msg_NmGameWorkerSyn);
+            _Event.AddListener((int)Protocol.NmGameItemSyn, Msg_NmGameItemSyn);
+            _Event.AddListener((int)Protocol.NmGameBuildMaterialSyn, Msg_NmGameBuildMaterialSyn);
+            _Event.AddListener((int)Protocol.NmGameExpediteSyn, Msg_NmGameExpediteSyn);
 
             // Update runs through GameEnter's low-rate update list. Destory removes the message
             // listeners but not this update.
@@ -73,22 +72,22 @@ namespace HotFix_Project
         public void Destory()
         {
             // main
-            _Event.RemoveListener((int)MSGIDS.NmGameSrvInfoRes, Msg_NmGameSrvInfoRes);
-            _Event.RemoveListener((int)MSGIDS.NmGamePlayerData1Res, Msg_NmGamePlayerData1Res);
-            _Event.RemoveListener((int)MSGIDS.NmGamePlayerData2Res, Msg_NmGamePlayerData2Res);
-            _Event.RemoveListener((int)MSGIDS.NmGamePlayerData3Res, Msg_NmGamePlayerData3Res);
-            _Event.RemoveListener((int)MSGIDS.NmGameWorkerListRes, Msg_NmGameWorkerListRes);
+            _Event.RemoveListener((int)Protocol.NmGameSrvInfoRes, Msg_NmGameSrvInfoRes);
+            _Event.RemoveListener((int)Protocol.NmGamePlayerData1Res, Msg_NmGamePlayerData1Res);
+            _Event.RemoveListener((int)Protocol.NmGamePlayerData2Res, Msg_NmGamePlayerData2Res);
+            _Event.RemoveListener((int)Protocol.NmGamePlayerData3Res, Msg_NmGamePlayerData3Res);
+            _Event.RemoveListener((int)Protocol.NmGameWorkerListRes, Msg_NmGameWorkerListRes);
 
-            _Event.RemoveListener((int)MSGIDS.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
+            _Event.RemoveListener((int)Protocol.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
 
-            _Event.RemoveListener((int)MSGIDS.NmGamePlayerData5Res, Msg_NmGamePlayerData5Res);
+            _Event.RemoveListener((int)Protocol.NmGamePlayerData5Res, Msg_NmGamePlayerData5Res);
 
-            _Event.RemoveListener((int)MSGIDS.NmGameBuildingSyn, Msg_NmGameBuildingSyn);
-            _Event.RemoveListener((int)MSGIDS.NmGameResourceSyn, Msg_NmGameResourceSyn);
-            _Event.RemoveListener((int)MSGIDS.NmGameWorkerSyn, Msg_NmGameWorkerSyn);
-            _Event.RemoveListener((int)MSGIDS.NmGameItemSyn, Msg_NmGameItemSyn);
-            _Event.RemoveListener((int)MSGIDS.NmGameBuildMaterialSyn, Msg_NmGameBuildMaterialSyn);
-            _Event.RemoveListener((int)MSGIDS.NmGameExpediteSyn, Msg_NmGameExpediteSyn);
+            _Event.RemoveListener((int)Protocol.NmGameBuildingSyn, Msg_NmGameBuildingSyn);
+            _Event.RemoveListener((int)Protocol.NmGameResourceSyn, Msg_NmGameResourceSyn);
+            _Event.RemoveListener((int)Protocol.NmGameWorkerSyn, Msg_NmGameWorkerSyn);
+            _Event.RemoveListener((int)Protocol.NmGameItemSyn, Msg_NmGameItemSyn);
+            _Event.RemoveListener((int)Protocol.NmGameBuildMaterialSyn, Msg_NmGameBuildMaterialSyn);
+            _Event.RemoveListener((int)Protocol.NmGameExpediteSyn, Msg_NmGameExpediteSyn);
         }
 
         /// <summary>
@@ -180,37 +179,37 @@ namespace HotFix_Project
         //获取服务器信息
         public void GetServerInfo()
         {
-            _NetWork.Send((int)MSGIDS.NmGameSrvInfoReq, null);
+            _NetWork.Send((int)Protocol.NmGameSrvInfoReq, null);
         }
 
         //获取基础数据
         public void GetBaseData()
         {
-            _NetWork.Send((int)MSGIDS.NmGamePlayerData1Req, null);
+            _NetWork.Send((int)Protocol.NmGamePlayerData1Req, null);
         }
 
         //获取仓库数据
         public void GetBagData()
         {
-            _NetWork.Send((int)MSGIDS.NmGamePlayerData2Req, null);
+            _NetWork.Send((int)Protocol.NmGamePlayerData2Req, null);
         }
 
         //获取建筑数据
         public void GetBuildingData()
         {
-            _NetWork.Send((int)MSGIDS.NmGamePlayerData3Req, null);
+            _NetWork.Send((int)Protocol.NmGamePlayerData3Req, null);
         }
 
         //获取工人数据
         public void GetWorkersData()
         {
-            _NetWork.Send((int)MSGIDS.NmGameWorkerListReq, null);
+            _NetWork.Send((int)Protocol.NmGameWorkerListReq, null);
         }
 
         //获取当前任务数据
         public void GetTaskData()
         {
-            _NetWork.Send((int)MSGIDS.NmGameTaskChapterReq, null);
+            _NetWork.Send((int)Protocol.NmGameTaskChapterReq, null);
         }
         #endregion
 
@@ -510,7 +509,7 @@ namespace HotFix_Project
         //获取玩家数据5
         private void GetPlayerData5()
         {
-            _NetWork.Send((int)MSGIDS.NmGamePlayerData5Req, null);
+            _NetWork.Send((int)Protocol.NmGamePlayerData5Req, null);
         }
 
         private void Msg_NmGamePlayerData5Res(NetArgs args)

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Base;
 using MsgGameClient;
-using AssetManage;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using System;
-using Priveza;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

@@ -1,5 +1,3 @@
-using Base;
-using Base.Common;
 using System;
 using UnityEngine;
 

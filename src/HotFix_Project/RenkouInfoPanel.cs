@@ -1,5 +1,3 @@
-using AssetManage;
-using Base;
 using MsgGameClient;
 using System;
 using System.Collections.Generic;

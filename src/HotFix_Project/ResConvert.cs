@@ -36,7 +36,7 @@ namespace HotFix_Project
                 // This uses the required amount minus the amount held; a surplus makes the
                 // difference negative and lowers the total. Example: need 100, have 40, rate 0.5
                 // gives 30.
-                res += (((long)resList[i].Value) - GetHaveRes( resList[i].Type)) * resCfg[ (int)resList[i].Type];
+                res += (((long)resList[i].Value) - GetHaveRes( (eResourceType)resList[i].Type)) * resCfg[ (int)resList[i].Type];
             }
             res += time * timeCfg;
             // Rounded up, so any fraction costs a whole diamond. Example: 30.2 gives 31.

@@ -1,11 +1,8 @@
-using AssetManage;
-using Base;
 using MsgGameClient;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using XmlGame;
 
 namespace HotFix_Project
 {

@@ -1,4 +1,3 @@
-using Base;
 using GameWork;
 using Google.Protobuf;
 using MsgLoginClient;

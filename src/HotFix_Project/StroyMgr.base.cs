@@ -1,5 +1,3 @@
-using Base;
-using Base.Common;
 using UnityEngine;
 namespace HotFix_Project
 {

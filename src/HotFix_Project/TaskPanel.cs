@@ -33,22 +33,22 @@ namespace HotFix_Project
             _go = go.transform;
 
             //Event
-            _Event.AddListener((int)CmdGame.Cmd.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
-            _Event.AddListener((int)CmdGame.Cmd.NmGameTaskSyn, Msg_NmGameTaskSyn);
-            _Event.AddListener((int)CmdGame.Cmd.NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
-            _Event.AddListener((int)CmdGame.Cmd.NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
-            _Event.AddListener((int)CmdGame.Cmd.NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
+            _Event.AddListener((int)MsgGameClient.Protocol.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
+            _Event.AddListener((int)MsgGameClient.Protocol.NmGameTaskSyn, Msg_NmGameTaskSyn);
+            _Event.AddListener((int)MsgGameClient.Protocol.NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
+            _Event.AddListener((int)MsgGameClient.Protocol.NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
+            _Event.AddListener((int)MsgGameClient.Protocol.NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
 
             base.Init(go, _layer);
         }
 
         public override void Destory()
         {
-            _Event.RemoveListener((int)CmdGame.Cmd.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
-            _Event.RemoveListener((int)CmdGame.Cmd.NmGameTaskSyn, Msg_NmGameTaskSyn);
-            _Event.RemoveListener((int)CmdGame.Cmd.NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
-            _Event.RemoveListener((int)CmdGame.Cmd.NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
-            _Event.RemoveListener((int)CmdGame.Cmd.NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
+            _Event.RemoveListener((int)MsgGameClient.Protocol.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
+            _Event.RemoveListener((int)MsgGameClient.Protocol.NmGameTaskSyn, Msg_NmGameTaskSyn);
+            _Event.RemoveListener((int)MsgGameClient.Protocol.NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
+            _Event.RemoveListener((int)MsgGameClient.Protocol.NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
+            _Event.RemoveListener((int)MsgGameClient.Protocol.NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
             base.Destory();
         }
 
@@ -385,7 +385,7 @@ namespace HotFix_Project
         {
             // The request carries no chapter id, so the current chapter is sent as the server
             // tracks it.
-            _NetWork.Send((int)CmdGame.Cmd.NmGameTaskChapterRewardReq);
+            _NetWork.Send((int)MsgGameClient.Protocol.NmGameTaskChapterRewardReq, null);
         }
 
         protected void ChildHide()
@@ -609,7 +609,7 @@ namespace HotFix_Project
                 MsgGameClient.MsgTaskRewardReq req = new MsgGameClient.MsgTaskRewardReq();
                 req.CfgId = _curTaskId;
                 req.Type = 1;
-                _NetWork.Send((int)CmdGame.Cmd.NmGameTaskRewardReq, req.ToByteArray());
+                _NetWork.Send((int)MsgGameClient.Protocol.NmGameTaskRewardReq, req.ToByteArray());
             }
 
             protected void BtnGoto_OnClick()
@@ -638,7 +638,7 @@ namespace HotFix_Project
                         BuildingTypeCfg buildingTypeCfg = Base.CfgMgr.GetData<BuildingTypeCfg>(buildingCfg.ID);
                         BaseViewModel<CityMainPanel>.Instance.Hide();
                         BaseViewModel<BuildingPanel>.Instance.ShowWithBuildingGroup(buildingTypeCfg.group);
-                        CityMain.Instance.showBuildingMask.Hide();
+                        CityMain.Instance.showBuildingMask.Hide(true);
                     }
                     else 
                     {
@@ -661,7 +661,7 @@ namespace HotFix_Project
                         BaseViewModel<TipsPanel>.Instance.ShowTip(Singleton<LocalizationMgr>.Instance.GetStr(2992), 1);
                         buildingCfg = Base.CfgMgr.GetData<BuildingTypeCfg>(buildingCfg.ID);
                         BaseViewModel<BuildingPanel>.Instance.ShowWithBuildingGroup(buildingCfg.group);
-                        CityMain.Instance.showBuildingMask.Hide();
+                        CityMain.Instance.showBuildingMask.Hide(true);
                         BaseViewModel<CityMainPanel>.Instance.Hide();
                     }
                     else

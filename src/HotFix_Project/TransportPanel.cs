@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Base;
 using MsgGameClient;
 
 namespace HotFix_Project {

@@ -31,7 +31,7 @@ namespace HotFix_Project
 
             // The response listener is registered once here, so the city refresh runs whenever an
             // unlock succeeds, even after this panel has been hidden.
-            _Event.AddListener((int)eNetMessage.Msg_NmGameBigNodeUnlockRes, Msg_NmGameBigNodeUnlockRes);
+            _Event.AddListener((int)Protocol.NmGameBigNodeUnlockRes, Msg_NmGameBigNodeUnlockRes);
 
             base.Init(go, _layer);
         }
@@ -73,7 +73,7 @@ namespace HotFix_Project
             textValue2.text = cfg.needCost.ToString();
             // Compares against the highest-level headquarters, so with several headquarters the
             // best one counts.
-            bool b1 = cfg.needLevel <= CityMain.Instance.GetMaxLevelBuilding((int)eBuildingType.Headquarter).cfg.Level;
+            bool b1 = cfg.needLevel <= CityMain.Instance.GetMaxLevelBuilding((int)eBuildingType.BuildingTypeBase).cfg.Level;
             textValue1.color = b1 ? Color.green : Color.red;
             bool b2 = cfg.needCost <= GameMain.Instance.GetResourceValue(eResourceType.ResourceType7);
             textValue2.color = b2 ? Color.green : Color.red;
@@ -89,7 +89,7 @@ namespace HotFix_Project
         {
             // The request carries no body; the server decides which node to unlock, and the client
             // only counts up afterwards.
-            _NetWork.Send((int)eNetMessage.Msg_NmGameBigNodeUnlockReq, null);
+            _NetWork.Send((int)Protocol.NmGameBigNodeUnlockReq, null);
         }
 
         private void Msg_NmGameBigNodeUnlockRes(NetArgs args)

@@ -27,8 +27,8 @@ namespace HotFix_Project
 
             slider1 = go.transform.Find("Content/Process/Slider1").GetComponent<Slider>();
 
-            _Event.AddListener((int)eNetMessage.Msg_NmGameItemUseRes, Msg_NmGameItemUseRes);
-            _Event.AddListener((int)eNetMessage.Msg_NmGameItemBuyRes, Msg_NmGameItemBuyRes);
+            _Event.AddListener((int)Protocol.NmGameItemUseRes, Msg_NmGameItemUseRes);
+            _Event.AddListener((int)Protocol.NmGameItemBuyRes, Msg_NmGameItemBuyRes);
             base.Init(go, _layer);
         }
 
@@ -58,7 +58,7 @@ namespace HotFix_Project
             MsgItemUseReq msg = Msgs.NewMsg<MsgItemUseReq>();
             msg.CfgId = cfgID;
             msg.Count = count;
-            _NetWork.Send((int)eNetMessage.Msg_NmGameItemUseReq, msg.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameItemUseReq, msg.ToByteArray());
         }
 
         // 购买
@@ -67,7 +67,7 @@ namespace HotFix_Project
             MsgItemBuyReq msg = Msgs.NewMsg<MsgItemBuyReq>();
             msg.CfgId = cfgID;
             msg.Count = count;
-            _NetWork.Send((int)eNetMessage.Msg_NmGameItemBuyReq, msg.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameItemBuyReq, msg.ToByteArray());
         }
 
         private void Msg_NmGameItemUseRes(NetArgs args)

@@ -273,7 +273,7 @@ namespace HotFix_Project
             msg.Items = item;
             msg.TargetId = building.id;
             msg.Type = (int)jiasuType;
-            _NetWork.Send((int)eNetMessage.Msg_NmGameAccelereteReq, msg.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameAccelerateReq, msg.ToByteArray());
         }
 
         public bool IsNeedShow(UseJiasuItem useItem)

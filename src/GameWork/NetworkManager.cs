@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using UnityEngine;
+
+namespace GameWork
+{
+    /// <summary>
+    /// One socket event or message handed to the hot-fix code. data is never null.
+    /// </summary>
+    public class NetArgs
+    {
+        public int proto;
+        public int errocode;
+        public byte[] data = new byte[0];
+
+        public override string ToString()
+        {
+            return "proto:" + proto + " errocode:" + errocode + " len:" + data.Length;
+        }
+    }
+
+    /// <summary>
+    /// The game's TCP client. Framing, both ways: a 4-byte big-endian length L of the rest of the
+    /// frame, a 2-byte big-endian proto id, a 4-byte big-endian errocode (0 from the client), then
+    /// the body (L - 6 bytes, may be empty).
+    /// Every event reaches _NetWork.OnSocket on the main thread: 10001 after a connect, 10003 when
+    /// a connect fails, 10002 when the peer closes; a socket this side closes raises nothing.
+    /// </summary>
+    public class NetworkManager : SingletonBehaviour<NetworkManager>
+    {
+        public const int HeaderLength = 6;
+        public const int Connected = 10001;
+        public const int Closed = 10002;
+        public const int ConnectFailed = 10003;
+
+        /// <summary>Points every address the code dials at this machine when set.</summary>
+        public const string AddressSetting = "HOTFIX_SERVER_ADDRESS";
+
+        private readonly ConcurrentQueue<KeyValuePair<int, NetArgs>> events = new ConcurrentQueue<KeyValuePair<int, NetArgs>>();
+        private TcpClient client;
+        private NetworkStream stream;
+        private int generation;
+
+        public void SendConnect()
+        {
+            Close();
+            int current = generation;
+            TcpClient socket = new TcpClient();
+            client = socket;
+            string address = Environment.GetEnvironmentVariable(AddressSetting);
+            if (string.IsNullOrEmpty(address)) address = AppConst.SocketAddress;
+            Task.Run(async () =>
+            {
+                try
+                {
+                    await socket.ConnectAsync(address, AppConst.SocketPort);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogWarning("connect " + address + ":" + AppConst.SocketPort + " failed: " + e.Message);
+                    Post(current, new NetArgs { proto = ConnectFailed });
+                    return;
+                }
+                Post(current, new NetArgs { proto = Connected });
+                Receive(current, socket.GetStream());
+            });
+        }
+
+        public void SendMessage(ushort protocol, byte[] data)
+        {
+            if (stream == null)
+            {
+                Debug.LogWarning("not connected, dropped " + protocol);
+                return;
+            }
+            int length = data == null ? 0 : data.Length;
+            byte[] frame = new byte[4 + HeaderLength + length];
+            WriteHeader(frame, protocol, 0, length);
+            if (length > 0) Array.Copy(data, 0, frame, 4 + HeaderLength, length);
+            try
+            {
+                stream.Write(frame, 0, frame.Length);
+            }
+            catch (Exception e)
+            {
+                Debug.LogWarning("send " + protocol + " failed: " + e.Message);
+            }
+        }
+
+        /// <summary>Closes the socket without raising an event.</summary>
+        public void Close()
+        {
+            generation++;
+            stream = null;
+            if (client != null)
+            {
+                client.Close();
+                client = null;
+            }
+        }
+
+        public static void WriteHeader(byte[] frame, int proto, int errocode, int bodyLength)
+        {
+            int length = HeaderLength + bodyLength;
+            frame[0] = (byte)(length >> 24);
+            frame[1] = (byte)(length >> 16);
+            frame[2] = (byte)(length >> 8);
+            frame[3] = (byte)length;
+            frame[4] = (byte)(proto >> 8);
+            frame[5] = (byte)proto;
+            frame[6] = (byte)(errocode >> 24);
+            frame[7] = (byte)(errocode >> 16);
+            frame[8] = (byte)(errocode >> 8);
+            frame[9] = (byte)errocode;
+        }
+
+        private void Receive(int current, NetworkStream input)
+        {
+            byte[] header = new byte[4 + HeaderLength];
+            try
+            {
+                while (ReadFully(input, header))
+                {
+                    int length = (header[0] << 24) | (header[1] << 16) | (header[2] << 8) | header[3];
+                    byte[] body = new byte[length - HeaderLength];
+                    if (!ReadFully(input, body)) break;
+                    Post(current, new NetArgs
+                    {
+                        proto = (header[4] << 8) | header[5],
+                        errocode = (header[6] << 24) | (header[7] << 16) | (header[8] << 8) | header[9],
+                        data = body,
+                    });
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogWarning("receive ended: " + e.Message);
+            }
+            Post(current, new NetArgs { proto = Closed });
+        }
+
+        private static bool ReadFully(NetworkStream input, byte[] buffer)
+        {
+            int read = 0;
+            while (read < buffer.Length)
+            {
+                int n = input.Read(buffer, read, buffer.Length - read);
+                if (n == 0) return false;
+                read += n;
+            }
+            return true;
+        }
+
+        /// <summary>Queues an event with the socket generation it belongs to.</summary>
+        private void Post(int current, NetArgs args)
+        {
+            events.Enqueue(new KeyValuePair<int, NetArgs>(current, args));
+        }
+
+        /// <summary>Hands the queued events on, dropping those of a socket closed since.</summary>
+        void Update()
+        {
+            KeyValuePair<int, NetArgs> item;
+            while (events.TryDequeue(out item))
+            {
+                if (item.Key != generation) continue;
+                if (item.Value.proto == Connected) stream = client.GetStream();
+                else if (item.Value.proto == Closed || item.Value.proto == ConnectFailed) stream = null;
+                HotFix_Project._NetWork.OnSocket(item.Value);
+            }
+        }
+    }
+}
