@@ -1,6 +1,8 @@
 using System;
+using System.Buffers.Binary;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -76,10 +78,7 @@ namespace GameWork
                 Debug.LogWarning("not connected, dropped " + protocol);
                 return;
             }
-            int length = data == null ? 0 : data.Length;
-            byte[] frame = new byte[4 + HeaderLength + length];
-            WriteHeader(frame, protocol, 0, length);
-            if (length > 0) Array.Copy(data, 0, frame, 4 + HeaderLength, length);
+            byte[] frame = Frame(protocol, 0, data);
             try
             {
                 stream.Write(frame, 0, frame.Length);
@@ -102,47 +101,48 @@ namespace GameWork
             }
         }
 
-        public static void WriteHeader(byte[] frame, int proto, int errocode, int bodyLength)
+        /// <summary>One frame of proto, errocode and body (null for none).</summary>
+        public static byte[] Frame(int proto, int errocode, byte[] body)
         {
-            int length = HeaderLength + bodyLength;
-            frame[0] = (byte)(length >> 24);
-            frame[1] = (byte)(length >> 16);
-            frame[2] = (byte)(length >> 8);
-            frame[3] = (byte)length;
-            frame[4] = (byte)(proto >> 8);
-            frame[5] = (byte)proto;
-            frame[6] = (byte)(errocode >> 24);
-            frame[7] = (byte)(errocode >> 16);
-            frame[8] = (byte)(errocode >> 8);
-            frame[9] = (byte)errocode;
+            int bodyLength = body == null ? 0 : body.Length;
+            byte[] frame = new byte[4 + HeaderLength + bodyLength];
+            BinaryPrimitives.WriteInt32BigEndian(frame, HeaderLength + bodyLength);
+            BinaryPrimitives.WriteUInt16BigEndian(frame.AsSpan(4), (ushort)proto);
+            BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(6), errocode);
+            if (bodyLength > 0) Array.Copy(body, 0, frame, 4 + HeaderLength, bodyLength);
+            return frame;
         }
 
-        private void Receive(int current, NetworkStream input)
+        /// <summary>Reads one frame; null at the end of the stream.</summary>
+        public static NetArgs ReadFrame(Stream input)
         {
             byte[] header = new byte[4 + HeaderLength];
+            if (!ReadFully(input, header)) return null;
+            byte[] body = new byte[BinaryPrimitives.ReadInt32BigEndian(header) - HeaderLength];
+            if (!ReadFully(input, body)) return null;
+            return new NetArgs
+            {
+                proto = BinaryPrimitives.ReadUInt16BigEndian(header.AsSpan(4)),
+                errocode = BinaryPrimitives.ReadInt32BigEndian(header.AsSpan(6)),
+                data = body,
+            };
+        }
+
+        private void Receive(int current, Stream input)
+        {
             try
             {
-                while (ReadFully(input, header))
-                {
-                    int length = (header[0] << 24) | (header[1] << 16) | (header[2] << 8) | header[3];
-                    byte[] body = new byte[length - HeaderLength];
-                    if (!ReadFully(input, body)) break;
-                    Post(current, new NetArgs
-                    {
-                        proto = (header[4] << 8) | header[5],
-                        errocode = (header[6] << 24) | (header[7] << 16) | (header[8] << 8) | header[9],
-                        data = body,
-                    });
-                }
+                NetArgs args;
+                while ((args = ReadFrame(input)) != null) Post(current, args);
             }
             catch (Exception e)
             {
-                Debug.LogWarning("receive ended: " + e.Message);
+                if (current == generation) Debug.LogWarning("receive ended: " + e.Message);
             }
             Post(current, new NetArgs { proto = Closed });
         }
 
-        private static bool ReadFully(NetworkStream input, byte[] buffer)
+        private static bool ReadFully(Stream input, byte[] buffer)
         {
             int read = 0;
             while (read < buffer.Length)

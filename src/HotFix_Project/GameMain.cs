@@ -122,12 +122,10 @@ namespace HotFix_Project
             GetWorkersData();
             GetTaskData();
 
-            // On a reconnect the black mask is not shown and the reconnect flag is cleared here.
-            // The flag is cleared after the requests are sent but before any reply is handled, so
-            // OnReiveAllMsgs sees it as false.
+            // On a reconnect the black mask is not shown; the reconnect flag is cleared once every
+            // reply is in (OnReiveAllMsgs).
             if(!_NetWork.isReconnet) BaseViewModel<BlackMaskPanel>.Instance.Show();
             BaseViewModel<ServerPanel>.Instance.Hide();
-            if (_NetWork.isReconnet) _NetWork.isReconnet = false;
         }
 
         /// <summary>
@@ -157,8 +155,7 @@ namespace HotFix_Project
             if(!GameEnter.PlayStory)
                 gameState = GameState.None;
 
-            // The story manager and citizens are only set up when _NetWork.isReconnet is false at
-            // the time the last reply arrives.
+            // The story manager and citizens are only set up on a first load, not on a reconnect.
             if (!_NetWork.isReconnet)
             {
                 StoryMgr.Instance.Init();
@@ -172,7 +169,7 @@ namespace HotFix_Project
                     BaseViewModel<BlackMaskPanel>.Instance.ProcessHide();
                 }
             }
-            
+            _NetWork.isReconnet = false;
 			bInit = true;
         }
 
@@ -297,9 +294,7 @@ namespace HotFix_Project
         {
             if (args.errocode == 0)
             {
-                // Uses GetMsg instead of NewMsg, so the reply is merged into the kept message.
-                // With protobuf, MergeFrom appends to repeated fields instead of replacing them.
-                MsgTaskChapterRes msg = Msgs.GetMsg<MsgTaskChapterRes>();
+                MsgTaskChapterRes msg = Msgs.NewMsg<MsgTaskChapterRes>();
                 msg.MergeFrom(args.data);
                 taskData = msg;
 

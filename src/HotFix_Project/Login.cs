@@ -251,9 +251,7 @@ namespace HotFix_Project
         {
             if (MsgCommonClient.enErrorCode.Success == (MsgCommonClient.enErrorCode)args.errocode)
             {
-                // Merging into the cached reply can leave repeated Servers entries from an earlier
-                // login in the list, since MergeFrom appends repeated fields.
-                loginInfo.MergeFrom(args.data);
+                Msgs.NewMsg<MsgLoginClient.MsgUserLoginRes>().MergeFrom(args.data);
                 if (_NetWork.isReconnet)
                 {
                     // Reconnect goes back to the server used last. If its No is not in the list,

@@ -1,19 +1,46 @@
 using System;
+using System.IO;
 using System.Threading;
+using GameServer;
+using HotFix_Project;
 using Player;
 
 namespace HotFix.Tests
 {
-    /// <summary>The one client every end-to-end test shares, booted by the player's own code.</summary>
+    /// <summary>
+    /// The one client every end-to-end test shares, booted by the player's own code against the
+    /// server stand-in on loopback, signed in by device, with the story off.
+    /// </summary>
     public static class Client
     {
-        private static bool started;
+        public static Server Server;
 
         public static void Start()
         {
-            if (started) return;
-            started = true;
-            Host.Start(false, true);
+            if (Server != null) return;
+            Environment.SetEnvironmentVariable("HOTFIX_SERVER_ADDRESS", "127.0.0.1");
+            Environment.SetEnvironmentVariable("HOTFIX_DEVICE_ID", "test-device-" + Guid.NewGuid());
+            Environment.SetEnvironmentVariable("HOTFIX_PREFS_FILE", Path.Combine(Path.GetTempPath(), "hotfix-prefs-" + Guid.NewGuid() + ".json"));
+            Server server = new Server(new ServerOptions { GamePort = 0, Log = line => { } });
+            server.Start();
+            Server = server;
+            Host.Start(false, false);
+        }
+
+        /// <summary>Starts the client if needed and runs it until the city is loaded and idle.</summary>
+        public static void InCity()
+        {
+            Start();
+            if (!RunUntil(() => GameMain.Instance.bInit && !_NetWork.isReconnet && Host.Find("BlackMaskPanel") == null, 60))
+            {
+                throw new TimeoutException("the client did not reach the city");
+            }
+        }
+
+        /// <summary>The server's record of the signed-in player.</summary>
+        public static GameServer.Player Player
+        {
+            get { return Server.Inspect(state => state.Players[Login.Instance.playerId]); }
         }
 
         /// <summary>Runs frames until done holds; false when seconds of real time pass first.</summary>
@@ -27,6 +54,31 @@ namespace HotFix.Tests
                 Thread.Sleep(2);
             }
             return true;
+        }
+
+        /// <summary>Runs frames for seconds of game time.</summary>
+        public static void Run(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 0.05f)
+            {
+                Host.Frame(0.05f);
+                Thread.Sleep(2);
+            }
+        }
+
+        /// <summary>Clicks the shown button at path, as the player's click command does.</summary>
+        public static void Click(string path)
+        {
+            string said = Host.Execute("click " + path);
+            if (!said.StartsWith("clicked")) throw new InvalidOperationException(said);
+            Host.Frame(0.05f);
+        }
+
+        /// <summary>The text shown at path, or null when nothing is shown there.</summary>
+        public static string Text(string path)
+        {
+            UnityEngine.GameObject go = Host.Find(path);
+            return go == null ? null : go.GetComponent<UnityEngine.UI.Text>().text;
         }
     }
 }

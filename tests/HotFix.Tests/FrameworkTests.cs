@@ -26,9 +26,11 @@ namespace HotFix.Tests
             return true;
         }
 
+        private static readonly FieldInfo isConnect = typeof(_NetWork).GetField("isConnect", BindingFlags.NonPublic | BindingFlags.Static);
+
         private static bool IsConnect()
         {
-            return (bool)typeof(_NetWork).GetField("isConnect", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            return (bool)isConnect.GetValue(null);
         }
 
         [Fact]
@@ -36,15 +38,19 @@ namespace HotFix.Tests
         {
             string address = AppConst.SocketAddress;
             int port = AppConst.SocketPort;
+            // A client booted by another test keeps its own connection: it is told nothing of these.
             bool reconnect = _NetWork.isOpenReconnet;
+            bool connected = IsConnect();
+            ConnectState stage = Login.Instance.currentState;
             List<NetArgs> seen = new List<NetArgs>();
             Action<NetArgs> record = args => seen.Add(args);
-            int[] protos = { NetworkManager.Connected, NetworkManager.Closed, NetworkManager.ConnectFailed, 54 };
+            int[] protos = { NetworkManager.Connected, NetworkManager.Closed, NetworkManager.ConnectFailed, 4321 };
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             NetworkManager net = new UnityEngine.GameObject("TestNetwork").AddComponent<NetworkManager>();
             try
             {
                 _NetWork.isOpenReconnet = false;
+                Login.Instance.currentState = ConnectState.None;
                 foreach (int proto in protos) _Event.AddListener(proto, record);
                 listener.Start();
                 AppConst.SocketAddress = "127.0.0.1";
@@ -63,11 +69,11 @@ namespace HotFix.Tests
                 while (read < frame.Length) read += peer.Receive(frame, read, frame.Length - read, SocketFlags.None);
                 Assert.Equal(new byte[] { 0, 0, 0, 9, 0, 77, 0, 0, 0, 0, 1, 2, 3 }, frame);
 
-                // Received: proto 54 (its error shows no tip), errocode 5, body 9.
-                peer.Send(new byte[] { 0, 0, 0, 7, 0, 54, 0, 0, 0, 5, 9 });
+                // Received: proto 4321, errocode 0, body 9.
+                peer.Send(new byte[] { 0, 0, 0, 7, 16, 225, 0, 0, 0, 0, 9 });
                 Assert.True(Pump(() => seen.Count == 2));
-                Assert.Equal(54, seen[1].proto);
-                Assert.Equal(5, seen[1].errocode);
+                Assert.Equal(4321, seen[1].proto);
+                Assert.Equal(0, seen[1].errocode);
                 Assert.Equal(new byte[] { 9 }, seen[1].data);
 
                 // The peer closes: 10002 reaches the hot-fix code, which is then disconnected.
@@ -82,7 +88,7 @@ namespace HotFix.Tests
                 net.SendConnect();
                 Assert.True(Pump(() => !IsConnect()));
                 second.Close();
-                Assert.Equal(new[] { NetworkManager.Connected, 54, NetworkManager.Connected }, seen.ConvertAll(args => args.proto));
+                Assert.Equal(new[] { NetworkManager.Connected, 4321, NetworkManager.Connected }, seen.ConvertAll(args => args.proto));
             }
             finally
             {
@@ -92,6 +98,8 @@ namespace HotFix.Tests
                 AppConst.SocketAddress = address;
                 AppConst.SocketPort = port;
                 _NetWork.isOpenReconnet = reconnect;
+                isConnect.SetValue(null, connected);
+                Login.Instance.currentState = stage;
             }
         }
 
