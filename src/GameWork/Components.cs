@@ -82,6 +82,13 @@ public class ColorChangerEffect : MonoBehaviour
     public float period = 1;
     private float passed;
 
+    /// <summary>The prefab's targets: the Image on this object and the Text below it.</summary>
+    void Awake()
+    {
+        if (targetImage == null) targetImage = GetComponent<Image>();
+        if (targetText == null) targetText = GetComponentInChildren<Text>();
+    }
+
     void Update()
     {
         if (targetImage == null) return;

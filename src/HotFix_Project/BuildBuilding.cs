@@ -337,11 +337,6 @@ namespace HotFix_Project
             req.Pos = new MsgGameClient.sPointInt();
             req.Pos.X = pos_x;
             req.Pos.Y = pos_y;
-            //临时
-            MsgGameClient.sBuilding data = CityMain.Instance.GetBuildingData(moveBuilding.id);
-            data.PosX = pos_x;
-            data.PosY = pos_y;
-            data.IsValid = true;
             _NetWork.Send(102, req.ToByteArray());
         }
 

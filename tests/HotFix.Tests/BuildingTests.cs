@@ -141,6 +141,7 @@ namespace HotFix.Tests
             Client.Click("BuildingActions/Items/Item2/BtnItem");
             Assert.NotNull(Host.Find("TransportPanel"));
             Client.Click("TransportPanel/Content/Top/BtnClose");
+            Assert.True(Client.RunUntil(() => Host.Find("CityMainPanel/Content/Top/BtnVip/_TextVip") != null && !ShowBuildingMask.isShow, 3), "HUD " + (Host.Find("CityMainPanel") != null) + " mask=" + ShowBuildingMask.isShow + " " + Host.Show("CityMainPanel"));
         }
 
         [Fact]
@@ -198,6 +199,9 @@ namespace HotFix.Tests
             int count = Client.Player.Buildings.Count;
             BuildingUnlockCfg row = Client.Server.Config.UnlockRows(50)[CityMain.Instance.GetBuildings(50).Count];
             OpenGroup("Line4", 41);
+            UnLockInfo info = BuildingUnLock.Instance.GetUnLockInfo(50);
+            Assert.Equal(info.BuildingCount + "/" + info.CfgCount, Client.Text(ListItems + "Item0/ImageTextBg/TextBuilding"));
+            Assert.Equal(GameServer.ConfigTables.Pairs(row.Resource)[0].Value.ToString(), Client.Text(ListItems + "Item0/TextCost"));
             DragItem(Singleton<LocalizationMgr>.Instance.GetStr(1050), at[0], at[1]);
             Assert.Equal("yidong_dipan_01", Ghost());
             Client.Click("MoveBuilding/ImageDipan/BtnOK");
@@ -209,6 +213,231 @@ namespace HotFix.Tests
             Assert.NotNull(Host.Find("Buildings/" + made.Id + "_" + at[0] + "_" + at[1]));
             Assert.Null(Host.Find("BuildingPanel"));
             Assert.NotNull(Host.Find("CityMainPanel"));
+        }
+
+        [Fact]
+        public void BuildingListLockTipsGhostColourResourcePointsAndRefusedPlaces()
+        {
+            Client.InCity();
+            // The badge of a group counts its unlocked types; the list puts unlocked types first.
+            Client.Click("CityMainPanel/Content/ButtomRight/BtnBuilding");
+            Assert.Equal(BuildingUnLock.Instance.GetGroupCount(41).ToString(), Client.Text("BuildingGroupPanel/Content/TextCombin/Items/Line4/Btn41/_ImageTip41/_TipNum41"));
+            Client.Click("BuildingGroupPanel/Content/Bg/BtnClose");
+            Building workshop = Built(68);
+            OpenGroup("Line3", 31);
+            string name = Singleton<LocalizationMgr>.Instance.GetStr(workshop.typeCfg.name);
+            Assert.Equal(name, Client.Text(ListItems + "Item0/TextName"));
+            UnLockInfo info = BuildingUnLock.Instance.GetUnLockInfo(68);
+            Assert.True(info.IsLock);
+            Assert.True(Host.Find(ListItems + "Item0/ImageLock").GetComponent<UnityEngine.UI.Image>().enabled);
+            Host.Execute("trigger " + ListItems + "Item0/OnDragBegin PointerClick");
+            Assert.Equal(info.tips, Client.Text("BuildingPanel/Content/Buttom/DescPanel/Image/_TextTip"));
+            Assert.Contains(" Lv.", info.tips);
+            // A locked type cannot be dragged out.
+            Host.Execute("trigger " + ListItems + "Item0/OnDragBegin BeginDrag");
+            Assert.Equal(BuildState.None, GameMain.Instance.buildState);
+            Client.Click("BuildingPanel/Content/Buttom/Close Button");
+
+            // The ghost is red on an occupied plot; Cancel reopens the group, Close cancels.
+            OpenGroup("Line4", 41);
+            DragItem(Singleton<LocalizationMgr>.Instance.GetStr(1050), workshop.pos_x, workshop.pos_y);
+            Assert.Equal("yidong_dipan_02", Ghost());
+            Assert.False(Host.Find("MoveBuilding/ImageDipan/BtnOK").GetComponent<UnityEngine.UI.Button>().interactable);
+            Client.Click("MoveBuilding/ImageDipan/BtnCancel");
+            Assert.Equal(BuildState.None, GameMain.Instance.buildState);
+            Assert.Null(Host.Find("MoveBuilding"));
+            Assert.NotNull(Host.Find(ListItems + "Item0"));
+            int[] at = FreePlot(1);
+            DragItem(Singleton<LocalizationMgr>.Instance.GetStr(1050), at[0], at[1]);
+            Client.Click("BuildingPanel/Content/Buttom/Close Button");
+            Assert.Equal(BuildState.None, GameMain.Instance.buildState);
+            Assert.Null(Host.Find("MoveBuilding"));
+
+            // A resource point stands at its prefabPos; placing its type shows its marks and is
+            // green only on them. The server refuses it when resources are short: tip, no building.
+            ResBuildingTypeCfg point = Client.Server.Config.ResBuildingType.Rows[0];
+            Assert.Equal(Entity.GetU3DPos(22, 30), Host.Find("ResBuildings/" + point.prefabName + "(Clone)").transform.position);
+            int count = Client.Player.Buildings.Count;
+            long held = Client.Player.Resources[2];
+            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Resources[2] = 0);
+            OpenGroup("Line3", 32);
+            DragItem(Singleton<LocalizationMgr>.Instance.GetStr(1069), 22, 29);
+            Assert.Equal("yidong_dipan_02", Ghost());
+            Assert.Equal(2, Host.Find("ResBuildings").transform.Cast<Transform>().Count(t => t.name.StartsWith("ResBuildingMark") && t.gameObject.activeSelf));
+            Mouse("press", 22, 29);
+            Mouse("move", 22, 30);
+            Mouse("release", 22, 30);
+            Assert.Equal("yidong_dipan_01", Ghost());
+            Client.Click("MoveBuilding/ImageDipan/BtnOK");
+            Assert.True(Client.RunUntil(() => Shown("(" + (int)ErrorCode.BuildingCreateFail4 + ")")));
+            Assert.Null(Host.Find("MoveBuilding"));
+            Assert.Equal(count, Client.Player.Buildings.Count);
+            Assert.Equal(0, Host.Find("ResBuildings").transform.Cast<Transform>().Count(t => t.name.StartsWith("ResBuildingMark") && t.gameObject.activeSelf));
+            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Resources[2] = held);
+
+            // The server's other refusals: occupied plots, none left to unlock.
+            _NetWork.Send(101, new MsgBuildingCreateReq { Type = 50, Pos = new sPointInt { X = workshop.pos_x, Y = workshop.pos_y } }.ToByteArray());
+            Assert.True(Client.RunUntil(() => Shown("(" + (int)ErrorCode.BuildingCreateFail3 + ")")));
+            _NetWork.Send(101, new MsgBuildingCreateReq { Type = 17, Pos = new sPointInt { X = at[0], Y = at[1] } }.ToByteArray());
+            Assert.True(Client.RunUntil(() => Shown("(" + (int)ErrorCode.BuildingCreateFail1 + ")")));
+            Assert.Equal(count, Client.Player.Buildings.Count);
+        }
+
+        [Fact]
+        public void LongPressMovesABuilding()
+        {
+            Client.InCity();
+            Building workshop = Built(68);
+            int id = workshop.id, x = workshop.pos_x, y = workshop.pos_y;
+            int[] to = FreePlot(1);
+            Mouse("press", x, y);
+            Client.Run(1.3f);
+            Assert.Equal(BuildState.MoveBuilding, GameMain.Instance.buildState);
+            Mouse("move", to[0], to[1]);
+            Mouse("release", to[0], to[1]);
+            Client.Click("MoveBuilding/ImageDipan/BtnOK");
+            Assert.True(Client.RunUntil(() => Client.Player.Building(id).PosX == to[0] && Host.Find("Buildings/" + id + "_" + to[0] + "_" + to[1]) != null));
+            Assert.Equal(to[1], Client.Player.Building(id).PosY);
+            Assert.Equal(id, City.GetNodeState(to[0], to[1]));
+            Assert.Equal(0, City.GetNodeState(x, y));
+
+            // And back beside its road.
+            Mouse("press", to[0], to[1]);
+            Client.Run(1.3f);
+            Mouse("move", x, y);
+            Mouse("release", x, y);
+            Client.Click("MoveBuilding/ImageDipan/BtnOK");
+            Assert.True(Client.RunUntil(() => Client.Player.Building(id).PosX == x && workshop.pos_x == x && workshop.IsValid));
+        }
+
+        [Fact]
+        public void MoveIsRefusedForTheHeadquartersAndRestoredWhenTheServerRefuses()
+        {
+            Client.InCity();
+            // Building 1 never enters move mode.
+            Building hq = CityMain.Instance.GetBuilding(1);
+            Mouse("press", hq.pos_x, hq.pos_y);
+            Client.Run(1.3f);
+            Mouse("release", hq.pos_x, hq.pos_y);
+            Assert.Equal(BuildState.None, GameMain.Instance.buildState);
+            Client.Run(0.5f);
+
+            // Dropped on its own plot: nothing is sent.
+            Building workshop = Built(68);
+            int x = workshop.pos_x, y = workshop.pos_y;
+            Mouse("press", x, y);
+            Client.Run(1.3f);
+            Mouse("release", x, y);
+            Client.Click("MoveBuilding/ImageDipan/BtnOK");
+            Client.Run(0.5f);
+            Assert.Equal(BuildState.None, GameMain.Instance.buildState);
+
+            // The server holds a road the screen does not show there: the move is refused and the
+            // building goes back.
+            int[] to = FreePlot(1);
+            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Roads.Add(new sRoad { PosX = to[0], PosY = to[1] }));
+            try
+            {
+                Mouse("press", x, y);
+                Client.Run(1.3f);
+                Mouse("move", to[0], to[1]);
+                Mouse("release", to[0], to[1]);
+                Client.Click("MoveBuilding/ImageDipan/BtnOK");
+                Assert.True(Client.RunUntil(() => Shown("(" + (int)ErrorCode.BuildingMoveFail1 + ")")));
+                Client.Run(0.5f);
+                Assert.Equal(x, Client.Player.Building(workshop.id).PosX);
+                Assert.Equal(new[] { x, y }, new[] { workshop.pos_x, workshop.pos_y });
+                Assert.NotNull(Host.Find("Buildings/" + workshop.id + "_" + x + "_" + y));
+                Assert.Equal(workshop.id, City.GetNodeState(x, y));
+            }
+            finally
+            {
+                Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Roads.RemoveAll(r => r.PosX == to[0] && r.PosY == to[1]));
+            }
+        }
+
+        /// <summary>A free plot in the city whose neighbour in +y is free too and which touches no road.</summary>
+        private static int[] FreeRun()
+        {
+            for (int x = 23; x >= 16; x--)
+                for (int y = 24; y <= 30; y++)
+                    if (City.GetNodeState(x, y) == 0 && City.GetNodeState(x, y + 1) == 0 && !Client.Player.HasRoad(x, y) && !Client.Player.HasRoad(x, y + 1)
+                        && GameServer.Player.IsResourceMark(Client.Server.Config, x, y) == false && GameServer.Player.IsResourceMark(Client.Server.Config, x, y + 1) == false)
+                        return new[] { x, y };
+            throw new InvalidOperationException("no free plots left");
+        }
+
+        [Fact]
+        public void DraggingOverFreePlotsBuildsRoads()
+        {
+            Client.InCity();
+            int[] at = FreeRun();
+            int roads = Client.Player.Roads.Count;
+            long wood = Client.Player.Resources[GameServer.Server.RoadCostResource];
+            OpenGroup("Line1", 11);
+            Assert.Equal(BuildState.BuildRoad, GameMain.Instance.buildState);
+            Assert.Equal(Singleton<LocalizationMgr>.Instance.GetStr(91), Client.Text("BuildingPanel/RoadBuild/TextRoadTip"));
+            Drag(at[0], at[1], at[0], at[1] + 1);
+            Assert.Equal("20", Client.Text("BuildingPanel/RoadBuild/_TextRoadCoast"));
+            Assert.Contains("Roads/" + at[0] + "_" + at[1] + "/stateRender sprite=lu_ditu01", Host.Show("Roads"));
+            Client.Click("BuildingPanel/RoadBuild/BtnRoadOK");
+            Assert.True(Client.RunUntil(() => Client.Player.Roads.Count == roads + 2 && City.GetNodeState(at[0], at[1] + 1) == GameDefine.NodeState_Road));
+            Assert.Equal(wood - 2 * GameServer.Server.RoadTileCost, Client.Player.Resources[GameServer.Server.RoadCostResource]);
+            // The lower tile links upward (top), the upper one downward (bottom), as RoadTypeCfg 14 and 16 say.
+            Assert.StartsWith("lu_01", Host.Find("Roads/" + at[0] + "_" + at[1]).GetComponent<SpriteRenderer>().sprite.name);
+            Assert.EndsWith("1", Host.Find("Roads/" + at[0] + "_" + (at[1] + 1)).GetComponent<SpriteRenderer>().sprite.name);
+            Assert.Equal(BuildState.None, GameMain.Instance.buildState);
+            Assert.NotNull(Host.Find("CityMainPanel"));
+        }
+
+        [Fact]
+        public void RoadRemovalCancelAndTheNeedRoadBubble()
+        {
+            Client.InCity();
+            // Cancel leaves road mode and sends nothing.
+            int[] at = FreeRun();
+            int roads = Client.Player.Roads.Count;
+            OpenGroup("Line1", 11);
+            Drag(at[0], at[1]);
+            Client.Click("BuildingPanel/RoadBuild/BtnRoadCancle");
+            Client.Run(0.5f);
+            Assert.Equal(BuildState.None, GameMain.Instance.buildState);
+            Assert.Equal(roads, Client.Player.Roads.Count);
+            Assert.Equal(0, City.GetNodeState(at[0], at[1]));
+
+            // A building with no road gets the bubble; it lays the path to the nearest linked road.
+            int[] plot = FreePlot(1);
+            OpenGroup("Line3", 33);
+            DragItem(Singleton<LocalizationMgr>.Instance.GetStr(1070), plot[0], plot[1]);
+            Client.Click("MoveBuilding/ImageDipan/BtnOK");
+            Building depot = null;
+            Assert.True(Client.RunUntil(() => (depot = CityMain.Instance.GetAllBuildings().FirstOrDefault(b => b.pos_x == plot[0] && b.pos_y == plot[1])) != null));
+            Assert.False(depot.IsValid);
+            TopBubble bubble = TopBubble.items.Values.First(t => t.obj.activeSelf && t.obj.transform.position.x == Entity.GetU3DPos(plot[0] + 1, plot[1]).x);
+            Assert.Equal("building_bubble_0" + (int)eTopBubbleType.NeedRoad, bubble.imageValue.sprite.name);
+            Assert.True(Client.RunUntil(() => Host.Find("BuildingState/TopBubbles/" + bubble.obj.name + "/content/BtnClick") != null), Host.Show(""));
+            Client.Click("BuildingState/TopBubbles/" + bubble.obj.name + "/content/BtnClick");
+            Assert.Equal(BuildState.BuildRoad, GameMain.Instance.buildState);
+            int laid = CityMain.Instance.buildRoad.buildList.Count;
+            Assert.True(laid > 0);
+            Client.Click("BuildingPanel/RoadBuild/BtnRoadOK");
+            Assert.True(Client.RunUntil(() => depot.IsValid));
+            Assert.Equal(roads + laid, Client.Player.Roads.Count);
+            Assert.True(Client.Player.Building(depot.id).IsValid);
+
+            // Removal: an initial road is refused with a tip; a laid tile is removed (105).
+            sRoad tile = Client.Player.Roads.Last();
+            OpenGroup("Line1", 12);
+            Assert.Equal(BuildState.RemoveRoad, GameMain.Instance.buildState);
+            Drag(20, 25);
+            Assert.True(Shown("该道路不能删除"));
+            Assert.Empty(CityMain.Instance.buildRoad.buildList);
+            Drag(tile.PosX, tile.PosY);
+            Assert.Contains("Roads/" + tile.PosX + "_" + tile.PosY + "/stateRender sprite=lu_ditu02", Host.Show("Roads"));
+            Client.Click("BuildingPanel/RoadRemove/BtnRemoveRoadOK");
+            Assert.True(Client.RunUntil(() => City.GetNodeState(tile.PosX, tile.PosY) == 0 && !depot.IsValid));
+            Assert.False(Client.Player.HasRoad(tile.PosX, tile.PosY));
+            Assert.Null(Host.Find("Roads/" + tile.PosX + "_" + tile.PosY));
         }
     }
 }
