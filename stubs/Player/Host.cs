@@ -212,11 +212,18 @@ namespace Player
             foreach (Transform child in Children(current)) Print(child, path + "/", text);
         }
 
-        /// <summary>The component if the object has one (GetComponent would add it to a placeholder).</summary>
+        /// <summary>
+        /// The component if the object has one and it is enabled (GetComponent would add it to a
+        /// placeholder).
+        /// </summary>
         private static T Has<T>(Transform current) where T : Component
         {
-            T[] found = current.GetComponents<T>();
-            return found.Length > 0 ? found[0] : null;
+            foreach (T found in current.GetComponents<T>())
+            {
+                Behaviour behaviour = found as Behaviour;
+                if (behaviour == null || behaviour.enabled) return found;
+            }
+            return null;
         }
 
         private static string Describe(Transform current)
