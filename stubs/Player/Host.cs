@@ -142,6 +142,7 @@ namespace Player
                     string[] xy = rest.Split(' ');
                     Input.SetMousePosition(new Vector3(Number(xy[0]), Number(xy[1]), 0));
                     if (verb != "move") Input.SetMouseButton(0, verb == "press");
+                    if (verb == "press") EventSystem.SetPointerOverUI(xy.Length > 2 && xy[2] == "ui");
                     return verb + " " + rest;
                 }
                 case "scroll":
@@ -186,7 +187,7 @@ namespace Player
                         foreach (Transform panel in Children(layer)) Print(panel, "", text);
                     }
                 }
-                else if (root.transform.childCount > 0 || Has<SpriteRenderer>(root.transform) != null)
+                else if (root.transform.childCount > 0 || Has<SpriteRenderer>(root.transform) != null || Has<Camera>(root.transform) != null)
                 {
                     Print(root.transform, "", text);
                 }
@@ -241,6 +242,12 @@ namespace Player
             {
                 Vector3 p = current.position;
                 seen.Append(" sprite=" + render.sprite.name + " pos=(" + p.x.ToString("0.##", CultureInfo.InvariantCulture) + "," + p.y.ToString("0.##", CultureInfo.InvariantCulture) + ")");
+            }
+            Camera camera = Has<Camera>(current);
+            if (camera != null)
+            {
+                Vector3 c = current.position;
+                seen.Append(" camera=(" + c.x.ToString("0.##", CultureInfo.InvariantCulture) + "," + c.y.ToString("0.##", CultureInfo.InvariantCulture) + ") size=" + camera.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture));
             }
             return seen.ToString();
         }
