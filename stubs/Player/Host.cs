@@ -112,6 +112,12 @@ namespace Player
                     return Show(rest);
                 case "click":
                 {
+                    Toggle toggle = Has<Toggle>(Need(rest).transform);
+                    if (toggle != null)
+                    {
+                        toggle.isOn = !toggle.isOn;
+                        return "clicked " + rest;
+                    }
                     Button button = Has<Button>(Need(rest).transform);
                     if (button == null || !button.interactable) return "not clickable: " + rest;
                     button.onClick.Invoke();

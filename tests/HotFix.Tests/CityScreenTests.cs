@@ -15,6 +15,11 @@ namespace HotFix.Tests
     {
         private const string Hud = "CityMainPanel/Content/";
 
+        private static CfgManager Cfg
+        {
+            get { return Singleton<CfgManager>.Instance; }
+        }
+
         private static Camera MainCamera
         {
             get { return GameObject.FindWithTag("MainCamera").GetComponent<Camera>(); }
@@ -44,6 +49,23 @@ namespace HotFix.Tests
             MsgWorkerSyn push = new MsgWorkerSyn();
             push.Workers.Add(worker);
             Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Connection.Send((int)Protocol.NmGameWorkerSyn, 0, push));
+        }
+
+        /// <summary>Taps the middle of a building's cell, as a user opening its action menu.</summary>
+        private static void TapBuilding(Building building)
+        {
+            Vector3 screen = MainCamera.WorldToScreenPoint(Entity.GetU3DPos(building.pos_x + 0.5f, building.pos_y + 0.5f));
+            Do("press " + screen.x + " " + screen.y);
+            Do("release " + screen.x + " " + screen.y);
+        }
+
+        /// <summary>Clicks the action menu's button named by the action's localized name.</summary>
+        private static void ClickAction(int actionId)
+        {
+            string name = LocalizationMgr.Instance.GetStr(Cfg.GetData<BuildingActionCfg>(actionId).name);
+            Assert.True(Client.RunUntil(() => Host.Show("BuildingActions").Contains("/_TextName text=\"" + name + "\"")));
+            string line = Host.Show("BuildingActions/Items").Split('\n').First(l => l.Contains("/_TextName text=\"" + name + "\""));
+            Client.Click(line.Substring(0, line.IndexOf("/_TextName")));
         }
 
         private static void Reconnect()
@@ -247,6 +269,112 @@ namespace HotFix.Tests
             Client.Click("MessageBox/Content/BtnTwo_OK");
             Assert.Equal("ok1,cancel2,ok2", chosen);
             Assert.False(Shown("MessageBox"));
+        }
+    
+        [Fact]
+        public void TextsSetFromTheTablesAreEnglish()
+        {
+            Client.InCity();
+            Assert.Equal(eLanguageType.English, LocalizationMgr.Instance.type);
+            BuildingGroupPanel.Instance.Show();
+            string group = Host.Show("BuildingGroupPanel");
+            BuildingGroupPanel.Instance.Hide();
+            Client.Click(Hud + "ButtomRight/BtnHero");
+            Assert.Contains("text=\"" + Cfg.localizationCfg_Map[2990].Eng + "\"", Host.Show("TipsPanel"));
+            // The task bar's text comes from the condition's row, in English.
+            TaskConditionCfg task = Cfg.GetData<TaskConditionCfg>(Client.Player.Chapter.Tasks.First(t => t.Status == 1).CfgId);
+            string taskText = Client.Text(Hud + "Buttom/TaskContent/_TextTask");
+            if (!taskText.Contains("<color")) Assert.EndsWith(string.Format(Cfg.localizationCfg_Map[task.desc].Eng, task.targetValue, LocalizationMgr.Instance.GetStr(Cfg.GetData<BuildingTypeCfg>(task.targetID).name)), taskText);
+            Assert.DoesNotMatch(@"\p{IsCJKUnifiedIdeographs}", Host.Show(Hud.TrimEnd('/')));
+            Assert.Equal(Cfg.localizationCfg_Map.Values.First(r => r.Ch == "需要时间:").Eng, LocalizationMgr.Instance.GetEng("需要时间:"));
+            Assert.Equal("no row", LocalizationMgr.Instance.GetEng("no row"));
+            Assert.Equal("", LocalizationMgr.Instance.GetStr(-1));
+
+            // A panel's own texts: one whose Chinese has a row is swapped (hidden ones too), others stay.
+            localizationCfg row = Cfg.localizationCfg_Map[2990];
+            GameObject go = GameObject.CreatePlaceholder("LocalizeCheck");
+            go.transform.Find("Content/A").GetComponent<Text>().text = row.Ch;
+            go.transform.Find("Content/B").GetComponent<Text>().text = "没有这一行";
+            go.transform.Find("Content/C").gameObject.SetActive(false);
+            go.transform.Find("Content/C").GetComponent<Text>().text = row.Ch;
+            try
+            {
+                new MessageBox().Init(go, 6);
+                Assert.Equal(row.Eng, go.transform.Find("Content/A").GetComponent<Text>().text);
+                Assert.Equal("没有这一行", go.transform.Find("Content/B").GetComponent<Text>().text);
+                Assert.Equal(row.Eng, go.transform.Find("Content/C").GetComponent<Text>().text);
+            }
+            finally
+            {
+                UnityEngine.Object.Destroy(go);
+            }
+        }
+
+        [Fact]
+        public void TheExpediteToggleIsStoredAndReadBack()
+        {
+            Client.InCity();
+            sResourceExpedite expedite = Client.Player.Expedites.First(e => e.Durable >= 100);
+            Building building = CityMain.Instance.GetBuilding(expedite.Id);
+            bool before = PlayerPrefs.GetInt("ShowResExpedite", 0) > 0;
+            try
+            {
+                TapBuilding(building);
+                ClickAction(6);
+                Assert.True(Shown("ActionJisuPanel"));
+                Assert.Contains("isOn=" + before, Host.Show("ActionJisuPanel/Top/ToggleShowCgl"));
+                Client.Click("ActionJisuPanel/Top/ToggleShowCgl");
+                Assert.Equal(before ? 0 : 1, PlayerPrefs.GetInt("ShowResExpedite", -1));
+                Assert.Contains("\"ShowResExpedite\"", System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("HOTFIX_PREFS_FILE")));
+                Client.Click("ActionJisuPanel/Top/BtnClose");
+                Assert.False(Shown("ActionJisuPanel"));
+
+                // Reopened, the panel reads the stored value back.
+                TapBuilding(building);
+                ClickAction(6);
+                Assert.Contains("isOn=" + !before, Host.Show("ActionJisuPanel/Top/ToggleShowCgl"));
+                Client.Click("ActionJisuPanel/Top/ToggleShowCgl");
+                Assert.Equal(before ? 1 : 0, SetingManager.Instance.GetInt(eSetingKeys.ShowResExpedite));
+            }
+            finally
+            {
+                ActionJisuPanel.Instance.Hide();
+                CityMain.Instance.buildingActions.HideView(false);
+            }
+        }
+
+        [Fact]
+        public void ClientTimeCountsFromTheServersClock()
+        {
+            Client.InCity();
+            try
+            {
+                // The server's clock is two hours ahead of this machine's: the reload's 23 reply
+                // brings the client onto it.
+                Client.Server.ClockOffset = 7200;
+                Reconnect();
+                Assert.InRange(STime.GetTimeNow() - Client.Server.Now(), -1, 1);
+
+                // A three-second upgrade on the main building, pushed as the server would: its
+                // bar counts the three seconds, not two hours, and ends on time.
+                int now = Client.Server.Now();
+                sWorker worker = Client.Player.Workers[0];
+                PushWorker(new sWorker { Type = worker.Type, Action = 1, TargetId = 1, BegTime = now, EndTime = now + 3 });
+                Assert.True(Client.RunUntil(() => Host.Show("BuildingState/ButtomTips").Contains("text=\"00:00:0")));
+                Assert.Matches("text=\"00:00:0[1-3]\"", Host.Show("BuildingState/ButtomTips"));
+                Client.Click(Hud + "TopLeftMenus/Workers/BtnWorkers");
+                Client.Run(0.1f);
+                Assert.Matches("持续时间:00:00:0[1-3]", Host.Show("WorkersPanel"));
+                WorkersPanel.Instance.Hide();
+                Assert.True(Client.RunUntil(() => !Host.Show("BuildingState/ButtomTips").Contains("text=\"00:00"), 6));
+                PushWorker(worker);
+                Assert.True(Client.RunUntil(() => CityMainPanel.Instance.textWorkers.text.StartsWith("0/")));
+            }
+            finally
+            {
+                Client.Server.ClockOffset = 0;
+                Reconnect();
+            }
         }
     }
 }
