@@ -488,12 +488,24 @@ namespace GameServer
             return ErrorCode.Success;
         }
 
-        /// <summary>Finishes every upgrade and transport whose EndTime has come (the timer calls it).</summary>
+        /// <summary>
+        /// Finishes every upgrade and transport whose EndTime has come, and pushes 205 for a fuel
+        /// slot that has burnt out since its last push, so the heat and the dial see it (the timer calls it).
+        /// </summary>
         private void FinishDueWork(int now)
         {
             foreach (Player p in State.Players.Values)
+            {
                 foreach (sWorker w in p.Workers)
                     if (w.Action != 0 && w.EndTime <= now) FinishWork(p, w, now);
+                foreach (sBuildMaterial m in p.Materials)
+                {
+                    if (!Enumerable.Range(0, m.Materials.Count).Any(i => m.Materials[i].Value > 0 && p.FuelNow(Config, m, i, now) == 0)) continue;
+                    for (int i = 0; i < m.Materials.Count; i++) m.Materials[i].Value = (uint)p.FuelNow(Config, m, i, now);
+                    m.Time = now;
+                    PushMaterial(p, m);
+                }
+            }
         }
 
         /// <summary>
@@ -570,9 +582,9 @@ namespace GameServer
                 p.Resources[0] -= (long)item.buyValue0 * count;
                 PushResources(p, new[] { 0 });
             }
+            // The worker keeps its action: the client ends its bar at EndTime, the timer finishes the work.
             w.EndTime -= item.value * count;
-            if (w.EndTime <= now) FinishWork(p, w, now);
-            else PushWorker(p, w);
+            PushWorker(p, w);
             c.Send((int)Protocol.NmGameAccelerateRes, 0, null);
             return ErrorCode.Success;
         }

@@ -240,7 +240,7 @@ namespace GameServer
             }
         }
 
-        /// <summary>Finishes the upgrades and transports that are due. The timer calls it every tick.</summary>
+        /// <summary>Finishes the upgrades and transports that are due and pushes burnt-out fuel. The timer calls it every tick.</summary>
         public void Tick()
         {
             lock (gate)
