@@ -351,7 +351,7 @@ namespace HotFix_Project
             MsgTaskRewardRes _msg = Msgs.NewMsg<MsgTaskRewardRes>();
             _msg.MergeFrom(args.data);
 
-            TaskRewardCfg TaskRewardCfg = CfgMgr.GetData<TaskRewardCfg>(_msg.CfgId);
+            TaskRewardCfg TaskRewardCfg = TaskPanel.GetTaskRewardCfg(_msg.CfgId);
 
             // type, targetID and targetValue are parallel comma lists read by position. _index
             // advances only for non-empty ids.
@@ -898,6 +898,10 @@ namespace HotFix_Project
                 Buttom.gameObject.SetActive(true);
                 ButtomRight.gameObject.SetActive(true);
                 Top.gameObject.SetActive(true);
+                btnVip.gameObject.SetActive(true);
+                btnZhanli.gameObject.SetActive(true);
+                textVip.gameObject.SetActive(true);
+                textZhanli.gameObject.SetActive(true);
                 TopLeftMenus.gameObject.SetActive(true);
                 btnWorkers.transform.parent.gameObject.SetActive(true);
                 btnTechnology.transform.parent.gameObject.SetActive(true);

@@ -35,7 +35,6 @@ namespace HotFix_Project
             //Event
             _Event.AddListener((int)MsgGameClient.Protocol.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
             _Event.AddListener((int)MsgGameClient.Protocol.NmGameTaskSyn, Msg_NmGameTaskSyn);
-            _Event.AddListener((int)MsgGameClient.Protocol.NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
             _Event.AddListener((int)MsgGameClient.Protocol.NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
             _Event.AddListener((int)MsgGameClient.Protocol.NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
 
@@ -46,7 +45,6 @@ namespace HotFix_Project
         {
             _Event.RemoveListener((int)MsgGameClient.Protocol.NmGameTaskChapterRes, Msg_NmGameTaskChapterRes);
             _Event.RemoveListener((int)MsgGameClient.Protocol.NmGameTaskSyn, Msg_NmGameTaskSyn);
-            _Event.RemoveListener((int)MsgGameClient.Protocol.NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
             _Event.RemoveListener((int)MsgGameClient.Protocol.NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
             _Event.RemoveListener((int)MsgGameClient.Protocol.NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
             base.Destory();
@@ -57,7 +55,7 @@ namespace HotFix_Project
             MsgGameClient.MsgTaskRewardRes msg = Msgs.NewMsg<MsgGameClient.MsgTaskRewardRes>();
             msg.MergeFrom(args.data);
 
-            TaskRewardCfg data = Base.CfgMgr.GetData<TaskRewardCfg>(msg.CfgId);
+            TaskRewardCfg data = GetTaskRewardCfg(msg.CfgId);
             string[] resoucesTypes = data.type.Split(',');
             string[] resoucesIds = data.targetID.Split(',');
             string[] resoucesCounts = data.targetValue.Split(',');
@@ -117,6 +115,16 @@ namespace HotFix_Project
             ani.localScale = Vector3.one;
             ResFlyAni rf = ani.GetComponent<ResFlyAni>();
             rf.Show(_id, startpos, targetpos);
+        }
+
+        /// <summary>
+        /// The reward of a task (the 253 reply echoes its condition id): the chapter's
+        /// ConditionRewards entry at the task's row.
+        /// </summary>
+        public static TaskRewardCfg GetTaskRewardCfg(int taskId)
+        {
+            int row = TaskItem.items.FindIndex(item => item._curTaskId == taskId);
+            return Base.CfgMgr.GetData<TaskRewardCfg>(int.Parse(taskChapterCfg.ConditionRewards.Split(',')[row]));
         }
 
         MsgGameClient.MsgTaskChapterRes msg = null;//receive task chapter info
@@ -200,9 +208,8 @@ namespace HotFix_Project
             RefreshTitleAndDes();
             ChildRefresh();
             RefreshTitleAwards();
-            // The progress text shows the claimed count over all item slots, including hidden ones
-            // left over from a longer chapter.
-            textDis.text = string.Format(Singleton<LocalizationMgr>.Instance.GetStr(2996),_alGetNum+"/"+TaskItem.items.Count);
+            // The progress text shows the claimed count over the chapter's tasks.
+            textDis.text = string.Format(Singleton<LocalizationMgr>.Instance.GetStr(2996),_alGetNum+"/"+msg.Tasks.Count);
         }
 
         public static TaskChapterCfg taskChapterCfg = null;
@@ -261,10 +268,10 @@ namespace HotFix_Project
         ItemCfg itemCfg = null;
         private void RefreshButtonStatus()
         {
-            // The two states are exclusive: the progress row shows until every slot is claimed,
+            // The two states are exclusive: the progress row shows until every task is claimed,
             // then the chapter claim button shows.
-            notCom.SetActive(_alGetNum < TaskItem.items.Count);
-            btnGetTitle.gameObject.SetActive(_alGetNum >= TaskItem.items.Count);
+            notCom.SetActive(_alGetNum < msg.Tasks.Count);
+            btnGetTitle.gameObject.SetActive(_alGetNum >= msg.Tasks.Count);
         }
 
         public static GameObject _curGetAward = null;
@@ -292,7 +299,7 @@ namespace HotFix_Project
                         }
                     }
                 }
-                textDis.text = string.Format(Singleton<LocalizationMgr>.Instance.GetStr(2996), _alGetNum + "/" + TaskItem.items.Count);
+                textDis.text = string.Format(Singleton<LocalizationMgr>.Instance.GetStr(2996), _alGetNum + "/" + this.msg.Tasks.Count);
                 RefreshButtonStatus();
             }
         }
@@ -347,7 +354,7 @@ namespace HotFix_Project
             // Everything is hidden first so the rows can reappear one by one, 0.1 s apart. For
             // example, row 3 appears at 0.3 s.
             ChildHide();
-            for (int i = 0; i < TaskItem.items.Count; i++)
+            for (int i = 0; i < msg.Tasks.Count; i++)
             {
                 Invoke(OpenTaskItem, i * 0.1f, i);
             }
