@@ -302,7 +302,7 @@ namespace HotFix_Project
         {
             if (MsgCommonClient.enErrorCode.Success == (MsgCommonClient.enErrorCode)args.errocode)
             {
-                var msg = Msgs.GetMsg<MsgGameClient.MsgUserAuthSyn>();
+                var msg = Msgs.NewMsg<MsgGameClient.MsgUserAuthSyn>();
                 msg.MergeFrom(args.data);
                 playerId = msg.PlayerId;
                 // A playerId of 0 means the account has no character yet. Test mode asks for a

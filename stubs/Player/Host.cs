@@ -237,10 +237,12 @@ namespace Player
             Button button = Has<Button>(current);
             if (button != null && !button.interactable) seen.Append(" disabled");
             SpriteRenderer render = Has<SpriteRenderer>(current);
-            if (render != null && render.sprite != null)
+            if (render != null && render.sprite != null) seen.Append(" sprite=" + render.sprite.name);
+            // Walkers (citizens, worker cars, story NPCs) are blank placeholders: only where they are.
+            if (render != null && render.sprite != null || Has<MoveCtrl>(current) != null || Has<NpcAnimCtrl>(current) != null)
             {
                 Vector3 p = current.position;
-                seen.Append(" sprite=" + render.sprite.name + " pos=(" + p.x.ToString("0.##", CultureInfo.InvariantCulture) + "," + p.y.ToString("0.##", CultureInfo.InvariantCulture) + ")");
+                seen.Append(" pos=(" + p.x.ToString("0.##", CultureInfo.InvariantCulture) + "," + p.y.ToString("0.##", CultureInfo.InvariantCulture) + ")");
             }
             return seen.ToString();
         }
