@@ -898,6 +898,10 @@ namespace HotFix_Project
                 Buttom.gameObject.SetActive(true);
                 ButtomRight.gameObject.SetActive(true);
                 Top.gameObject.SetActive(true);
+                btnVip.gameObject.SetActive(true);
+                btnZhanli.gameObject.SetActive(true);
+                textVip.gameObject.SetActive(true);
+                textZhanli.gameObject.SetActive(true);
                 TopLeftMenus.gameObject.SetActive(true);
                 btnWorkers.transform.parent.gameObject.SetActive(true);
                 btnTechnology.transform.parent.gameObject.SetActive(true);

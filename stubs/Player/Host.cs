@@ -226,6 +226,8 @@ namespace Player
             if (label != null && !string.IsNullOrEmpty(label.text)) seen.Append(" text=\"" + label.text + "\"");
             TextMesh mesh = Has<TextMesh>(current);
             if (mesh != null && !string.IsNullOrEmpty(mesh.text)) seen.Append(" text=\"" + mesh.text + "\"");
+            ImageText figure = Has<ImageText>(current);
+            if (figure != null && !string.IsNullOrEmpty(figure.text)) seen.Append(" text=\"" + figure.text + "\"");
             InputField input = Has<InputField>(current);
             if (input != null) seen.Append(" input=\"" + input.text + "\"");
             Image image = Has<Image>(current);
