@@ -898,10 +898,6 @@ namespace HotFix_Project
                 Buttom.gameObject.SetActive(true);
                 ButtomRight.gameObject.SetActive(true);
                 Top.gameObject.SetActive(true);
-                btnVip.gameObject.SetActive(true);
-                btnZhanli.gameObject.SetActive(true);
-                textVip.gameObject.SetActive(true);
-                textZhanli.gameObject.SetActive(true);
                 TopLeftMenus.gameObject.SetActive(true);
                 btnVip.gameObject.SetActive(true);
                 btnZhanli.gameObject.SetActive(true);
