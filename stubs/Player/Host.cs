@@ -112,6 +112,12 @@ namespace Player
                     return Show(rest);
                 case "click":
                 {
+                    Toggle toggle = Has<Toggle>(Need(rest).transform);
+                    if (toggle != null)
+                    {
+                        toggle.isOn = !toggle.isOn;
+                        return "clicked " + rest;
+                    }
                     Button button = Has<Button>(Need(rest).transform);
                     if (button == null || !button.interactable) return "not clickable: " + rest;
                     button.onClick.Invoke();
@@ -142,6 +148,7 @@ namespace Player
                     string[] xy = rest.Split(' ');
                     Input.SetMousePosition(new Vector3(Number(xy[0]), Number(xy[1]), 0));
                     if (verb != "move") Input.SetMouseButton(0, verb == "press");
+                    if (verb == "press") EventSystem.SetPointerOverUI(xy.Length > 2 && xy[2] == "ui");
                     return verb + " " + rest;
                 }
                 case "scroll":
@@ -186,7 +193,7 @@ namespace Player
                         foreach (Transform panel in Children(layer)) Print(panel, "", text);
                     }
                 }
-                else if (root.transform.childCount > 0 || Has<SpriteRenderer>(root.transform) != null)
+                else if (root.transform.childCount > 0 || Has<SpriteRenderer>(root.transform) != null || Has<Camera>(root.transform) != null)
                 {
                     Print(root.transform, "", text);
                 }
@@ -212,11 +219,18 @@ namespace Player
             foreach (Transform child in Children(current)) Print(child, path + "/", text);
         }
 
-        /// <summary>The component if the object has one (GetComponent would add it to a placeholder).</summary>
+        /// <summary>
+        /// The component if the object has one and it is enabled (GetComponent would add it to a
+        /// placeholder).
+        /// </summary>
         private static T Has<T>(Transform current) where T : Component
         {
-            T[] found = current.GetComponents<T>();
-            return found.Length > 0 ? found[0] : null;
+            foreach (T found in current.GetComponents<T>())
+            {
+                Behaviour behaviour = found as Behaviour;
+                if (behaviour == null || behaviour.enabled) return found;
+            }
+            return null;
         }
 
         private static string Describe(Transform current)
@@ -226,6 +240,8 @@ namespace Player
             if (label != null && !string.IsNullOrEmpty(label.text)) seen.Append(" text=\"" + label.text + "\"");
             TextMesh mesh = Has<TextMesh>(current);
             if (mesh != null && !string.IsNullOrEmpty(mesh.text)) seen.Append(" text=\"" + mesh.text + "\"");
+            ImageText figure = Has<ImageText>(current);
+            if (figure != null && !string.IsNullOrEmpty(figure.text)) seen.Append(" text=\"" + figure.text + "\"");
             InputField input = Has<InputField>(current);
             if (input != null) seen.Append(" input=\"" + input.text + "\"");
             Image image = Has<Image>(current);
@@ -237,10 +253,18 @@ namespace Player
             Button button = Has<Button>(current);
             if (button != null && !button.interactable) seen.Append(" disabled");
             SpriteRenderer render = Has<SpriteRenderer>(current);
-            if (render != null && render.sprite != null)
+            if (render != null && render.sprite != null) seen.Append(" sprite=" + render.sprite.name);
+            // Walkers (citizens, worker cars, story NPCs) are blank placeholders: only where they are.
+            if (render != null && render.sprite != null || Has<MoveCtrl>(current) != null || Has<NpcAnimCtrl>(current) != null)
             {
                 Vector3 p = current.position;
-                seen.Append(" sprite=" + render.sprite.name + " pos=(" + p.x.ToString("0.##", CultureInfo.InvariantCulture) + "," + p.y.ToString("0.##", CultureInfo.InvariantCulture) + ")");
+                seen.Append(" pos=(" + p.x.ToString("0.##", CultureInfo.InvariantCulture) + "," + p.y.ToString("0.##", CultureInfo.InvariantCulture) + ")");
+            }
+            Camera camera = Has<Camera>(current);
+            if (camera != null)
+            {
+                Vector3 c = current.position;
+                seen.Append(" camera=(" + c.x.ToString("0.##", CultureInfo.InvariantCulture) + "," + c.y.ToString("0.##", CultureInfo.InvariantCulture) + ") size=" + camera.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture));
             }
             return seen.ToString();
         }
