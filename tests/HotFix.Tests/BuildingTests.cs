@@ -141,7 +141,7 @@ namespace HotFix.Tests
             Client.Click("BuildingActions/Items/Item2/BtnItem");
             Assert.NotNull(Host.Find("TransportPanel"));
             Client.Click("TransportPanel/Content/Top/BtnClose");
-            Assert.True(Client.RunUntil(() => Host.Find("CityMainPanel/Content/Top/BtnVip/_TextVip") != null && !ShowBuildingMask.isShow, 3), "HUD " + (Host.Find("CityMainPanel") != null) + " mask=" + ShowBuildingMask.isShow + " " + Host.Show("CityMainPanel"));
+            Assert.True(Client.RunUntil(() => Host.Find("CityMainPanel/Content/Top/BtnVip/_TextVip") != null && !ShowBuildingMask.isShow));
         }
 
         [Fact]
