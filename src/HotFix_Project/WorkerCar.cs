@@ -78,9 +78,11 @@ namespace HotFix_Project
         {
             if (data.Action == 1)
             {
-                // After a 1.5 second pause it switches between the target and a random depot.
+                // After a 1.5 second pause it switches between the target and a random depot,
+                // unless the work has ended in the meantime (the car stays hidden then).
                 Invoke(() =>
                 {
+                    if (data.Action != 1) return;
                     if (targetBID == data.TargetId)
                     {
                         // Leaving the target picks a new random depot each time; coming back

@@ -79,6 +79,28 @@ namespace HotFix.Tests
             return Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Workers[0]);
         }
 
+        /// <summary>Waits until the worker is idle on the server and the client has been told so.</summary>
+        private static void WaitIdle()
+        {
+            Assert.True(Client.RunUntil(() => Worker().Action == 0 && Msgs.GetMsg<MsgWorkerListRes>().Workers.All(w => w.Action == 0), 40));
+        }
+
+        /// <summary>Sets a building's fuel slots on the server from now and pushes them (205), as a refuel would.</summary>
+        private static void SetFuel(int id, Func<int, uint> value)
+        {
+            MsgBuildMaterialSyn push = new MsgBuildMaterialSyn();
+            uint[] values = BuildingFilling.Instance.GetFillingInfo(id).resItems.Select((r, i) => value(i)).ToArray();
+            Client.Server.Inspect(state =>
+            {
+                sBuildMaterial m = state.Players[Login.Instance.playerId].Material(id);
+                for (int i = 0; i < m.Materials.Count; i++) m.Materials[i].Value = values[i];
+                m.Time = Client.Server.Now();
+                push.Materials.Add(m);
+                state.Players[Login.Instance.playerId].Connection.Send((int)Protocol.NmGameBuildMaterialSyn, 0, push);
+            });
+            Assert.True(Client.RunUntil(() => BuildingFilling.Instance.GetFillingInfo(id).resItems.Select((r, i) => Math.Abs(r.GetCurRes() - (int)values[i])).All(d => d <= 2)));
+        }
+
         private static BuildingCfg Row(int cfgId)
         {
             return Singleton<CfgManager>.Instance.GetData<BuildingCfg>(cfgId);
@@ -101,7 +123,7 @@ namespace HotFix.Tests
         /// <summary>An idle worker upgrades a building that can go up a level (the first one of ids, in order).</summary>
         private static int StartUpgrade(params int[] ids)
         {
-            Assert.True(Client.RunUntil(() => Worker().Action == 0, 30));
+            WaitIdle();
             int id = ids.First(b => Row(Server(b).CfgId).NextId != 0);
             Act(id, "Upgrade");
             Client.Click("LeverUpPanel/Content/Buttom/Content/BtnLeverUP");
@@ -164,6 +186,7 @@ namespace HotFix.Tests
         public void LevelUpPanelSendsAWorkerAndTheScaffoldStaysUntilTheTimeIsUp()
         {
             Client.InCity();
+            WaitIdle();
             int id = new[] { 4, 5, 3, 1 }.First(b => Row(Server(b).CfgId).NextId != 0);
             BuildingCfg row = Row(Server(id).CfgId);
             long[] before = Client.Player.Resources.ToArray();
@@ -197,7 +220,7 @@ namespace HotFix.Tests
         public void UpgradeNowNeedsTheDiamondsAndFinishesAtOnce()
         {
             Client.InCity();
-            Assert.True(Client.RunUntil(() => Worker().Action == 0, 30));
+            WaitIdle();
             int id = new[] { 5, 3, 4, 1 }.First(b => Row(Server(b).CfgId).NextId != 0);
             BuildingCfg row = Row(Server(id).CfgId);
             long diamonds = Client.Player.Resources[0];
@@ -224,15 +247,17 @@ namespace HotFix.Tests
         public void NeedsBuildBubbleSendsAWorkerWhoseCarDrivesTheRoads()
         {
             Client.InCity();
-            Assert.True(Client.RunUntil(() => Worker().Action == 0, 30));
+            WaitIdle();
             Assert.Equal(0, Row(Server(2).CfgId).Level);
+            // A car's turn due from earlier work (1.5 s after it arrives) is let pass first.
+            Client.Run(2);
             TopBubble bubble = TopBubble.items.Values.First(b => b.obj.activeSelf && b.imageValue.sprite.name == "building_bubble_02");
             bubble.btnClick.onClick.Invoke();
             Client.Run(0.2f);
             Assert.Equal("Idle", Client.Text(WorkerRows + "Item0/_TextCenterDesc"));
             Assert.Equal("Hire a new worker", Client.Text(WorkerRows + "Item1/_TextCenterDesc"));
             Client.Click(WorkerRows + "Item0/BtnWork");
-            Assert.True(Client.RunUntil(() => Worker().Action == 1 && Worker().TargetId == 2));
+            Assert.True(Client.RunUntil(() => Worker().Action == 1 && Worker().TargetId == 2 && Msgs.GetMsg<MsgWorkerListRes>().Workers[0].Action == 1));
 
             // The car starts at (20,25) and ends on the road beside the building.
             GameObject car = null;
@@ -263,8 +288,8 @@ namespace HotFix.Tests
             long[] counts = Enumerable.Range(0, 3).Select(i => long.Parse(Client.Text(JiasuRows + "UseResItem" + i + "/_TextCount"))).ToArray();
             Assert.Equal(counts.OrderByDescending(c => c > 0 ? 1 : 0), counts);
             Assert.Contains("Build Speed-up 30m", names);
-            int left = Worker().EndTime - STime.GetTimeNow();
-            Assert.Equal(Funcs.ToStrTime(left), Client.Text("UseJiasuPanel/Top/_TextValue"));
+            // The text follows the clock (every fifth frame): it shows the time left once it has caught up.
+            Assert.True(Client.RunUntil(() => Funcs.ToStrTime(Worker().EndTime - STime.GetTimeNow()) == Client.Text("UseJiasuPanel/Top/_TextValue"), 5));
 
             // A 5 min item on a shorter job asks first; cancelling sends nothing.
             int row = Array.IndexOf(names, "Build Speed-up 5m");
@@ -289,8 +314,9 @@ namespace HotFix.Tests
         public void TransportFillsTheSlotsThroughAFreeWorker()
         {
             Client.InCity();
-            Assert.True(Client.RunUntil(() => Worker().Action == 0, 30));
-            // The canteen has two fuel slots: the two-slot layout.
+            WaitIdle();
+            // The canteen has two fuel slots, half full: the two-slot layout.
+            SetFuel(3, i => (uint)BuildingFilling.Instance.GetFillingInfo(3).resItems[i].maxResValue / 2);
             Act(3, "Refuel");
             Assert.NotNull(Host.Find("TransportPanel/Content/TwoItem"));
             Assert.Null(Host.Find("TransportPanel/Content/Onetem"));
@@ -331,6 +357,7 @@ namespace HotFix.Tests
         public void BurntOutFuelTurnsTheHeatAndTheDialDown()
         {
             Client.InCity();
+            SetFuel(1, i => (uint)BuildingFilling.Instance.GetFillingInfo(1).resItems[i].maxResValue / 2);
             // The top bar burns down as time passes.
             BuildingTopProgressCtrl top = CityMain.Instance.buildingState.topProgressCtrl;
             float full = top.GetFill(1, 0);
@@ -346,7 +373,7 @@ namespace HotFix.Tests
             Assert.Equal(0u, Client.Player.Materials.First(o => o.Id == 1).Materials[0].Value);
 
             // Refuelled, it burns again.
-            Assert.True(Client.RunUntil(() => Worker().Action == 0, 30));
+            WaitIdle();
             Act(1, "Refuel");
             Host.Find("TransportPanel/Content/Onetem/Process/Item1/SliderOne1").GetComponent<UnityEngine.UI.Slider>().value = 0.5f;
             Client.Click("TransportPanel/Content/BtnTranspot");

@@ -347,6 +347,11 @@ namespace HotFix.Tests
         public void ClientTimeCountsFromTheServersClock()
         {
             Client.InCity();
+            // Two hours on the server burn out every fuel slot: the fuel and the population clock are put back after.
+            GameServer.Player me = Client.Player;
+            int[] times = me.Materials.Select(m => m.Time).ToArray();
+            uint[][] fuel = me.Materials.Select(m => m.Materials.Select(r => r.Value).ToArray()).ToArray();
+            int populationTime = me.PopulationTime;
             try
             {
                 // The server's clock is two hours ahead of this machine's: the reload's 23 reply
@@ -373,6 +378,15 @@ namespace HotFix.Tests
             finally
             {
                 Client.Server.ClockOffset = 0;
+                Client.Server.Inspect(state =>
+                {
+                    for (int i = 0; i < times.Length; i++)
+                    {
+                        me.Materials[i].Time = times[i];
+                        for (int j = 0; j < fuel[i].Length; j++) me.Materials[i].Materials[j].Value = fuel[i][j];
+                    }
+                    me.PopulationTime = populationTime;
+                });
                 Reconnect();
             }
         }

@@ -92,6 +92,8 @@ namespace HotFix.Tests
             {
                 GameServer.Player player = state.Players[Login.Instance.playerId];
                 player.Population = 77;
+                // The next 60 s step of growth is not due before the poll.
+                player.PopulationTime = Client.Server.Now();
                 player.Resources[0] = 4321;
             });
             // The next 10 s poll brings the population; a resource push brings the diamonds.
@@ -106,6 +108,8 @@ namespace HotFix.Tests
         public void ErrorRepliesShowTheirTip()
         {
             Client.InCity();
+            // The error tips of earlier tests have faded first.
+            Assert.True(Client.RunUntil(() => !Singleton<CfgManager>.Instance.MsgErrorCodeCfg_Map.Values.Any(r => Shown(r.Eng))));
             // The server refuses an item the player does not have: the code's text from MsgErrorCodeCfg.
             _NetWork.Send((int)Protocol.NmGameItemUseReq, new MsgItemUseReq { CfgId = 2007, Count = 999 }.ToByteArray());
             MsgErrorCodeCfg row = null;
