@@ -227,7 +227,9 @@ namespace HotFix.Tests
                 Assert.True(Host.Find("CityMainPanel/Content/Top/BtnWenduBack/_TextBack").GetComponent<Text>().enabled);
                 foreach (Building b in CityMain.Instance.GetAllBuildings())
                 {
-                    Assert.Equal(b.data.HeatEnergyLevel, heat.HeatLevel(b.id));
+                    // A boiler that burns no fuel counts as frozen.
+                    bool burns;
+                    Assert.Equal(heat.guoluValid.TryGetValue(b.id, out burns) && !burns ? 5 : b.data.HeatEnergyLevel, heat.HeatLevel(b.id));
                     Assert.NotEqual(Color.white, b.render.color);
                 }
             }
