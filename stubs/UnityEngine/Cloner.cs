@@ -8,7 +8,7 @@ using UnityEngine.Events;
 namespace UnityEngine
 {
     /// <summary>
-    /// Copies a GameObject hierarchy: names, tags, layers, active flags, placeholder flags, local transforms and every
+    /// Copies a GameObject hierarchy: names, tags, active flags, placeholder flags, local transforms and every
     /// component with its fields. References to objects inside the copied hierarchy are remapped to the copies;
     /// arrays, List&lt;T&gt; and Dictionary&lt;K,V&gt; get new containers; UnityEvents are fresh and empty;
     /// delegates keep what the new component's constructor gave them; other references are shared.
@@ -42,8 +42,6 @@ namespace UnityEngine
             {
                 m_Active = src.m_Active,
                 tag = src.tag,
-                layer = src.layer,
-                isStatic = src.isStatic,
             };
             map[src] = dst;
             foreach (var c in src.m_Components)

@@ -5,12 +5,9 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     public abstract class UnityEventBase
     {
-        public abstract void RemoveAllListeners();
-        public int GetPersistentEventCount() => 0;
         public override string ToString() => base.ToString() + " " + GetType().FullName;
     }
 
@@ -22,9 +19,6 @@ namespace UnityEngine.Events
         {
             if (call != null) m_Calls.Add(call);
         }
-
-        public void RemoveListener(UnityAction call) => m_Calls.RemoveAll(c => c == call);
-        public override void RemoveAllListeners() => m_Calls.Clear();
 
         /// <summary>Calls every listener in the order added (a snapshot, so listeners may change the list).</summary>
         public void Invoke()
@@ -41,9 +35,6 @@ namespace UnityEngine.Events
         {
             if (call != null) m_Calls.Add(call);
         }
-
-        public void RemoveListener(UnityAction<T0> call) => m_Calls.RemoveAll(c => c == call);
-        public override void RemoveAllListeners() => m_Calls.Clear();
 
         public void Invoke(T0 arg0)
         {

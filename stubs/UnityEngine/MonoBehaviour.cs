@@ -16,35 +16,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
-    }
-
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float m_Until;
-        public WaitForSecondsRealtime(float time) { m_Until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting => Time.realtimeSinceStartup < m_Until;
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => !m_Predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => m_Predicate();
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal enum Wait { None, NextFrame, Seconds, EndOfFrame, Other }
@@ -79,7 +50,6 @@ namespace UnityEngine
         [NoClone] internal Callbacks m_Cb;
         [NoClone] internal bool m_Awoken, m_EnabledState, m_Started;
         [NoClone] internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
-        [NoClone] Dictionary<string, List<Coroutine>> m_Invokes;
 
         static Callbacks CallbacksOf(Type type)
         {
@@ -180,74 +150,10 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && ReferenceEquals(routine.m_Owner, this)) PlayerLoop.Stop(routine);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var co in m_Coroutines.ToArray())
-                if (ReferenceEquals(co.m_Routine, routine)) PlayerLoop.Stop(co);
-        }
-
-        public void StopAllCoroutines()
+        internal void StopAllCoroutines()
         {
             if (m_Coroutines.Count == 0) return;
             foreach (var co in m_Coroutines.ToArray()) PlayerLoop.Stop(co);
-            m_Invokes?.Clear();
         }
-
-        // ---- Invoke by name ----
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0f);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            var method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-            if (method == null)
-            {
-                Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
-                return;
-            }
-            var co = StartCoroutine(InvokeRoutine(method, time, repeatRate));
-            if (co == null || co.m_Done) return;
-            m_Invokes ??= new Dictionary<string, List<Coroutine>>();
-            if (!m_Invokes.TryGetValue(methodName, out var list)) m_Invokes[methodName] = list = new List<Coroutine>();
-            list.Add(co);
-        }
-
-        IEnumerator InvokeRoutine(MethodInfo method, float time, float repeatRate)
-        {
-            if (time > 0f) yield return new WaitForSeconds(time); else yield return null;
-            while (true)
-            {
-                Call(method);
-                if (repeatRate <= 0f) yield break;
-                yield return new WaitForSeconds(repeatRate);
-            }
-        }
-
-        public void CancelInvoke()
-        {
-            if (m_Invokes == null) return;
-            foreach (var list in m_Invokes.Values) foreach (var co in list) PlayerLoop.Stop(co);
-            m_Invokes.Clear();
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            if (m_Invokes == null || !m_Invokes.TryGetValue(methodName, out var list)) return;
-            foreach (var co in list) PlayerLoop.Stop(co);
-            m_Invokes.Remove(methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            if (m_Invokes == null || !m_Invokes.TryGetValue(methodName, out var list)) return false;
-            list.RemoveAll(c => c.m_Done);
-            return list.Count > 0;
-        }
-
-        public static void print(object message) => Debug.Log(message);
     }
 }

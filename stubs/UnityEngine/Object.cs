@@ -26,9 +26,6 @@ namespace UnityEngine
         internal virtual string GetName() => m_Name;
         internal virtual void SetName(string value) => m_Name = value ?? "";
 
-        public int GetInstanceID() => m_InstanceId;
-        internal bool IsAlive => !m_Destroyed;
-
         static bool CompareBaseObjects(Object x, Object y)
         {
             bool xNull = ReferenceEquals(x, null), yNull = ReferenceEquals(y, null);
@@ -54,20 +51,6 @@ namespace UnityEngine
         // ---- Instantiate ----
         public static T Instantiate<T>(T original) where T : Object => (T)CloneObject(original, null, false);
         public static Object Instantiate(Object original) => CloneObject(original, null, false);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)CloneObject(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-            (T)CloneObject(original, parent, worldPositionStays);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            Instantiate(original, position, rotation, null);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T clone = (T)CloneObject(original, parent, false);
-            Transform t = clone is GameObject g ? g.transform : (clone as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return clone;
-        }
 
         internal static Object CloneObject(Object original, Transform parent, bool worldPositionStays)
         {
@@ -89,13 +72,6 @@ namespace UnityEngine
 
         // ---- Destroy ----
         public static void Destroy(Object obj) => DestroyNow(obj);
-        public static void Destroy(Object obj, float t)
-        {
-            if (t <= 0f) DestroyNow(obj);
-            else PlayerLoop.ScheduleDestroy(obj, Time.time + t);
-        }
-        public static void DestroyImmediate(Object obj) => DestroyNow(obj);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => DestroyNow(obj);
 
         internal static void DestroyNow(Object obj)
         {
@@ -117,27 +93,6 @@ namespace UnityEngine
                     break;
             }
         }
-
-        public static void DontDestroyOnLoad(Object target) { }
-
-        // ---- Find ----
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (var o in FindObjectsOfType<T>()) return o;
-            return null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var result = new List<T>();
-            foreach (var go in GameObject.ActiveObjects())
-            {
-                if (go is T tg) result.Add(tg);
-                foreach (var c in go.m_Components)
-                    if (c is T tc && !c.m_Destroyed) result.Add(tc);
-            }
-            return result.ToArray();
-        }
     }
 
     public sealed class GameObject : Object
@@ -151,10 +106,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, typeof(Transform), true) { }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool placeholder, Type transformType, bool registerRoot)
         {
@@ -174,17 +125,12 @@ namespace UnityEngine
 
         public Transform transform => m_Transform;
         public GameObject gameObject => this;
-        public int layer { get; set; }
-        public bool isStatic { get; set; }
-        public Scene scene => SceneManager.GetActiveScene();
 
         public string tag
         {
             get => m_Tag;
             set => m_Tag = value ?? "Untagged";
         }
-
-        public bool CompareTag(string tag) => m_Tag == tag;
 
         public bool activeSelf => m_Active;
 
@@ -292,17 +238,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-            {
-                if (!t.gameObject.activeInHierarchy) continue;
-                foreach (var c in t.gameObject.m_Components)
-                    if (!c.m_Destroyed && c is T found) return found;
-            }
-            return default;
-        }
-
         /// <summary>This object and its descendants, depth first; inactive subtrees skipped unless includeInactive.</summary>
         internal List<GameObject> Hierarchy(bool includeInactive)
         {
@@ -335,32 +270,6 @@ namespace UnityEngine
         {
             foreach (var go in ActiveObjects())
                 if (go.m_Tag == tag) return go;
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var list = new List<GameObject>();
-            foreach (var go in ActiveObjects())
-                if (go.m_Tag == tag) list.Add(go);
-            return list.ToArray();
-        }
-
-        /// <summary>Finds an active object by name, or by a path "a/b/c" (a leading '/' anchors at a root).</summary>
-        public static GameObject Find(string name)
-        {
-            if (string.IsNullOrEmpty(name)) return null;
-            bool anchored = name.StartsWith("/");
-            var parts = name.Trim('/').Split('/');
-            foreach (var go in ActiveObjects())
-            {
-                Transform t = go.m_Transform;
-                int i = parts.Length - 1;
-                while (i >= 0 && t != null && t.gameObject.name == parts[i]) { t = t.m_Parent; i--; }
-                if (i < 0 && (!anchored || t == null)) return go;
-            }
             return null;
         }
 
@@ -413,17 +322,11 @@ namespace UnityEngine
 
         public GameObject gameObject => m_GameObject;
         public Transform transform => m_GameObject?.transform;
-        public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
-        public bool CompareTag(string tag) => m_GameObject.CompareTag(tag);
 
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
         public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => m_GameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
     }
 
     public class Behaviour : Component

@@ -10,23 +10,10 @@ using System.Text.Json.Nodes;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, LinuxEditor = 16 }
-
     public class Application
     {
         public static bool isEditor => true;
         public static bool isMobilePlatform => false;
-        public static bool isPlaying => true;
-        public static bool isFocused => true;
-        public static bool runInBackground { get; set; } = true;
-        public static int targetFrameRate { get; set; } = -1;
-        public static string version => "1.0";
-        public static string productName => "HotFix";
-        public static RuntimePlatform platform =>
-            OperatingSystem.IsWindows() ? RuntimePlatform.WindowsEditor :
-            OperatingSystem.IsMacOS() ? RuntimePlatform.OSXEditor : RuntimePlatform.LinuxEditor;
-
-        public static event Action quitting;
 
         /// <summary>HOTFIX_DATA_PATH, else the "Assets" folder of the first folder up from the working directory
         /// (then from the program's folder) that holds HotFix.sln or an Assets folder. Forward slashes, as Unity.</summary>
@@ -51,25 +38,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static string streamingAssetsPath => dataPath + "/StreamingAssets";
-
-        /// <summary>HOTFIX_PERSISTENT_DATA_PATH, else ~/.hotfix/persistent.</summary>
-        public static string persistentDataPath
-        {
-            get
-            {
-                string path = Environment.GetEnvironmentVariable("HOTFIX_PERSISTENT_DATA_PATH");
-                if (string.IsNullOrEmpty(path))
-                    path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".hotfix", "persistent");
-                try { Directory.CreateDirectory(path); } catch (Exception) { }
-                return path.Replace('\\', '/');
-            }
-        }
-
-        public static string temporaryCachePath => Path.GetTempPath().Replace('\\', '/').TrimEnd('/');
-
-        public static void Quit() => quitting?.Invoke();
     }
 
     /// <summary>Values kept in a JSON file: HOTFIX_PREFS_FILE, default ~/.hotfix/playerprefs.json.
@@ -172,21 +140,6 @@ namespace UnityEngine
         public static string GetString(string key) => Get(key, "");
         public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
 
-        public static bool HasKey(string key)
-        {
-            lock (s_Lock) { EnsureLoaded(); return s_Values.ContainsKey(key); }
-        }
-
-        public static void DeleteKey(string key)
-        {
-            lock (s_Lock) { EnsureLoaded(); if (s_Values.Remove(key)) Write(); }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (s_Lock) { EnsureLoaded(); s_Values.Clear(); Write(); }
-        }
-
         public static void Save()
         {
             lock (s_Lock) { EnsureLoaded(); Write(); }
@@ -206,39 +159,19 @@ namespace UnityEngine
                 return Convert.ToHexString(hash).ToLowerInvariant();
             }
         }
-
-        public static string deviceName => Environment.MachineName;
-        public static string deviceModel => "PC";
-        public static string operatingSystem => System.Runtime.InteropServices.RuntimeInformation.OSDescription;
-        public static int processorCount => Environment.ProcessorCount;
     }
 
     public static class Debug
     {
-        public static bool isDebugBuild => true;
-
         static string Text(object message) => message == null ? "Null" : Convert.ToString(message, CultureInfo.InvariantCulture);
 
         public static void Log(object message) => Console.Out.WriteLine("[Log] " + Text(message));
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
 
         public static void LogWarning(object message) => Console.Error.WriteLine("[Warning] " + Text(message));
-        public static void LogWarning(object message, Object context) => LogWarning(message);
-        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
 
         public static void LogError(object message) => Console.Error.WriteLine("[Error] " + Text(message));
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
 
         public static void LogException(Exception exception) => Console.Error.WriteLine("[Exception] " + exception);
         public static void LogException(Exception exception, Object context) => LogException(exception);
-
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) LogError("Assertion failed: " + Text(message)); }
-
-        public static void Break() { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 }

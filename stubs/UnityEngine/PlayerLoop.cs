@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> s_Waiting = new List<Coroutine>();
-        static readonly List<KeyValuePair<Object, float>> s_PendingDestroy = new List<KeyValuePair<Object, float>>();
 
         /// <summary>Count of Update calls so far; a coroutine yielding null resumes in a later Update.</summary>
         internal static int s_Tick;
@@ -29,7 +28,6 @@ namespace UnityEngine
         public static void Update()
         {
             s_Tick++;
-            DestroyPending();
             s_Behaviours.RemoveAll(b => b.m_Destroyed);
             var list = s_Behaviours.ToArray();
             foreach (var b in list)
@@ -55,16 +53,6 @@ namespace UnityEngine
         public static void EndOfFrame() => Resume(c => c.m_Wait == Coroutine.Wait.EndOfFrame);
 
         internal static void Register(MonoBehaviour b) => s_Behaviours.Add(b);
-
-        internal static void ScheduleDestroy(Object obj, float at) => s_PendingDestroy.Add(new KeyValuePair<Object, float>(obj, at));
-
-        static void DestroyPending()
-        {
-            if (s_PendingDestroy.Count == 0) return;
-            var due = s_PendingDestroy.FindAll(p => Time.time >= p.Value);
-            s_PendingDestroy.RemoveAll(p => Time.time >= p.Value);
-            foreach (var p in due) Object.DestroyNow(p.Key);
-        }
 
         static void Resume(Predicate<Coroutine> ready)
         {
@@ -306,7 +294,7 @@ namespace UnityEngine
             get
             {
                 foreach (var c in s_All)
-                    if (c.isActiveAndEnabled && c.gameObject.CompareTag("MainCamera")) return c;
+                    if (c.isActiveAndEnabled && c.gameObject.tag == "MainCamera") return c;
                 return null;
             }
         }
