@@ -14,11 +14,6 @@ namespace HotFix.Tests
     {
         private const string ListItems = "BuildingPanel/Content/Buttom/Scroll View-Server List/Viewport/Content/";
 
-        private static bool Shown(string text)
-        {
-            return Host.Show("").Contains(text);
-        }
-
         private static City City
         {
             get { return CityMain.Instance.city; }
@@ -67,11 +62,6 @@ namespace HotFix.Tests
                     if (free && Client.Player.CanPlace(Client.Server.Config, size == 2 ? 71 : 50, x, y, 0)) return new[] { x, y };
                 }
             throw new InvalidOperationException("no free plot left");
-        }
-
-        private static void Push(Protocol proto, IMessage msg)
-        {
-            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Connection.Send((int)proto, 0, msg));
         }
 
         private static Building Built(int type)
@@ -155,21 +145,21 @@ namespace HotFix.Tests
             sResourceExpedite worn = new sResourceExpedite { Id = id, Durable = 50, Percent = 50 };
             MsgResourceExpediteSyn syn = new MsgResourceExpediteSyn();
             syn.Expedites.Add(worn);
-            Push(Protocol.NmGameExpediteSyn, syn);
+            Client.Push(Protocol.NmGameExpediteSyn, syn);
             Client.RunUntil(() => workshop.isNeedFixed);
             Assert.Equal(ActionName(11), OpenMenu(workshop)[2]);
             Client.Click("BuildingActions/Items/Item2/BtnItem");
             Assert.NotNull(Host.Find("ActionFixedPanel"));
             Client.Click("ActionFixedPanel/Top/BtnClose");
             syn.Expedites[0] = Client.Player.Expedite(id);
-            Push(Protocol.NmGameExpediteSyn, syn);
+            Client.Push(Protocol.NmGameExpediteSyn, syn);
             Client.RunUntil(() => !workshop.isNeedFixed);
 
             // Upgrading (a short job the server never ran): 2 becomes 12 (UseJiasuPanel).
             sWorker worker = new sWorker { Type = Client.Player.Workers[0].Type, Action = 1, TargetId = id, BegTime = STime.GetTimeNow(), EndTime = STime.GetTimeNow() + 3 };
             MsgWorkerSyn busy = new MsgWorkerSyn();
             busy.Workers.Add(worker);
-            Push(Protocol.NmGameWorkerSyn, busy);
+            Client.Push(Protocol.NmGameWorkerSyn, busy);
             Assert.True(Client.RunUntil(() => workshop.isLevelUp));
             Assert.Equal(new[] { ActionName(1), ActionName(12), ActionName(6) }, OpenMenu(workshop));
             Client.Click("BuildingActions/Items/Item1/BtnItem");
@@ -177,7 +167,7 @@ namespace HotFix.Tests
             Client.Click("UseJiasuPanel/Top/BtnClose");
             Assert.True(Client.RunUntil(() => !workshop.isLevelUp));
             busy.Workers[0] = Client.Player.Workers[0];
-            Push(Protocol.NmGameWorkerSyn, busy);
+            Client.Push(Protocol.NmGameWorkerSyn, busy);
             Client.Run(0.5f);
 
             // No menu for a level-0 building, nor while a road is being built.
@@ -269,7 +259,7 @@ namespace HotFix.Tests
             Mouse("release", 22, 30);
             Assert.Equal("yidong_dipan_01", Ghost());
             Client.Click("MoveBuilding/ImageDipan/BtnOK");
-            Assert.True(Client.RunUntil(() => Shown("(" + (int)ErrorCode.BuildingCreateFail4 + ")")));
+            Assert.True(Client.RunUntil(() => Client.Shown("(" + (int)ErrorCode.BuildingCreateFail4 + ")")));
             Assert.Null(Host.Find("MoveBuilding"));
             Assert.Equal(count, Client.Player.Buildings.Count);
             Assert.Equal(0, Host.Find("ResBuildings").transform.Cast<Transform>().Count(t => t.name.StartsWith("ResBuildingMark") && t.gameObject.activeSelf));
@@ -277,9 +267,9 @@ namespace HotFix.Tests
 
             // The server's other refusals: occupied plots, none left to unlock.
             _NetWork.Send(101, new MsgBuildingCreateReq { Type = 50, Pos = new sPointInt { X = workshop.pos_x, Y = workshop.pos_y } }.ToByteArray());
-            Assert.True(Client.RunUntil(() => Shown("(" + (int)ErrorCode.BuildingCreateFail3 + ")")));
+            Assert.True(Client.RunUntil(() => Client.Shown("(" + (int)ErrorCode.BuildingCreateFail3 + ")")));
             _NetWork.Send(101, new MsgBuildingCreateReq { Type = 17, Pos = new sPointInt { X = at[0], Y = at[1] } }.ToByteArray());
-            Assert.True(Client.RunUntil(() => Shown("(" + (int)ErrorCode.BuildingCreateFail1 + ")")));
+            Assert.True(Client.RunUntil(() => Client.Shown("(" + (int)ErrorCode.BuildingCreateFail1 + ")")));
             Assert.Equal(count, Client.Player.Buildings.Count);
         }
 
@@ -343,7 +333,7 @@ namespace HotFix.Tests
                 Mouse("move", to[0], to[1]);
                 Mouse("release", to[0], to[1]);
                 Client.Click("MoveBuilding/ImageDipan/BtnOK");
-                Assert.True(Client.RunUntil(() => Shown("(" + (int)ErrorCode.BuildingMoveFail1 + ")")));
+                Assert.True(Client.RunUntil(() => Client.Shown("(" + (int)ErrorCode.BuildingMoveFail1 + ")")));
                 Client.Run(0.5f);
                 Assert.Equal(x, Client.Player.Building(workshop.id).PosX);
                 Assert.Equal(new[] { x, y }, new[] { workshop.pos_x, workshop.pos_y });
@@ -430,7 +420,7 @@ namespace HotFix.Tests
             OpenGroup("Line1", 12);
             Assert.Equal(BuildState.RemoveRoad, GameMain.Instance.buildState);
             Drag(20, 25);
-            Assert.True(Shown("该道路不能删除"));
+            Assert.True(Client.Shown("该道路不能删除"));
             Assert.Empty(CityMain.Instance.buildRoad.buildList);
             Drag(tile.PosX, tile.PosY);
             Assert.Contains("Roads/" + tile.PosX + "_" + tile.PosY + "/stateRender sprite=lu_ditu02", Host.Show("Roads"));

@@ -18,11 +18,6 @@ namespace HotFix.Tests
 
         private static CfgManager Cfg { get { return Singleton<CfgManager>.Instance; } }
 
-        private static void Push(Protocol proto, IMessage msg)
-        {
-            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Connection.Send((int)proto, 0, msg));
-        }
-
         /// <summary>Changes a building on the server and pushes it (200), as the server does after a change.</summary>
         private static void ChangeBuilding(int id, Action<sBuilding> change)
         {
@@ -37,7 +32,7 @@ namespace HotFix.Tests
             sBuilding copy = new sBuilding();
             copy.MergeFrom(bytes);
             syn.Buildings.Add(copy);
-            Push(Protocol.NmGameBuildingSyn, syn);
+            Client.Push(Protocol.NmGameBuildingSyn, syn);
             Assert.True(Client.RunUntil(() => CityMain.Instance.GetBuilding(id).data.ToByteArray().SequenceEqual(bytes)));
         }
 
@@ -46,7 +41,7 @@ namespace HotFix.Tests
             Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Resources[type] = value);
             MsgResourceSyn syn = new MsgResourceSyn();
             syn.Resources.Add(new sResource { Type = (uint)type, Value = (uint)value });
-            Push(Protocol.NmGameResourceSyn, syn);
+            Client.Push(Protocol.NmGameResourceSyn, syn);
             Assert.True(Client.RunUntil(() => GameMain.Instance.GetResourceValue((eResourceType)type) == value));
         }
 
@@ -66,11 +61,6 @@ namespace HotFix.Tests
             {
                 _Event.RemoveListener((int)proto, seen);
             }
-        }
-
-        private static bool Shown(string text)
-        {
-            return Host.Show("").Contains(text);
         }
 
         /// <summary>The path of the shown top bubble with this sprite, or null.</summary>
@@ -277,7 +267,7 @@ namespace HotFix.Tests
             Assert.True(Client.RunUntil(() => Host.Find("YinLeiTaGetPanel") != null));
             Assert.NotNull(Host.Find(tower.gameObject.name + "/ANI/ShanDian"));
             Client.Click("YinLeiTaGetPanel/BtnGet");
-            Assert.True(Client.RunUntil(() => Shown(Singleton<LocalizationMgr>.Instance.GetStr(item.name) + " x 1")));
+            Assert.True(Client.RunUntil(() => Client.Shown(Singleton<LocalizationMgr>.Instance.GetStr(item.name) + " x 1")));
 
             int next = Client.Player.ReceiveRewardTime;
             Assert.Equal(items + 1, Client.Player.ItemCount(item.ID));
@@ -355,13 +345,13 @@ namespace HotFix.Tests
                 sWorker w = state.Players[Login.Instance.playerId].Workers.First(x => x.Action == 0);
                 syn.Workers.Add(new sWorker { Type = w.Type, Action = 1, TargetId = busy.id, BegTime = Client.Server.Now(), EndTime = Client.Server.Now() + 5 });
             });
-            Push(Protocol.NmGameWorkerSyn, syn);
+            Client.Push(Protocol.NmGameWorkerSyn, syn);
             Assert.True(Client.RunUntil(() => Bar(busy.id) != null && Bar(busy.id).textTime.text.StartsWith("00:00:0")));
             Assert.Equal("work_icon_04", Bar(busy.id).imageIcon.sprite.name);
             Assert.True(busy.isLevelUp);
             // The worker is sent home before the server would finish the upgrade.
             syn.Workers[0] = new sWorker { Type = syn.Workers[0].Type };
-            Push(Protocol.NmGameWorkerSyn, syn);
+            Client.Push(Protocol.NmGameWorkerSyn, syn);
             Assert.True(Client.RunUntil(() => Bar(busy.id) == null));
             Assert.False(busy.isLevelUp);
         }

@@ -74,6 +74,18 @@ namespace HotFix.Tests
             Host.Frame(0.05f);
         }
 
+        /// <summary>True when some shown object carries text, as the player's show command prints it.</summary>
+        public static bool Shown(string text)
+        {
+            return Host.Show("").Contains(text);
+        }
+
+        /// <summary>Sends a push from the server to the signed-in player.</summary>
+        public static void Push(MsgGameClient.Protocol proto, Google.Protobuf.IMessage msg)
+        {
+            Server.Inspect(state => state.Players[Login.Instance.playerId].Connection.Send((int)proto, 0, msg));
+        }
+
         /// <summary>The text shown at path, or null when nothing is shown there.</summary>
         public static string Text(string path)
         {

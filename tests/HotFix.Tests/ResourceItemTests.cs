@@ -21,11 +21,6 @@ namespace HotFix.Tests
             return s.Players[Login.Instance.playerId];
         }
 
-        private static bool Shown(string text)
-        {
-            return Host.Show("").Contains(text);
-        }
-
         private static long Owned(int cfgId)
         {
             sItem item = Msgs.GetMsg<MsgPlayerData2Res>().Items.FirstOrDefault(i => i.CfgId == cfgId);
@@ -119,7 +114,7 @@ namespace HotFix.Tests
             Client.Click("UseItemPanel/Content/Process/BtnAdd");
             Assert.Equal("2 / 3", Client.Text("UseItemPanel/Content/Process/_TextProcess1"));
             Client.Click("UseItemPanel/Content/BtnOneOK");
-            Assert.True(Client.RunUntil(() => Shown("text=\"Materials Pack x 2\"")));
+            Assert.True(Client.RunUntil(() => Client.Shown("text=\"Materials Pack x 2\"")));
             Assert.Equal(1, Client.Player.ItemCount(Pack));
             Assert.Equal(materials + 1000, Client.Player.Resources[1]);
             Assert.Equal(Funcs.GetStringValue((uint)(materials + 1000)), Client.Text(Top + "ResContent/Item1/BtnRes1/_TextRes1"));
@@ -128,7 +123,7 @@ namespace HotFix.Tests
             Client.Server.Inspect(s => Me(s).Resources[0] += 60);
             long premium = Client.Player.Resources[0];
             Client.Click(Row("Large Materials Pack") + "/BtnCost");
-            Assert.True(Client.RunUntil(() => Shown("text=\"Large Materials Pack x 1\"")));
+            Assert.True(Client.RunUntil(() => Client.Shown("text=\"Large Materials Pack x 1\"")));
             Assert.Equal(1, Client.Player.ItemCount(LargePack));
             Assert.Equal(premium - 60, Client.Player.Resources[0]);
             Assert.Equal((premium - 60).ToString("N0"), Client.Text(Top + "BtnDianjuan/_TextDianjuan"));
@@ -169,13 +164,13 @@ namespace HotFix.Tests
             Client.Server.Inspect(s => Me(s).Items[Pack] = 0);
             long before = Client.Player.Resources[1];
             Client.Click(Row("Materials Pack") + "/BtnUse");
-            Assert.True(Client.RunUntil(() => Shown("Could not use the item (" + (int)ErrorCode.ItemUseFail2 + ")")));
+            Assert.True(Client.RunUntil(() => Client.Shown("Could not use the item (" + (int)ErrorCode.ItemUseFail2 + ")")));
             Assert.Equal(before, Client.Player.Resources[1]);
 
             // Not enough of the premium resource to buy: refused, nothing changes.
             Client.Server.Inspect(s => Me(s).Resources[0] = 10);
             Client.Click(Row("Large Materials Pack") + "/BtnCost");
-            Assert.True(Client.RunUntil(() => Shown("Could not buy the item (" + (int)ErrorCode.ItemBuyFail3 + ")")));
+            Assert.True(Client.RunUntil(() => Client.Shown("Could not buy the item (" + (int)ErrorCode.ItemBuyFail3 + ")")));
             Assert.Equal(0, Client.Player.ItemCount(LargePack));
             Assert.Equal(10, Client.Player.Resources[0]);
 

@@ -12,11 +12,6 @@ namespace HotFix.Tests
     /// <summary>J3-J8: the sign-in chain, the first data load, pushes, reconnect and error tips.</summary>
     public class SignInTests
     {
-        private static bool Shown(string text)
-        {
-            return Host.Show("").Contains(text);
-        }
-
         [Fact]
         public void DeviceSignInReachesTheCityWithThePlayersData()
         {
@@ -76,9 +71,9 @@ namespace HotFix.Tests
             Client.InCity();
             int citizens = Host.Find("cityzenRoot").transform.childCount;
             Client.Server.DropGameConnections();
-            Assert.True(Client.RunUntil(() => Shown("正在重连...")));
+            Assert.True(Client.RunUntil(() => Client.Shown("正在重连...")));
             Client.InCity();
-            Assert.False(Shown("正在重连..."));
+            Assert.False(Client.Shown("正在重连..."));
             Assert.Equal(ConnectState.Game, Login.Instance.currentState);
             // A reload is not a first load: no second set of citizens.
             Assert.Equal(citizens, Host.Find("cityzenRoot").transform.childCount);
@@ -109,15 +104,15 @@ namespace HotFix.Tests
         {
             Client.InCity();
             // The error tips of earlier tests have faded first.
-            Assert.True(Client.RunUntil(() => !Singleton<CfgManager>.Instance.MsgErrorCodeCfg_Map.Values.Any(r => Shown(r.Eng))));
+            Assert.True(Client.RunUntil(() => !Singleton<CfgManager>.Instance.MsgErrorCodeCfg_Map.Values.Any(r => Client.Shown(r.Eng))));
             // The server refuses an item the player does not have: the code's text from MsgErrorCodeCfg.
             _NetWork.Send((int)Protocol.NmGameItemUseReq, new MsgItemUseReq { CfgId = 2007, Count = 999 }.ToByteArray());
             MsgErrorCodeCfg row = null;
-            Assert.True(Client.RunUntil(() => Singleton<CfgManager>.Instance.MsgErrorCodeCfg_Map.Values.Any(r => Shown(r.Eng) && (row = r) != null)));
+            Assert.True(Client.RunUntil(() => Singleton<CfgManager>.Instance.MsgErrorCodeCfg_Map.Values.Any(r => Client.Shown(r.Eng) && (row = r) != null)));
             Assert.True(row.ID >= 10170 && row.ID <= 10175);
             // A code with no row.
             _NetWork.OnSocket(new GameWork.NetArgs { proto = (int)Protocol.NmGameItemUseRes, errocode = 424242 });
-            Assert.True(Shown("Unknow Error! Code:424242"));
+            Assert.True(Client.Shown("Unknow Error! Code:424242"));
         }
     }
 }

@@ -14,11 +14,6 @@ namespace HotFix.Tests
         private const string Bar = "CityMainPanel/Content/Buttom/TaskContent";
         private const string Rows = "TaskPanel/Content/Scroll View/Viewport/Content/";
 
-        private static bool Shown(string text)
-        {
-            return Host.Show("").Contains(text);
-        }
-
         /// <summary>Opens chapter index on the server with the given task statuses and pushes it (251).</summary>
         private static void OpenChapter(int index, params int[] statuses)
         {
@@ -112,7 +107,7 @@ namespace HotFix.Tests
             // Claim (253, Type 1): the tip names the task's own rewards, the coin flies, the row is marked claimed.
             long coins = Client.Player.Resources[7];
             Client.Click(Rows + "TaskItem0/BtnWork");
-            Assert.True(Client.RunUntil(() => Shown("Obtained: ")));
+            Assert.True(Client.RunUntil(() => Client.Shown("Obtained: ")));
             Assert.Equal(coins + 100, Client.Player.Resources[7]);
             Assert.NotNull(Host.Find("TaskPanel/CoinAnis(Clone)"));
             Assert.True(Client.RunUntil(() => Client.Text(Rows + "TaskItem0/_TextFinish") == "Build Workshop x1"));
