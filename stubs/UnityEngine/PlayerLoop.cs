@@ -16,7 +16,7 @@ namespace UnityEngine
         /// <summary>Count of Update calls so far; a coroutine yielding null resumes in a later Update.</summary>
         internal static int s_Tick;
 
-        /// <summary>Starts a new frame: sets Time.deltaTime, adds to Time.time and realtimeSinceStartup, counts the frame,
+        /// <summary>Starts a new frame: sets Time.deltaTime, adds to Time.time,
         /// clears the input edges (button down/up, axes) that an Update has already seen.</summary>
         public static void Advance(float deltaTime)
         {
@@ -149,23 +149,12 @@ namespace UnityEngine
     public class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float timeSinceLevelLoad => time;
-        public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get; private set; }
-        public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
-            deltaTime = dt * timeScale;
+            deltaTime = dt;
             time += deltaTime;
-            unscaledTime += dt;
-            realtimeSinceStartup += dt;
-            frameCount++;
         }
     }
 
@@ -173,16 +162,11 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
-    /// <summary>Input set by the host (SetMousePosition, SetMouseButton, SetAxis, SetTouches are non-Unity extras).
+    /// <summary>Input set by the host (SetMousePosition, SetMouseButton, SetAxis are non-Unity extras).
     /// A button's down/up edge and an axis value are seen by one frame: they are cleared by the next
     /// PlayerLoop.Advance that follows an Update.</summary>
     public class Input
@@ -192,7 +176,7 @@ namespace UnityEngine
         static readonly bool[] s_Held = new bool[Buttons];
         static readonly int[] s_DownTick = Filled(-1), s_UpTick = Filled(-1);
         static readonly Dictionary<string, KeyValuePair<float, int>> s_Axes = new Dictionary<string, KeyValuePair<float, int>>();
-        static Touch[] s_Touches = new Touch[0];
+        static readonly Touch[] s_Touches = new Touch[0];
 
         static int[] Filled(int v)
         {
@@ -202,16 +186,12 @@ namespace UnityEngine
         }
 
         public static Vector3 mousePosition => s_MousePosition;
-        public static bool mousePresent => true;
-        public static bool touchSupported => false;
-        public static bool multiTouchEnabled { get; set; } = true;
 
         public static bool GetMouseButton(int button) => button >= 0 && button < Buttons && s_Held[button];
         public static bool GetMouseButtonDown(int button) => button >= 0 && button < Buttons && s_DownTick[button] >= 0;
         public static bool GetMouseButtonUp(int button) => button >= 0 && button < Buttons && s_UpTick[button] >= 0;
 
         public static float GetAxis(string axisName) => s_Axes.TryGetValue(axisName, out var v) ? v.Key : 0f;
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
 
         public static int touchCount => s_Touches.Length;
         public static Touch[] touches => (Touch[])s_Touches.Clone();
@@ -230,8 +210,6 @@ namespace UnityEngine
 
         public static void SetAxis(string name, float value) => s_Axes[name] = new KeyValuePair<float, int>(value, PlayerLoop.s_Tick);
 
-        public static void SetTouches(Touch[] touches) => s_Touches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
-
         internal static void EndFrame()
         {
             int tick = PlayerLoop.s_Tick;
@@ -247,19 +225,8 @@ namespace UnityEngine
 
     public sealed class Screen
     {
-        static int s_Width = 1280, s_Height = 720;
-
-        public static int width => s_Width;
-        public static int height => s_Height;
-        public static bool fullScreen { get; set; }
-        public static float dpi => 96f;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            s_Width = Math.Max(1, width);
-            s_Height = Math.Max(1, height);
-            fullScreen = fullscreen;
-        }
+        public static int width => 1280;
+        public static int height => 720;
     }
 
     /// <summary>Orthographic camera arithmetic: the view is centred on the camera's position,
@@ -270,16 +237,6 @@ namespace UnityEngine
 
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-
-        public float aspect => (float)Screen.width / Screen.height;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         internal override void OnAttach() => s_All.Add(this);
         internal override void DestroyComponent()
@@ -299,8 +256,6 @@ namespace UnityEngine
             }
         }
 
-        public static Camera[] allCameras => s_All.FindAll(c => c.isActiveAndEnabled).ToArray();
-
         float UnitsPerPixel => orthographicSize / (Screen.height * 0.5f);
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
@@ -316,10 +271,5 @@ namespace UnityEngine
             float k = UnitsPerPixel;
             return new Vector3(local.x / k + Screen.width * 0.5f, local.y / k + Screen.height * 0.5f, local.z);
         }
-
-        public Vector3 ScreenToViewportPoint(Vector3 position) => new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
-        public Vector3 ViewportToScreenPoint(Vector3 position) => new Vector3(position.x * Screen.width, position.y * Screen.height, position.z);
-        public Vector3 ViewportToWorldPoint(Vector3 position) => ScreenToWorldPoint(ViewportToScreenPoint(position));
-        public Vector3 WorldToViewportPoint(Vector3 position) => ScreenToViewportPoint(WorldToScreenPoint(position));
     }
 }
