@@ -15,22 +15,10 @@ namespace HotFix.Tests
         private const string WorkerRows = "WorkersPanel/Scroll View/Viewport/Content/";
         private const string JiasuRows = "UseJiasuPanel/Content/Scroll View/Viewport/Content/";
 
-        /// <summary>Taps the middle of a building's first plot, as a finger does.</summary>
-        private static void TapBuilding(int id)
-        {
-            Building b = CityMain.Instance.GetBuilding(id);
-            Vector3 screen = Camera.main.WorldToScreenPoint(Entity.GetU3DPos(b.pos_x + 0.5f, b.pos_y + 0.5f));
-            string xy = screen.x.ToString(CultureInfo.InvariantCulture) + " " + screen.y.ToString(CultureInfo.InvariantCulture);
-            Host.Execute("press " + xy);
-            Host.Frame(0.05f);
-            Host.Execute("release " + xy);
-            Client.Run(0.5f);
-        }
-
         /// <summary>Taps the building and clicks the menu button with this label.</summary>
         private static void Act(int id, string label)
         {
-            TapBuilding(id);
+            Client.TapBuilding(id);
             for (int i = 0; i < 6; i++)
             {
                 if (Client.Text("BuildingActions/Items/Item" + i + "/BtnItem/_TextName") == label)

@@ -52,13 +52,6 @@ namespace HotFix.Tests
         }
 
         /// <summary>Taps the middle of a building's cell, as a user opening its action menu.</summary>
-        private static void TapBuilding(Building building)
-        {
-            Vector3 screen = MainCamera.WorldToScreenPoint(Entity.GetU3DPos(building.pos_x + 0.5f, building.pos_y + 0.5f));
-            Do("press " + screen.x + " " + screen.y);
-            Do("release " + screen.x + " " + screen.y);
-        }
-
         /// <summary>Clicks the action menu's button named by the action's localized name.</summary>
         private static void ClickAction(int actionId)
         {
@@ -319,7 +312,7 @@ namespace HotFix.Tests
             bool before = PlayerPrefs.GetInt("ShowResExpedite", 0) > 0;
             try
             {
-                TapBuilding(building);
+                Client.TapBuilding(building.id);
                 ClickAction(6);
                 Assert.True(Shown("ActionJisuPanel"));
                 Assert.Contains("isOn=" + before, Host.Show("ActionJisuPanel/Top/ToggleShowCgl"));
@@ -330,7 +323,7 @@ namespace HotFix.Tests
                 Assert.False(Shown("ActionJisuPanel"));
 
                 // Reopened, the panel reads the stored value back.
-                TapBuilding(building);
+                Client.TapBuilding(building.id);
                 ClickAction(6);
                 Assert.Contains("isOn=" + !before, Host.Show("ActionJisuPanel/Top/ToggleShowCgl"));
                 Client.Click("ActionJisuPanel/Top/ToggleShowCgl");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using GameServer;
@@ -72,6 +73,18 @@ namespace HotFix.Tests
             string said = Host.Execute("click " + path);
             if (!said.StartsWith("clicked")) throw new InvalidOperationException(said);
             Host.Frame(0.05f);
+        }
+
+        /// <summary>A tap (press, a frame, release) on the middle of a building's first plot.</summary>
+        public static void TapBuilding(int id)
+        {
+            Building b = CityMain.Instance.GetBuilding(id);
+            UnityEngine.Vector3 screen = UnityEngine.Camera.main.WorldToScreenPoint(Entity.GetU3DPos(b.pos_x + 0.5f, b.pos_y + 0.5f));
+            string xy = screen.x.ToString(CultureInfo.InvariantCulture) + " " + screen.y.ToString(CultureInfo.InvariantCulture);
+            Host.Execute("press " + xy);
+            Host.Frame(0.05f);
+            Host.Execute("release " + xy);
+            Run(0.5f);
         }
 
         /// <summary>True when some shown object carries text, as the player's show command prints it.</summary>
