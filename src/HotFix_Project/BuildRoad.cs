@@ -316,6 +316,7 @@ namespace HotFix_Project
                         int idByIndex = addIDList[addIDList.Count - 1];
                         buildList.Remove(idByIndex);
                         addIDList.RemoveAt(addIDList.Count - 1);
+                        BuildingPanel.Instance.SetBuildCaost(buildList.Count);
                         if (pointStart != null && pointEnd != null)
                         {
                             if (isEnd)
@@ -381,7 +382,7 @@ namespace HotFix_Project
 
                 // On success the returned roads are appended to the shared player road list; on
                 // error only the view is refreshed.
-                MsgRoadCreateRes res = Msgs.GetMsg<MsgRoadCreateRes>();
+                MsgRoadCreateRes res = Msgs.NewMsg<MsgRoadCreateRes>();
 
                 res.MergeFrom(args.data);
 
@@ -407,7 +408,7 @@ namespace HotFix_Project
             if (args.errocode == 0)
             {
 
-                MsgRoadRemoveRes res = Msgs.GetMsg<MsgRoadRemoveRes>();
+                MsgRoadRemoveRes res = Msgs.NewMsg<MsgRoadRemoveRes>();
                 res.MergeFrom(args.data);
                 MsgPlayerData3Res data = Msgs.GetMsg<MsgPlayerData3Res>();
                 Debug.Log(res.Roads.Count);

@@ -378,6 +378,30 @@ namespace HotFix.Tests
             Assert.EndsWith("1", Host.Find("Roads/" + at[0] + "_" + (at[1] + 1)).GetComponent<SpriteRenderer>().sprite.name);
             Assert.Equal(BuildState.None, GameMain.Instance.buildState);
             Assert.NotNull(Host.Find("CityMainPanel"));
+
+            // Remove the lower tile, lay it again, remove the upper one: each reply counts alone, so
+            // the client keeps the tiles that the server keeps.
+            int[] lower = at, upper = new[] { at[0], at[1] + 1 };
+            foreach (int[] step in new[] { lower, lower, upper })
+            {
+                int state = City.GetNodeState(step[0], step[1]) == 0 ? GameDefine.NodeState_Road : 0;
+                OpenGroup("Line1", state == 0 ? 12 : 11);
+                Drag(step[0], step[1]);
+                Client.Click(state == 0 ? "BuildingPanel/RoadRemove/BtnRemoveRoadOK" : "BuildingPanel/RoadBuild/BtnRoadOK");
+                Assert.True(Client.RunUntil(() => City.GetNodeState(step[0], step[1]) == state));
+            }
+            Client.Run(0.5f);
+            Assert.Equal(GameDefine.NodeState_Road, City.GetNodeState(lower[0], lower[1]));
+            Func<System.Collections.Generic.IEnumerable<sRoad>, string> tiles = roads => string.Join(" ", roads.Select(r => r.PosX + "_" + r.PosY).OrderBy(t => t));
+            Assert.Equal(tiles(Client.Player.Roads), tiles(Msgs.GetMsg<MsgPlayerData3Res>().Roads));
+
+            // A drag back over a listed tile takes the last one off, and the cost follows.
+            int[] run = FreeRun();
+            OpenGroup("Line1", 11);
+            Drag(run[0], run[1], run[0], run[1] + 1, run[0], run[1]);
+            Assert.Single(CityMain.Instance.buildRoad.buildList);
+            Assert.Equal("10", Client.Text("BuildingPanel/RoadBuild/_TextRoadCoast"));
+            Client.Click("BuildingPanel/RoadBuild/BtnRoadCancle");
         }
 
         [Fact]
