@@ -351,7 +351,7 @@ namespace HotFix_Project
             MsgTaskRewardRes _msg = Msgs.NewMsg<MsgTaskRewardRes>();
             _msg.MergeFrom(args.data);
 
-            TaskRewardCfg TaskRewardCfg = TaskPanel.GetTaskRewardCfg(_msg.CfgId);
+            TaskRewardCfg TaskRewardCfg = CfgMgr.GetData<TaskRewardCfg>(_msg.CfgId);
 
             // type, targetID and targetValue are parallel comma lists read by position. _index
             // advances only for non-empty ids.

@@ -55,7 +55,7 @@ namespace HotFix_Project
             MsgGameClient.MsgTaskRewardRes msg = Msgs.NewMsg<MsgGameClient.MsgTaskRewardRes>();
             msg.MergeFrom(args.data);
 
-            TaskRewardCfg data = GetTaskRewardCfg(msg.CfgId);
+            TaskRewardCfg data = Base.CfgMgr.GetData<TaskRewardCfg>(msg.CfgId);
             string[] resoucesTypes = data.type.Split(',');
             string[] resoucesIds = data.targetID.Split(',');
             string[] resoucesCounts = data.targetValue.Split(',');
@@ -115,16 +115,6 @@ namespace HotFix_Project
             ani.localScale = Vector3.one;
             ResFlyAni rf = ani.GetComponent<ResFlyAni>();
             rf.Show(_id, startpos, targetpos);
-        }
-
-        /// <summary>
-        /// The reward of a task (the 253 reply echoes its condition id): the chapter's
-        /// ConditionRewards entry at the task's row.
-        /// </summary>
-        public static TaskRewardCfg GetTaskRewardCfg(int taskId)
-        {
-            int row = TaskItem.items.FindIndex(item => item._curTaskId == taskId);
-            return Base.CfgMgr.GetData<TaskRewardCfg>(int.Parse(taskChapterCfg.ConditionRewards.Split(',')[row]));
         }
 
         MsgGameClient.MsgTaskChapterRes msg = null;//receive task chapter info

@@ -230,7 +230,7 @@ namespace GameServer
         /// <summary>
         /// 253: a claimable task (Status 2) becomes claimed (3, pushed on 252), its reward
         /// (TaskRewardCfg of the chapter's ConditionRewards entry at the task's index) is added, and
-        /// the reply echoes the request's CfgId and Type.
+        /// the reply carries that reward's id with the request's Type.
         /// </summary>
         private ErrorCode TaskReward(Connection c, Player p, MsgTaskRewardReq req)
         {
@@ -247,7 +247,7 @@ namespace GameServer
             syn.Tasks.Add(task);
             Push(p, Protocol.NmGameTaskSyn, syn);
             GiveReward(p, Config.TaskReward.Get(rewardId));
-            c.Send((int)Protocol.NmGameTaskRewardRes, 0, new MsgTaskRewardRes { CfgId = req.CfgId, Type = req.Type });
+            c.Send((int)Protocol.NmGameTaskRewardRes, 0, new MsgTaskRewardRes { CfgId = rewardId, Type = req.Type });
             return ErrorCode.Success;
         }
 
