@@ -141,6 +141,13 @@ namespace Player
                     }
                     return "triggered " + rest;
                 }
+                case "slide":
+                {
+                    int split = rest.LastIndexOf(' ');
+                    string path = rest.Substring(0, split);
+                    Has<Slider>(Need(path).transform).value = Number(rest.Substring(split + 1));
+                    return "slid " + path;
+                }
                 case "press":
                 case "move":
                 case "release":
@@ -254,6 +261,11 @@ namespace Player
             if (button != null && !button.interactable) seen.Append(" disabled");
             SpriteRenderer render = Has<SpriteRenderer>(current);
             if (render != null && render.sprite != null) seen.Append(" sprite=" + render.sprite.name);
+            if (render != null && render.color != Color.white)
+            {
+                Color c = render.color;
+                seen.Append(" color=(" + c.r.ToString("0.##", CultureInfo.InvariantCulture) + "," + c.g.ToString("0.##", CultureInfo.InvariantCulture) + "," + c.b.ToString("0.##", CultureInfo.InvariantCulture) + ")");
+            }
             // Walkers (citizens, worker cars, story NPCs) are blank placeholders: only where they are.
             if (render != null && render.sprite != null || Has<MoveCtrl>(current) != null || Has<NpcAnimCtrl>(current) != null)
             {
