@@ -171,6 +171,11 @@ namespace Player
             return float.Parse(text, CultureInfo.InvariantCulture);
         }
 
+        private static string Figure(float value)
+        {
+            return value.ToString("0.##", CultureInfo.InvariantCulture);
+        }
+
         private static GameObject Need(string path)
         {
             GameObject go = Find(path);
@@ -264,19 +269,19 @@ namespace Player
             if (render != null && render.color != Color.white)
             {
                 Color c = render.color;
-                seen.Append(" color=(" + c.r.ToString("0.##", CultureInfo.InvariantCulture) + "," + c.g.ToString("0.##", CultureInfo.InvariantCulture) + "," + c.b.ToString("0.##", CultureInfo.InvariantCulture) + ")");
+                seen.Append(" color=(" + Figure(c.r) + "," + Figure(c.g) + "," + Figure(c.b) + ")");
             }
             // Walkers (citizens, worker cars, story NPCs) are blank placeholders: only where they are.
             if (render != null && render.sprite != null || Has<MoveCtrl>(current) != null || Has<NpcAnimCtrl>(current) != null)
             {
                 Vector3 p = current.position;
-                seen.Append(" pos=(" + p.x.ToString("0.##", CultureInfo.InvariantCulture) + "," + p.y.ToString("0.##", CultureInfo.InvariantCulture) + ")");
+                seen.Append(" pos=(" + Figure(p.x) + "," + Figure(p.y) + ")");
             }
             Camera camera = Has<Camera>(current);
             if (camera != null)
             {
                 Vector3 c = current.position;
-                seen.Append(" camera=(" + c.x.ToString("0.##", CultureInfo.InvariantCulture) + "," + c.y.ToString("0.##", CultureInfo.InvariantCulture) + ") size=" + camera.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture));
+                seen.Append(" camera=(" + Figure(c.x) + "," + Figure(c.y) + ") size=" + Figure(camera.orthographicSize));
             }
             return seen.ToString();
         }
