@@ -4,7 +4,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
-using System.Threading.Tasks;
+using System.Threading;
 using UnityEngine;
 
 namespace GameWork
@@ -54,11 +54,12 @@ namespace GameWork
             client = socket;
             string address = Environment.GetEnvironmentVariable(AddressSetting);
             if (string.IsNullOrEmpty(address)) address = AppConst.SocketAddress;
-            Task.Run(async () =>
+            // A thread of its own connects and then reads, so a socket never holds a pool thread.
+            Thread thread = new Thread(() =>
             {
                 try
                 {
-                    await socket.ConnectAsync(address, AppConst.SocketPort);
+                    socket.Connect(address, AppConst.SocketPort);
                 }
                 catch (Exception e)
                 {
@@ -69,6 +70,8 @@ namespace GameWork
                 Post(current, new NetArgs { proto = Connected });
                 Receive(current, socket.GetStream());
             });
+            thread.IsBackground = true;
+            thread.Start();
         }
 
         public void SendMessage(ushort protocol, byte[] data)

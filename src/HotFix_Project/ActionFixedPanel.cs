@@ -4,6 +4,7 @@
 using GameWork;
 using Google.Protobuf;
 using MsgGameClient;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -84,13 +85,14 @@ namespace HotFix_Project
                 cfg25 = Base.CfgMgr.GetData<GameConfigCfg>(25);
             }
 
-            // Refresh continues even when GetData finds no entry for this building, and then the
-            // Durable reads below depend on that result.
+            // Refresh stops when GetData finds no entry for this building, so the panel keeps its
+            // previous values.
             data = GetData();
+            if (data == null) return;
 
             // Cost grows with missing durability: with a product value of 10, both configs at 1
             // and Durable 40, cost is 10 * 1 * 1 * 60 = 600. Durable 100 gives zero.
-            int costValue = System.Convert.ToInt32(building.ability.ResProductValue * (float.Parse(cfg24.Cfg)) * (float.Parse(cfg25.Cfg)) * (100 - data.Durable));
+            int costValue = System.Convert.ToInt32(building.ability.ResProductValue * (float.Parse(cfg24.Cfg, CultureInfo.InvariantCulture)) * (float.Parse(cfg25.Cfg, CultureInfo.InvariantCulture)) * (100 - data.Durable));
 
             textCostValue.text = costValue.ToString();
             textNaijiu.text = Base.LocalizeMgr.GetStr(35) + ":" + data.Durable.ToString() + "%";

@@ -1,6 +1,7 @@
 using GameWork;
 using Google.Protobuf;
 using MsgGameClient;
+using System.Globalization;
 using UnityEngine.UI;
 
 namespace HotFix_Project
@@ -69,9 +70,9 @@ namespace HotFix_Project
             // player must reopen the panel to try again.
             Hide();
 
-            // Expedite requests are sent only when Percent is at least 20; below that the request
-            // is never made.
-            if (data.Percent < 20)
+            // Expedite requests are sent only when Percent is at least 20; below that, or with no
+            // synced entry for the building, the request is never made.
+            if (data == null || data.Percent < 20)
             {
                 BaseViewModel<TipsPanel>.Instance.ShowRedTip("急速等级过低", 1f);
             }
@@ -138,7 +139,7 @@ namespace HotFix_Project
             textCglValue.text = data.Percent.ToString() + "%";
             // The shown gain is the product value scaled by config 24 and rounded by
             // Convert.ToInt32.
-            textResValue.text = System.Convert.ToInt32(building.ability.ResProductValue * (float.Parse(cfg24.Cfg))).ToString();
+            textResValue.text = System.Convert.ToInt32(building.ability.ResProductValue * (float.Parse(cfg24.Cfg, CultureInfo.InvariantCulture))).ToString();
             textNaijiuValue.text = data.Durable.ToString() + "%";
             // The toggle follows the saved setting, where any value above zero counts as on.
             toggleShowCgl.isOn = Base.SetingMgr.GetInt(eSetingKeys.ShowResExpedite) > 0;

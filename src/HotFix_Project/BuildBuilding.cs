@@ -110,10 +110,6 @@ namespace HotFix_Project
             cancel.transform.localPosition = new Vector3(-1.4f / typeCfg.size_x, cancel_ok_posy, 0);
 
 
-            // This state must be set before the drag starts, because OnBuildingMove calls
-            // CanBuild, which reads typeCfg and isLockResBuilding.
-            CityMain.Instance.map.OnBuildingDragStart();
-
             //资源点建筑
             isLockResBuilding = false;
             if (ResBuilding.Mgr.IsResBuilding(typeCfg.ID))
@@ -122,6 +118,9 @@ namespace HotFix_Project
                 RefreshResMark();
             }
 
+            // This state must be set before the drag starts, because OnBuildingMove calls
+            // CanBuild, which reads typeCfg, isLockResBuilding and resPoints.
+            CityMain.Instance.map.OnBuildingDragStart();
         }
 
         void RefreshResMark()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using MsgGameClient;
 
 namespace HotFix_Project
@@ -51,7 +52,7 @@ namespace HotFix_Project
                 if (type == eAbilityItemType.desc)
                     value_str = value;
                 else if (type == eAbilityItemType.Baifengsu)
-                    value_float = float.Parse(value);
+                    value_float = float.Parse(value, CultureInfo.InvariantCulture);
                 else
                     value_int = int.Parse(value);
             }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -427,8 +428,8 @@ namespace HotFix_Project
 					{
 						','
 					});
-					this.render.transform.localPosition = new Vector3(float.Parse(array2[0]), float.Parse(array2[1]), 0f);
-					this.render.transform.localScale = new Vector3(float.Parse(array3[0]), float.Parse(array3[1]), 1f);
+					this.render.transform.localPosition = new Vector3(float.Parse(array2[0], CultureInfo.InvariantCulture), float.Parse(array2[1], CultureInfo.InvariantCulture), 0f);
+					this.render.transform.localScale = new Vector3(float.Parse(array3[0], CultureInfo.InvariantCulture), float.Parse(array3[1], CultureInfo.InvariantCulture), 1f);
 				}
 				this.textName.text = Base.LocalizeMgr.GetStr(_cfg.name);
 				// info must be non-null here; RefrshGroup passes only types whose unlock info

@@ -78,7 +78,7 @@ namespace HotFix_Project
                 var data = LitJson.JsonMapper.ToObject(temp);
                 for (c = 0; c < data.Count; c++)
                 {
-                    T t = LitJson.JsonMapper.ToObject<T>(Regex.Unescape(data[c].ToJson()));
+                    T t = LitJson.JsonMapper.ToObject<T>(data[c].ToJson());
                     list.Add(t);
                 }
             }

@@ -315,14 +315,11 @@ namespace HotFix_Project {
         /// 获取随机道路
         /// </summary>
         public Road GetRandomRoad() {
-            // The upper bound is exclusive, so the first and last roads are never picked. The
-            // method retries until it finds a road in state 0, which never ends if no such road is
-            // in range, and with fewer than 3 roads it only ever tries index 1.
-            int index = Random.Range(1, roadList.Count - 1);
-            if (roadList[index].GetData().state != 0) {
-                return GetRandomRoad();
-            }
-            return roadList[index];
+            // Picks among the shown roads in state 0; hidden pooled roads keep stale data. Null
+            // when there is no such road.
+            List<Road> roads = roadList.FindAll(road => road.gameObject.activeSelf && road.GetData().state == 0);
+            if (roads.Count == 0) return null;
+            return roads[Random.Range(0, roads.Count)];
         }
 
         /// <summary>

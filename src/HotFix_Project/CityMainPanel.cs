@@ -149,7 +149,7 @@ namespace HotFix_Project
             textBack.enabled = false;
 
             // The Update method is registered with the low-rate update loop, which drives the dial
-            // needle and the home-base pointer.
+            // needle and the home-base pointer; Destory removes it.
             GameEnter.AddUpdateLow(Update);
 
             base.Init(go, _layer);
@@ -343,6 +343,7 @@ namespace HotFix_Project
             _Event.RemoveListener((int)Protocol.NmGameTaskChapterRewardRes, Msg_NmGameTaskChapterRewardRes);
             _Event.RemoveListener((int)Protocol.NmGameTaskChapterSyn, Msg_NmGameTaskChapterSyn);
             _Event.RemoveListener((int)Protocol.NmGameTaskRewardRes, Msg_NmGameTaskRewardRes);
+            GameEnter.RemoveUpdateLow(Update);
             base.Destory();
         }
 

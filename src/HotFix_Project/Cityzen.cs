@@ -57,7 +57,9 @@ namespace HotFix_Project
             // The start road comes from the current plot, so the citizen has to be standing on a
             // road tile.
             var tempRoad = CityMain.Instance.GetRoad((int)moveCtrl.realPos.x, (int)moveCtrl.realPos.y);
-            var b = CityMain.Instance.GetRandomRoad().GetData();
+            var target = CityMain.Instance.GetRandomRoad();
+            if (target == null) return;
+            var b = target.GetData();
             var path = PathFinding.Instance.GetPath(tempRoad, b);
             moveCtrl.BegMove(path);
         }

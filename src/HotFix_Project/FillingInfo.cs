@@ -45,11 +45,12 @@ namespace HotFix_Project
                 Debug.LogError("建筑原料容纳配置错误" + " " + (" building.cfg.ID：") + building.cfg.ID);
                 return;
             }
-            // This is only logged and does not stop the method; with fewer materials than
-            // resItems, the loop below would index past the end of Materials.
+            // A mismatch is logged; with fewer materials than resItems the method stops, since the
+            // loop below would index past the end of Materials.
             if (sData.Materials.Count != resItems.Count)
             {
                 Debug.LogError("数据数量错误！" + ("building.cfg.ID：") + building.cfg.ID );
+                if (sData.Materials.Count < resItems.Count) return;
             }
 
             noFillingRes = false;

@@ -146,14 +146,22 @@ namespace HotFix_Project
         private static int tempCount = 0;
         public static void AddUpdateLow(Action<float> action)
         {
-            // Spreads new throttled hooks across the four groups in turn; there is no remove for
-            // them.
+            // Spreads new throttled hooks across the four groups in turn; RemoveUpdateLow takes
+            // them out again.
             int temp = tempCount % 4;
             if (temp == 0) e_UpdateEventLow0 += action;
             if (temp == 1) e_UpdateEventLow1 += action;
             if (temp == 2) e_UpdateEventLow2 += action;
             if (temp == 3) e_UpdateEventLow3 += action;
             tempCount++;
+        }
+
+        public static void RemoveUpdateLow(Action<float> action)
+        {
+            e_UpdateEventLow0 -= action;
+            e_UpdateEventLow1 -= action;
+            e_UpdateEventLow2 -= action;
+            e_UpdateEventLow3 -= action;
         }
 
         public static void AddLateUpdate(Action action)

@@ -59,8 +59,8 @@ namespace HotFix_Project
             _Event.AddListener((int)Protocol.NmGameBuildMaterialSyn, Msg_NmGameBuildMaterialSyn);
             _Event.AddListener((int)Protocol.NmGameExpediteSyn, Msg_NmGameExpediteSyn);
 
-            // Update runs through GameEnter's low-rate update list. Destory removes the message
-            // listeners but not this update.
+            // Update runs through GameEnter's low-rate update list. Destory removes it with the
+            // message listeners.
             GameEnter.AddUpdateLow(Update);
 
             // Needs an object tagged MainCamera with a Camera on it; otherwise go is null and this
@@ -88,6 +88,7 @@ namespace HotFix_Project
             _Event.RemoveListener((int)Protocol.NmGameItemSyn, Msg_NmGameItemSyn);
             _Event.RemoveListener((int)Protocol.NmGameBuildMaterialSyn, Msg_NmGameBuildMaterialSyn);
             _Event.RemoveListener((int)Protocol.NmGameExpediteSyn, Msg_NmGameExpediteSyn);
+            GameEnter.RemoveUpdateLow(Update);
         }
 
         /// <summary>

@@ -55,8 +55,8 @@ namespace HotFix_Project
                 gameObject = null;
             }
 
-            // When either name is empty no object is made, and the Refresh that follows then works
-            // on a null gameObject.
+            // When either name is empty no object is made, and the Refresh that follows then has
+            // nothing to place.
             if (gameObject == null
              && !string.IsNullOrEmpty(data.abName)
              && !string.IsNullOrEmpty(data.prefabName))
@@ -84,7 +84,7 @@ namespace HotFix_Project
             // Depth grows with x and shrinks a little with y; (3, 50) gives z = -(4 - 0.5) = -3.5.
             if (UsePosz) v3 = new Vector3(x, y, -((pos_x + 1) - pos_y / 100.0f));
             else v3 = new Vector3(x, y, 0);
-            gameObject.transform.localPosition = v3;
+            if (gameObject != null) gameObject.transform.localPosition = v3;
         }
     }
 

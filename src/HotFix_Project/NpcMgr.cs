@@ -35,7 +35,7 @@ namespace HotFix_Project
                 cityzenList.Add(cityzen);
 
                 Road road = Singleton<CityMain>.Instance.GetRandomRoad();
-                cityzen.SetLogicPos(road.pos_x, road.pos_y);
+                if (road != null) cityzen.SetLogicPos(road.pos_x, road.pos_y);
                 cityzen.Enable(true);
             }
         }

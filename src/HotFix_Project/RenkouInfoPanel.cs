@@ -1,6 +1,7 @@
 using MsgGameClient;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -90,7 +91,7 @@ namespace HotFix_Project
                     {
                         string[] strs2 = strs[i].Split(',');
                         cfgValues.Add(int.Parse(strs2[0]));
-                        cfgSpeeds.Add(float.Parse(strs2[1]));
+                        cfgSpeeds.Add(float.Parse(strs2[1], CultureInfo.InvariantCulture));
                     }
                 }
 

@@ -1,5 +1,6 @@
 using MsgGameClient;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace HotFix_Project
@@ -14,15 +15,15 @@ namespace HotFix_Project
             // Index 0 is priced at 1, so diamonds convert one-to-one; configs 13 to 19 give the
             // rates for the other types.
             resCfg[0] = 1;
-            resCfg[1] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(13).Cfg);
-            resCfg[2] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(14).Cfg);
-            resCfg[3] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(15).Cfg);
-            resCfg[4] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(16).Cfg);
-            resCfg[5] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(17).Cfg);
-            resCfg[6] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(18).Cfg);
-            resCfg[7] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(19).Cfg);
+            resCfg[1] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(13).Cfg, CultureInfo.InvariantCulture);
+            resCfg[2] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(14).Cfg, CultureInfo.InvariantCulture);
+            resCfg[3] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(15).Cfg, CultureInfo.InvariantCulture);
+            resCfg[4] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(16).Cfg, CultureInfo.InvariantCulture);
+            resCfg[5] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(17).Cfg, CultureInfo.InvariantCulture);
+            resCfg[6] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(18).Cfg, CultureInfo.InvariantCulture);
+            resCfg[7] = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(19).Cfg, CultureInfo.InvariantCulture);
 
-            timeCfg = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(20).Cfg);//每单位秒转换钻石数，例如1秒
+            timeCfg = System.Convert.ToSingle(Base.CfgMgr.GetData<GameConfigCfg>(20).Cfg, CultureInfo.InvariantCulture);//每单位秒转换钻石数，例如1秒
         }
 
         /// <summary>
@@ -33,10 +34,10 @@ namespace HotFix_Project
             float res = 0;
             for(int i = 0; i < resList.Count; i++)
             {
-                // This uses the required amount minus the amount held; a surplus makes the
-                // difference negative and lowers the total. Example: need 100, have 40, rate 0.5
-                // gives 30.
-                res += (((long)resList[i].Value) - GetHaveRes( (eResourceType)resList[i].Type)) * resCfg[ (int)resList[i].Type];
+                // This uses the required amount minus the amount held, at least 0, so a surplus of
+                // one type does not lower the price of another. Example: need 100, have 40, rate
+                // 0.5 gives 30.
+                res += System.Math.Max(0, ((long)resList[i].Value) - GetHaveRes( (eResourceType)resList[i].Type)) * resCfg[ (int)resList[i].Type];
             }
             res += time * timeCfg;
             // Rounded up, so any fraction costs a whole diamond. Example: 30.2 gives 31.

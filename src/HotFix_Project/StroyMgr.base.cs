@@ -54,8 +54,7 @@ namespace HotFix_Project
             index = _index;
             if(index == 0)
             {
-                // Only index 0 and 1 build a part. For higher values curPart keeps the old,
-                // already ended part and Begin is called on it again.
+                // Only index 0 and 1 build a part; EnterNext finishes the story after index 1.
                 curPart = new Part1();
             }
             if (index == 1)
@@ -79,6 +78,12 @@ namespace HotFix_Project
         }
         public void EnterNext()
         {
+            // Part2 (index 1) is the last part, so the story finishes instead.
+            if (index >= 1)
+            {
+                ExcitStory();
+                return;
+            }
             curPart.End();
             index++;
             EnterStory(index);

@@ -19,7 +19,7 @@ namespace HotFix_Project
 
         /// <summary>
         /// One pooled tip line; it registers itself in the static list and the low-rate update on
-        /// creation and is never removed from them.
+        /// creation, and leaves them when the panel is destroyed.
         /// </summary>
         private class Item
         {
@@ -121,12 +121,14 @@ namespace HotFix_Project
            
         }
         /// <summary>
-        /// Only the panel's update is removed; lines keep their updates, and with obj destroyed
-        /// their Update returns early.
+        /// The lines go with the panel: their updates are removed and the pool is emptied, so a
+        /// new panel makes new lines.
         /// </summary>
         public override void Destory()
         {
-            GameEnter.RemoveUpdate(Update);
+            GameEnter.RemoveUpdateLow(Update);
+            foreach (Item item in Item.items) GameEnter.RemoveUpdateLow(item.Update);
+            Item.items.Clear();
             base.Destory();
         }
 

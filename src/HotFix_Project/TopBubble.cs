@@ -78,8 +78,8 @@ namespace HotFix_Project {
     }
 
     /// <summary>
-    /// One-shot world button. The callback runs at most once per Show and is cleared after it
-    /// fires.
+    /// One-shot world button. The callback runs at most once per Show and is cleared before it
+    /// fires, so a callback that shows the button again keeps its new callback.
     /// </summary>
     class GuidanceClick : Base {
 
@@ -95,11 +95,12 @@ namespace HotFix_Project {
         }
 
         protected void BtnClick_OnClick() {
-            if (OnClick != null) {
-                OnClick();
-                OnClick = null;
-            }
+            System.Action click = OnClick;
+            OnClick = null;
             gameObject.SetActive(false);
+            if (click != null) {
+                click();
+            }
         }
 
         public void Show(Vector2 pos, System.Action click, float scale = 1.0f) {

@@ -112,19 +112,17 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
         if (resValue1 < res.GetCurRes()) {
             resValue1 = res.GetCurRes();
             // Writing slider.value raises onValueChanged again, so this handler re-enters with the
-            // clamped position. The +1 nudges the knob just above the floor, so the re-entry
-            // should not hit this branch again, and resValue1 ends at the current fill. Example:
-            // max 1000, current 300 puts the knob at 301/1000.
-            sliderOne1.value = Convert.ToSingle(resValue1 + 1) / res.maxResValue;
+            // clamped position, which hits neither bound, and resValue1 ends at the current fill.
+            // Example: max 1000, current 300 puts the knob at 300/1000.
+            sliderOne1.value = Convert.ToSingle(resValue1) / res.maxResValue;
         }
         // The ceiling is the current fill plus the player's stock of this resource type. The
         // amount can therefore never exceed what the player owns.
         if (resValue1 > res.GetCurRes() + Singleton<GameMain>.Instance.GetResourceValue((eResourceType)res.resType)) {
             resValue1 = res.GetCurRes() + Singleton<GameMain>.Instance.GetResourceValue((eResourceType)res.resType);
-            // The -1 keeps the re-entered value just under the ceiling for the same reason.
-            // Example: current 300, stock 200, max 1000 sets the knob to 499/1000, and the
-            // re-entry settles on 499, one below the 500 cap.
-            sliderOne1.value = Convert.ToSingle(resValue1 - 1) / res.maxResValue;
+            // The knob goes to the ceiling itself for the same reason. Example: current 300,
+            // stock 200, max 1000 sets the knob to 500/1000, and the re-entry settles on 500.
+            sliderOne1.value = Convert.ToSingle(resValue1) / res.maxResValue;
         }
         textOneProcess1.text = Funcs.GetStringValue((uint)resValue1) + "  /  " + Funcs.GetStringValue((uint)res.maxResValue);
         // Fill time uses integer division when costSpeed is an integer type. A zero costSpeed
@@ -146,11 +144,11 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
         resValue1 = Convert.ToInt32(value * res.maxResValue);
         if (resValue1 < res.GetCurRes()) {
             resValue1 = res.GetCurRes();
-            slider1.value = Convert.ToSingle(resValue1 + 1) / res.maxResValue;
+            slider1.value = Convert.ToSingle(resValue1) / res.maxResValue;
         }
         if (resValue1 > res.GetCurRes() + Singleton<GameMain>.Instance.GetResourceValue((eResourceType)res.resType)) {
             resValue1 = res.GetCurRes() + Singleton<GameMain>.Instance.GetResourceValue((eResourceType)res.resType);
-            slider1.value = Convert.ToSingle(resValue1 - 1) / res.maxResValue;
+            slider1.value = Convert.ToSingle(resValue1) / res.maxResValue;
         }
         textProcess1.text = Funcs.GetStringValue((uint)resValue1) + "  /  " + Funcs.GetStringValue((uint)res.maxResValue);
         textResTime1.text = Funcs.ToStrTime((int)(resValue1 / res.costSpeed));
@@ -166,11 +164,11 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
         resValue2 = Convert.ToInt32(value * res.maxResValue);
         if (resValue2 < res.GetCurRes()) {
             resValue2 = res.GetCurRes();
-            slider2.value = Convert.ToSingle(resValue2 + 1) / res.maxResValue;
+            slider2.value = Convert.ToSingle(resValue2) / res.maxResValue;
         }
         if (resValue2 > res.GetCurRes() + Singleton<GameMain>.Instance.GetResourceValue((eResourceType)res.resType)) {
             resValue2 = res.GetCurRes() + Singleton<GameMain>.Instance.GetResourceValue((eResourceType)res.resType);
-            slider2.value = Convert.ToSingle(resValue2 - 1) / res.maxResValue;
+            slider2.value = Convert.ToSingle(resValue2) / res.maxResValue;
         }
         textProcess2.text = Funcs.GetStringValue((uint)resValue2) + "  /  " + Funcs.GetStringValue((uint)res.maxResValue);
         textResTime2.text = Funcs.ToStrTime((int)(resValue2 / res.costSpeed));

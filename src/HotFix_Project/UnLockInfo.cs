@@ -68,8 +68,8 @@ namespace HotFix_Project
         void CheckLock(BuildingUnlockCfg cfg)
         {
             IsLock = true;
-            // Requirements are "type,level" pairs split by ';'. The loop stops at the first pair
-            // whose type is not built, or at the first one that is met.
+            // Requirements are "type,level" pairs split by ';'. Every pair must be met; the loop
+            // stops at the first pair whose type is not built or is below its level.
             string[] strSplit = cfg.Building.Split(';');
             for (int i = 0; i < strSplit.Length; i++)
             {
@@ -80,20 +80,17 @@ namespace HotFix_Project
                     needLevel = System.Convert.ToInt32(strArray[1]);
 
                     Building building = Singleton<CityMain>.Instance.GetMaxLevelBuilding(needType);
-                    if (building == null)
+                    if (building == null || building.cfg.Level < needLevel)
                     {
+                        IsLock = true;
                         break;
                     }
-                    else if (building.cfg.Level >= needLevel)
-                    {
-                        IsLock = false;
-                        break;
-                    }
+                    IsLock = false;
                 }
             }
 
-            // The tip names the last pair checked, and resCost takes the amount from the first
-            // "id,amount" pair.
+            // The tip names the last pair checked (the unmet one when locked), and resCost takes
+            // the amount from the first "id,amount" pair.
             BuildingTypeCfg typeCfg = Base.CfgMgr.GetData<BuildingTypeCfg>(needType);
             tips = LocalizeMgr.GetStr(85) + " " + LocalizeMgr.GetStr(typeCfg.name) + " Lv." + needLevel;
 

@@ -207,9 +207,8 @@ namespace HotFix_Project
             uint current = GetResCurrentValue();
             uint maxValue = GetResMaxValue();
             uint value = (uint)(useCount * cfg.value);
-            // The unsigned subtraction wraps when current exceeds max, which makes the condition
-            // false in that case.
-            bool b = value > maxValue - current ? true : false;
+            // Compared as a sum, so a current amount above max (no free space) also warns.
+            bool b = (long)current + value > maxValue ? true : false;
             return b;
         }
 

@@ -16,6 +16,7 @@ namespace HotFix_Project
 
         private static bool isConnect = false;
         private static float waitPingTime = 0;
+        private static float waitHertTime = 0;
         private static float waitReconnetTime = 0;
         public static bool isOpenReconnet = false;
         public static bool isReconnet = false;//正在重连
@@ -27,15 +28,16 @@ namespace HotFix_Project
                 if (isConnect)
                 {
                     waitPingTime += deltaTime;
+                    waitHertTime += deltaTime;
                     if (waitPingTime > 3.3f)
                     {
                         SendHert();
                         waitPingTime = 0;
                     }
                 }
-                // The counter resets on each heartbeat send, so with a 3.3 s send period this 10 s
-                // check does not trigger while connected.
-                if (isConnect && waitPingTime > 10)
+                // The reply counter resets on each message received (OnHert), so 10 s without
+                // one, heartbeat replies included, counts as a dead connection.
+                if (isConnect && waitHertTime > 10)
                 {
                     OnDisConnet();
                 }
@@ -55,13 +57,13 @@ namespace HotFix_Project
 
         public static void Unload()
         {
-            // Removes from the per-frame list only; this handler was added to a throttled list, so
-            // it stays registered.
-            GameEnter.RemoveUpdate(Update);
+            // The handler was added to a throttled list, so it is removed from there.
+            GameEnter.RemoveUpdateLow(Update);
         }
 
         public static void OnSocket(NetArgs args)
         {
+            OnHert();
             if(args.errocode != 0)
                 Debug.LogError("recive error msg->>" + args);
             else
@@ -93,6 +95,7 @@ namespace HotFix_Project
         }
         private static void OnHert()
         {
+            waitHertTime = 0;
         }
 
         private static void SendHert()

@@ -25,7 +25,7 @@ namespace GameServer
         {
             switch (proto)
             {
-                case (int)Protocol.NmGameHeartbeatReq: return;
+                case (int)Protocol.NmGameHeartbeatReq: c.Send((int)Protocol.NmGameHeartbeatRes, 0, null); return;
                 case (int)Protocol.NmGameUserAuthReq: UserAuth(c, body); return;
                 case (int)Protocol.NmGamePlayerCreateReq: PlayerCreate(c, body); return;
                 case (int)Protocol.NmGameReconnectReq: Reconnect(c, body); return;

@@ -89,10 +89,15 @@ namespace HotFix.Tests
             Client.Click("BuildingGroupPanel/Content/TextCombin/Items/" + line + "/Btn" + group);
         }
 
+        private static string ListItem(string name)
+        {
+            return Enumerable.Range(0, 40).Select(i => ListItems + "Item" + i).First(p => Client.Text(p + "/TextName") == name);
+        }
+
         /// <summary>Drags the list item named name onto the plot, as a finger leaving the panel.</summary>
         private static void DragItem(string name, int x, int y)
         {
-            string item = Enumerable.Range(0, 40).Select(i => ListItems + "Item" + i).First(p => Client.Text(p + "/TextName") == name);
+            string item = ListItem(name);
             Host.Execute("press 640 80");
             Host.Frame(0.05f);
             Host.Execute("trigger " + item + "/OnDragBegin BeginDrag");
@@ -227,6 +232,16 @@ namespace HotFix.Tests
             Host.Execute("trigger " + ListItems + "Item0/OnDragBegin BeginDrag");
             Assert.Equal(BuildState.None, GameMain.Instance.buildState);
             Client.Click("BuildingPanel/Content/Buttom/Close Button");
+            // Every requirement of the row counts: the headquarters' level is met, a second one is not.
+            BuildingUnlockCfg first = BuildingUnLock.Instance.GetUnLockInfo(69).cfgList[0];
+            string needs = first.Building;
+            first.Building = needs + ";68,9";
+            BuildingUnLock.Instance.Refresh();
+            OpenGroup("Line3", 32);
+            Assert.True(Host.Find(ListItem(Singleton<LocalizationMgr>.Instance.GetStr(1069)) + "/ImageLock").GetComponent<UnityEngine.UI.Image>().enabled);
+            Client.Click("BuildingPanel/Content/Buttom/Close Button");
+            first.Building = needs;
+            BuildingUnLock.Instance.Refresh();
 
             // The ghost is red on an occupied plot; Cancel reopens the group, Close cancels.
             OpenGroup("Line4", 41);
@@ -264,6 +279,15 @@ namespace HotFix.Tests
             Assert.Equal(count, Client.Player.Buildings.Count);
             Assert.Equal(0, Host.Find("ResBuildings").transform.Cast<Transform>().Count(t => t.name.StartsWith("ResBuildingMark") && t.gameObject.activeSelf));
             Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Resources[2] = held);
+
+            // A building placed next is judged by its own rule from the first frame, not the resource point's.
+            OpenGroup("Line4", 41);
+            Vector3 free = ScreenOf(at[0], at[1]);
+            Host.Execute("press " + free.x + " " + free.y + " ui");
+            Host.Execute("trigger " + ListItem(Singleton<LocalizationMgr>.Instance.GetStr(1050)) + "/OnDragBegin BeginDrag");
+            Assert.Equal("yidong_dipan_01", Ghost());
+            Host.Execute("release " + free.x + " " + free.y);
+            Client.Click("BuildingPanel/Content/Buttom/Close Button");
 
             // The server's other refusals: occupied plots, none left to unlock.
             _NetWork.Send(101, new MsgBuildingCreateReq { Type = 50, Pos = new sPointInt { X = workshop.pos_x, Y = workshop.pos_y } }.ToByteArray());

@@ -41,18 +41,44 @@ namespace HotFix.Tests
             Client.Server.Inspect(state => { change(state.Players[Login.Instance.playerId]); return 0; });
         }
 
-        /// <summary>Sets the diamonds on the server and pushes them (202), as a purchase elsewhere would.</summary>
-        private static void SetDiamonds(long value)
+        /// <summary>Sets a resource on the server and pushes it (202), as a purchase elsewhere would.</summary>
+        private static void SetResource(int type, long value)
         {
             MsgResourceSyn push = new MsgResourceSyn();
-            push.Resources.Add(new sResource { Type = 0, Value = (uint)value });
+            push.Resources.Add(new sResource { Type = (uint)type, Value = (uint)value });
             Client.Server.Inspect(state =>
             {
-                state.Players[Login.Instance.playerId].Resources[0] = value;
+                state.Players[Login.Instance.playerId].Resources[type] = value;
                 state.Players[Login.Instance.playerId].Connection.Send((int)Protocol.NmGameResourceSyn, 0, push);
                 return 0;
             });
-            Assert.True(Client.RunUntil(() => GameMain.Instance.GetResourceValue(eResourceType.ResourceType0) == value));
+            Assert.True(Client.RunUntil(() => GameMain.Instance.GetResourceValue((eResourceType)type) == value));
+        }
+
+        /// <summary>With none of the slot's fuel in stock, a drag to 0 stops at the fill.</summary>
+        private static void DragBelowTheFillWithNoStock(FillingRes slot, string slider, string text)
+        {
+            long stock = Client.Player.Resources[slot.resType];
+            SetResource(slot.resType, 0);
+            Host.Find(slider).GetComponent<UnityEngine.UI.Slider>().value = 0;
+            int fill = slot.GetCurRes();
+            Assert.Contains(Client.Text(text), new[] { fill, fill + 1, fill + 2 }.Select(v => Funcs.GetStringValue((uint)v) + "  /  " + Funcs.GetStringValue((uint)slot.maxResValue)));
+            SetResource(slot.resType, stock);
+        }
+
+        /// <summary>Runs act under a culture that writes decimals with a comma.</summary>
+        private static void InCommaCulture(Action act)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                act();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         /// <summary>Every panel opened is closed again and the HUD is back.</summary>
@@ -212,15 +238,17 @@ namespace HotFix.Tests
             int id = new[] { 5, 3, 4, 1 }.First(b => Row(Server(b).CfgId).NextId != 0);
             BuildingCfg row = Row(Server(id).CfgId);
             long diamonds = Client.Player.Resources[0];
+            // The rates are read at start-up as written (0.05 a second), whatever the culture; the server charges the same.
+            InCommaCulture(() => Singleton<ResConvert>.Instance.Init());
             int price = Singleton<ResConvert>.Instance.GetCostZhuanshi(new System.Collections.Generic.List<sResource>(), row.UpgradeTime);
 
             // Too few diamonds on the client: the red tip, nothing sent.
-            SetDiamonds(price - 1);
+            SetResource(0, price - 1);
             Act(id, "Upgrade");
             Client.Click("LeverUpPanel/Content/Buttom/Content/BtnUpgradeNow");
             Assert.Contains("Not enough diamonds", Host.Show(""));
             Client.Run(1);
-            SetDiamonds(diamonds);
+            SetResource(0, diamonds);
             Assert.Equal(row.ID, Server(id).CfgId);
 
             Act(id, "Upgrade");
@@ -310,6 +338,10 @@ namespace HotFix.Tests
             Assert.Null(Host.Find("TransportPanel/Content/Onetem"));
             FillingInfo info = BuildingFilling.Instance.GetFillingInfo(3);
             FillingRes petrol = info.resItems[0];
+            for (int i = 1; i <= 2; i++)
+            {
+                DragBelowTheFillWithNoStock(info.resItems[i - 1], "TransportPanel/Content/TwoItem/Process/Item" + i + "/Slider" + i, "TransportPanel/Content/TwoItem/Process/Item" + i + "/_TextProcess" + i);
+            }
             UnityEngine.UI.Slider slider = Host.Find("TransportPanel/Content/TwoItem/Process/Item1/Slider1").GetComponent<UnityEngine.UI.Slider>();
             int stock = GameMain.Instance.GetResourceValue((eResourceType)petrol.resType);
             // Below the fill: back to the fill; above fill + stock: back to fill + stock.
@@ -330,6 +362,7 @@ namespace HotFix.Tests
             // With the worker away, a second transport opens the workers panel in transport mode.
             Act(1, "Refuel");
             Assert.NotNull(Host.Find("TransportPanel/Content/Onetem"));
+            DragBelowTheFillWithNoStock(BuildingFilling.Instance.GetFillingInfo(1).resItems[0], "TransportPanel/Content/Onetem/Process/Item1/SliderOne1", "TransportPanel/Content/Onetem/Process/Item1/_TextOneProcess1");
             Client.Click("TransportPanel/Content/BtnTranspot");
             Assert.Equal("Transporting", Client.Text(WorkerRows + "Item0/OnBuilding/_TextBuildDesc"));
             Assert.Null(Host.Find(WorkerRows + "Item0/BtnWork"));
@@ -345,6 +378,18 @@ namespace HotFix.Tests
         public void BurntOutFuelTurnsTheHeatAndTheDialDown()
         {
             Client.InCity();
+            SetFuel(1, i => (uint)BuildingFilling.Instance.GetFillingInfo(1).resItems[i].maxResValue / 2);
+            // A push whose entry for the canteen holds fewer fuels than its two slots is skipped for
+            // it; the headquarters' entry after it still counts.
+            FillingRes hq = BuildingFilling.Instance.GetFillingInfo(1).resItems[0];
+            MsgBuildMaterialSyn push = new MsgBuildMaterialSyn();
+            push.Materials.Add(new sBuildMaterial { Id = 3, Time = Client.Server.Now() });
+            push.Materials[0].Materials.Add(new sResource { Type = (uint)BuildingFilling.Instance.GetFillingInfo(3).resItems[0].resType, Value = 1 });
+            push.Materials.Add(new sBuildMaterial { Id = 1, Time = Client.Server.Now() });
+            push.Materials[1].Materials.Add(new sResource { Type = (uint)hq.resType, Value = (uint)hq.maxResValue / 4 });
+            Client.Push(Protocol.NmGameBuildMaterialSyn, push);
+            Assert.True(Client.RunUntil(() => Math.Abs(BuildingFilling.Instance.GetFillingInfo(1).resItems[0].GetCurRes() - hq.maxResValue / 4) <= 2));
+            SetFuel(3, i => (uint)BuildingFilling.Instance.GetFillingInfo(3).resItems[i].maxResValue / 2);
             SetFuel(1, i => (uint)BuildingFilling.Instance.GetFillingInfo(1).resItems[i].maxResValue / 2);
             // The top bar burns down as time passes.
             BuildingTopProgressCtrl top = CityMain.Instance.buildingState.topProgressCtrl;
@@ -396,7 +441,16 @@ namespace HotFix.Tests
 
             // Durable < 100: the repair action replaces the expedite, with its cost.
             Assert.True(Client.RunUntil(() => CityMain.Instance.GetBuilding(5).isNeedFixed));
+            // With no synced entry for the building, the repair panel keeps its earlier values.
+            var synced = Msgs.GetMsg<MsgPlayerData3Res>().Expedites;
+            sResourceExpedite entry = synced.First(e => e.Id == 5);
+            synced.RemoveAt(synced.ToList().IndexOf(entry));
             Act(5, "Repair");
+            Assert.NotNull(Host.Find("ActionFixedPanel"));
+            Client.Click("ActionFixedPanel/Top/BtnClose");
+            synced.Add(entry);
+            // The config rates read the same under a culture that writes decimals with a comma.
+            InCommaCulture(() => Act(5, "Repair"));
             Assert.Equal((gain / 10).ToString(), Client.Text("ActionFixedPanel/Top/BtnStart/_TextCostValue"));
             Assert.Equal("Durability:90%", Client.Text("ActionFixedPanel/Top/_TextNaijiu"));
             stock = Client.Player.Resources[1];
@@ -425,6 +479,15 @@ namespace HotFix.Tests
             Act(5, "Expedite");
             Client.Click("ActionJisuPanel/Top/BtnStart");
             Assert.Contains("急速等级过低", Host.Show(""));
+            Client.Run(1);
+            Assert.Equal(stock, Client.Player.Resources[1]);
+            // With no synced entry for the building, Start shows the same tip and sends nothing.
+            entry = synced.First(e => e.Id == 5);
+            synced.RemoveAt(synced.ToList().IndexOf(entry));
+            Act(5, "Expedite");
+            Client.Click("ActionJisuPanel/Top/BtnStart");
+            Assert.Contains("急速等级过低", Host.Show(""));
+            synced.Add(entry);
             Client.Run(1);
             Assert.Equal(stock, Client.Player.Resources[1]);
             BackOnTheMap();

@@ -158,6 +158,11 @@ namespace HotFix.Tests
             Client.Click("UseItemPanel/Content/Process/BtnAdd");
             Assert.Contains("Over the cap by 400", Client.Text("UseItemPanel/Content/_TextTips"));
             Client.Click("UseItemPanel/Content/BtnClose");
+            // Already over the cap: all that a pack adds is over it.
+            SetResource(1, Client.Player.ResourceMax(Client.Server.Config) + 100);
+            Client.Click(Row("Materials Pack") + "/BtnUse");
+            Assert.Contains("Over the cap by 600", Client.Text("UseItemPanel/Content/_TextTips"));
+            Client.Click("UseItemPanel/Content/BtnClose");
 
             // The server no longer holds the pack the client shows: refused, nothing changes.
             Stock(Pack, 1);

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Google.Protobuf;
 using HotFix_Project;
 using MsgGameClient;
@@ -77,6 +79,17 @@ namespace HotFix.Tests
             Assert.Equal(ConnectState.Game, Login.Instance.currentState);
             // A reload is not a first load: no second set of citizens.
             Assert.Equal(citizens, Host.Find("cityzenRoot").transform.childCount);
+
+            // The server stops answering while the socket stays open: after 10 s with no reply,
+            // heartbeat replies included, the client reconnects.
+            ManualResetEventSlim held = new ManualResetEventSlim();
+            Task stall = Task.Run(() => Client.Server.Inspect(state => { held.Set(); Thread.Sleep(3000); }));
+            held.Wait();
+            Client.Run(12);
+            Assert.True(Client.Shown("正在重连..."));
+            stall.Wait();
+            Client.InCity();
+            Assert.Equal(ConnectState.Game, Login.Instance.currentState);
         }
 
         [Fact]
