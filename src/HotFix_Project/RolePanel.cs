@@ -40,15 +40,17 @@ namespace HotFix_Project
             btnImageBg.onClick.AddListener(BtnImageBg_OnClick);
         }
         /// <summary>
-        /// The callback is cleared after one call so a second tap cannot run it again.
+        /// The callback is cleared before its one call so a second tap cannot run it again, and a
+        /// callback that shows the next role keeps its new callback.
         /// </summary>
         protected void BtnImageBg_OnClick()
         {
             Hide();
-            if (OnClick != null)
+            Action click = OnClick;
+            OnClick = null;
+            if (click != null)
             {
-                OnClick();
-                OnClick = null;
+                click();
             }
         }
         private Action OnClick = null;

@@ -227,23 +227,31 @@ namespace HotFix_Project
             string[] resoucesTypes = taskRewardCfg.type.Split(',');//reward all resouce's types
             string[] resoucesIds = taskRewardCfg.targetID.Split(',');//reward all resouce's ids
             string[] resoucesCounts = taskRewardCfg.targetValue.Split(',');//reward all resouce's counts
-            // Slots are indexed by position in the reward list, not by item count. Skipped
-            // resource entries leave their slot as it was, and new items are appended.
+            // Slots are indexed by item count, so resource entries take no slot; new slots are
+            // appended.
+            int slot = 0;
             for (int i = 0; i < resoucesTypes.Length; i++)
             {
                 if (resoucesTypes[i] == "1")//item
                 {
                     itemCfg = Base.CfgMgr.GetData<ItemCfg>(int.Parse(resoucesIds[i]));
-                    if (i < TaskBagItem.items.Count)
+                    if (slot < TaskBagItem.items.Count)
                     {
-                        TaskBagItem.items[i].SetData(itemCfg, resoucesCounts[i]);
+                        TaskBagItem.items[slot].SetData(itemCfg, resoucesCounts[i]);
                     }
                     else
                     {
                         TaskBagItem taskBagItem = new TaskBagItem();
                         taskBagItem.SetData(itemCfg, resoucesCounts[i]);
                     }
+                    slot++;
                 }
+            }
+            // Slots left from a longer reward are hidden, and Show shows only the ones in use.
+            _awardItemNum = slot;
+            for (int i = slot; i < TaskBagItem.items.Count; i++)
+            {
+                TaskBagItem.items[i].obj.SetActive(false);
             }
             
         }
@@ -348,10 +356,10 @@ namespace HotFix_Project
             {
                 Invoke(OpenTaskItem, i * 0.1f, i);
             }
-            for (int i = 0; i < TaskBagItem.items.Count; i++)
+            for (int i = 0; i < _awardItemNum; i++)
             {
-                // Bag items are all shown again, including ones SetData skipped for a missing
-                // config.
+                // The slots of the chapter's reward are shown again, including ones SetData
+                // skipped for a missing config.
                 TaskBagItem.items[i].obj.SetActive(true);
             }
             base.Show();
@@ -419,6 +427,7 @@ namespace HotFix_Project
 
         private int _nowChapterId = 0;
         private int _nextChapterId = 0;
+        private int _awardItemNum = 0;
         private Transform _go;
 
         /// <summary>
@@ -487,8 +496,8 @@ namespace HotFix_Project
                 // unique.
                 id = items.Count;
                 go.name = assetName + id.ToString();//reset name for counting
-                // The prefab has exactly two award slots, Item1 and Item2. _Refresh returns early
-                // for rewards with more than two entries.
+                // The prefab has exactly two award slots, Item1 and Item2. _Refresh shows only the
+                // first two entries of a reward.
                 for (int i = 0; i < 2; i++)
                 {
                     _awardTf.Add(obj.transform.Find("OnBuilding/Awards/Item"+ (i + 1)));
@@ -566,10 +575,9 @@ namespace HotFix_Project
                     string[] strtype = data.type.Split(',');
                     string[] ids = data.targetID.Split(',');
                     string[] targetValue = data.targetValue.Split(',');
-                    // The early return also skips the button and claimed-count updates below, so
-                    // such a row keeps its earlier state.
-                    if (strtype.Length > 2) return;
-                    for (int i = 0; i < strtype.Length; i++)
+                    // Entries past the two slots are not shown; the button and claimed-count updates
+                    // below still run.
+                    for (int i = 0; i < strtype.Length && i < _awardTf.Count; i++)
                     {
                         // Only resource rewards fill a slot. Slots are never switched off here, so
                         // a reused row can keep an award from an earlier task.

@@ -187,6 +187,28 @@ namespace HotFix.Tests
         }
 
         [Fact]
+        public void ATapThatOpensTheNextTalkOrGuideKeepsItOpen()
+        {
+            Client.InCity();
+            StoryEvent story = StoryEvent.Instance;
+            int taps = 0;
+            // As a part's script may do: the tap on a talk opens the next talk, which waits for its own tap.
+            story.ShowRoleDyanmic(1, () => story.ShowRoleDyanmic(2, () => taps++));
+            Client.Click(TalkBg);
+            Assert.NotNull(Host.Find(TalkBg));
+            Client.Click(TalkBg);
+            Assert.Equal(1, taps);
+            Assert.Null(Host.Find(TalkBg));
+            // The same for the guidance pointer.
+            story.SetGuidance(new Vector2(20, 25), () => story.SetGuidance(new Vector2(21, 25), () => taps++));
+            Client.Click(Guidance);
+            Assert.NotNull(Host.Find(Guidance));
+            Client.Click(Guidance);
+            Assert.Equal(2, taps);
+            Assert.Null(Host.Find(Guidance));
+        }
+
+        [Fact]
         public void TheWeatherFollowsDayAndNightAndTheLightsFollowIt()
         {
             Client.InCity();

@@ -92,9 +92,18 @@ namespace HotFix.Tests
         public void TaskPanelClaimsEachTaskThenTheChapterReward()
         {
             Client.InCity();
+            // The claimed task's reward lists three entries, one more than its row's two award slots: it still counts.
+            TaskRewardCfg third = Singleton<CfgManager>.Instance.GetData<TaskRewardCfg>(13);
+            string[] was = { third.type, third.targetID, third.targetValue };
+            third.type = "2,2,2";
+            third.targetID = "2,1,7";
+            third.targetValue = "100,100,100";
             OpenChapter(0, 2, 1, 3);
             Client.Click(Bar + "/BtnTask/Image1");
             Client.Run(0.5f);
+            third.type = was[0];
+            third.targetID = was[1];
+            third.targetValue = was[2];
             Assert.Equal("Chapter 1: New Home", Client.Text("TaskPanel/Content/Top/_TextTitle"));
             Assert.Equal("Completed: 1/3", Client.Text("TaskPanel/Content/Buttom/NotCom/_TextDis"));
             Assert.Equal("i2001", Host.Find("TaskPanel/Content/Buttom/NotCom/TitleAwards/TaskBagItem0/Scale/_ImageValue").GetComponent<UnityEngine.UI.Image>().sprite.name);
@@ -148,6 +157,23 @@ namespace HotFix.Tests
             Assert.Equal(2, new[] { "GetGoodsItem0", "GetGoodsItem1", "GetGoodsItem2" }.Count(n => Host.Find("GetGoodsPanel/Content/GoodsParent/" + n) != null));
             Client.Click("GetGoodsPanel/Mark");
             OpenChapter(0);
+
+            // A chapter reward that lists a resource before its item: the item takes the first
+            // slot, and no slot of the longer reward before is shown.
+            TaskRewardCfg reward = Singleton<CfgManager>.Instance.GetData<TaskRewardCfg>(20);
+            was = new[] { reward.type, reward.targetID, reward.targetValue };
+            reward.type = "2,1";
+            reward.targetID = "7,2001";
+            reward.targetValue = "500,2";
+            OpenChapter(0);
+            Client.Click(Bar + "/BtnTask/Image1");
+            Client.Run(0.5f);
+            reward.type = was[0];
+            reward.targetID = was[1];
+            reward.targetValue = was[2];
+            Assert.Equal("i2001", Host.Find("TaskPanel/Content/Buttom/NotCom/TitleAwards/TaskBagItem0/Scale/_ImageValue").GetComponent<UnityEngine.UI.Image>().sprite.name);
+            Assert.Null(Host.Find("TaskPanel/Content/Buttom/NotCom/TitleAwards/TaskBagItem1"));
+            Client.Click("TaskPanel/Content/Top/BtnClose");
         }
 
         [Fact]
