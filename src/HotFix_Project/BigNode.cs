@@ -80,10 +80,10 @@ namespace HotFix_Project
         public bool IsInNodeAddOne(Vector3 pos) 
         {
             var v2 = GetLogicPos(pos);
-            // With pos_x = 2 this takes logical x from 15 to 25, one plot past each side of the 16
-            // to 23 block and one more on the high side.
-            if ((v2.x >= cfg.pos_x * 8 -1) && (v2.x <= (cfg.pos_x + 1) * 8 + 1) &&
-                (v2.y >= cfg.pos_y * 8 - 1) && (v2.y <= (cfg.pos_y + 1) * 8 + 1))
+            // With pos_x = 2 this takes logical x from 15 to 24, one plot past each side of the 16
+            // to 23 block.
+            if ((v2.x >= cfg.pos_x * 8 -1) && (v2.x <= (cfg.pos_x + 1) * 8) &&
+                (v2.y >= cfg.pos_y * 8 - 1) && (v2.y <= (cfg.pos_y + 1) * 8))
                 return true;
             else
                 return false;

@@ -21,6 +21,11 @@ namespace HotFix_Project
         {
 
         }
+        public override void Destory()
+        {
+            GameEnter.RemoveUpdate(Update);
+            base.Destory();
+        }
         bool isProcessHide = false;
         private void Update(float deltaTime)
         {

@@ -300,11 +300,10 @@ namespace HotFix_Project
             CityMain.Instance.city.ShowNodes();
             typeCfg = moveBuilding.typeCfg;
             go_target = moveBuilding.gameObject;
-            InitMoveTarget();
-
-            // The building's own cells are emptied after setup, so CanBuild does not reject its
+            // The building's own cells are emptied before setup, so CanBuild does not reject its
             // current spot. The cells are filled again when Refresh rebuilds the buildings.
             moveBuilding.SetNodeStateEmpty();
+            InitMoveTarget();
         }
 
         public void EndMoveBuilding(bool cancel)

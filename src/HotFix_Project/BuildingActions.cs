@@ -422,8 +422,9 @@ namespace HotFix_Project
                 Item.items[i].Refresh(cfg, actions.Length, i);
                 Invoke((o) =>
                 {
+                    // A menu hidden in the meantime keeps its buttons hidden.
                     Item item = o as Item;
-                    item.Show();
+                    if (isShow) item.Show();
                 }, 0.025f + 0.08f * i, Item.items[i]);
             }
         }

@@ -12,6 +12,7 @@ namespace HotFix_Project
         public GameObject gameObject = null;
         private Button btnClick = null;
         private Action OnClick = null;
+        private int showCount = 0;
         public BuildingInstructions()
         {
             gameObject = PanelMgr.CreateWorldUI("_main_cityprefab_worldui", "BuildingInstructions", 3);
@@ -32,11 +33,13 @@ namespace HotFix_Project
             gameObject.SetActive(true);
             gameObject.transform.position = new Vector3(pos.x, pos.y, GameDefine.BuildingStateUI -2);
             OnClick = click;
-            // A time of 0 or less keeps the prompt until it is clicked or hidden.
+            // A time of 0 or less keeps the prompt until it is clicked or hidden. A later Show
+            // outlives the timer of an earlier one.
+            int shown = ++showCount;
             if (autoHideTime > 0)
                 Invoke(() =>
                 {
-                    Hide();
+                    if (shown == showCount) Hide();
                 }, autoHideTime);
         }
         public void ShowWithBuilding(Building building)

@@ -169,8 +169,8 @@ namespace HotFix_Project
             }
         }
         /// <summary>
-        /// Reuses the bar already showing this building, else makes a new one; bars are not hidden
-        /// here first.
+        /// Reuses the bar already showing this building, else a finished one (its data cleared),
+        /// else makes a new one; bars are not hidden here first.
         /// </summary>
         private ButtomProgress GetButtomProgress(int bID)
         {
@@ -178,6 +178,11 @@ namespace HotFix_Project
             {
                 ButtomProgressData data = ButtomProgress.items[i].GetData();
                 if (data != null && data.bID == bID)
+                    return ButtomProgress.items[i];
+            }
+            for (int i = 0; i < ButtomProgress.items.Count; i++)
+            {
+                if (ButtomProgress.items[i].GetData() == null)
                     return ButtomProgress.items[i];
             }
             return new ButtomProgress();

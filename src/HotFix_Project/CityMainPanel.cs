@@ -355,7 +355,7 @@ namespace HotFix_Project
             TaskRewardCfg TaskRewardCfg = CfgMgr.GetData<TaskRewardCfg>(_msg.CfgId);
 
             // type, targetID and targetValue are parallel comma lists read by position. _index
-            // advances only for non-empty ids.
+            // advances for every id, empty ones included.
             string[] _rewardTypes = TaskRewardCfg.type.Split(',');
             string[] _rewardids = TaskRewardCfg.targetID.Split(',');
             string[] _rewardcounts = TaskRewardCfg.targetValue.Split(',');
@@ -366,6 +366,7 @@ namespace HotFix_Project
             {
                 if (string.IsNullOrEmpty(_id))
                 {
+                    ++_index;
                     continue;
                 }
                 int _resid = int.Parse(_id);

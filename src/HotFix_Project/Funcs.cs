@@ -29,15 +29,15 @@ namespace HotFix_Project
         /// <returns></returns>
         public static string GetStrSpliteValue(int value)
         {
-            // A negative value keeps its minus sign as a character, so -123456 becomes
-            // "-,123,456".
+            // A negative value keeps its minus sign in front of the first group, so -123456 becomes
+            // "-123,456".
             string old = value.ToString();
             string str = string.Empty;
             for (int i = 0; i < old.Length; i++)
             {
                 // A comma goes before a digit when the count of digits left, including it, is a
                 // multiple of three, e.g. 1234567 becomes "1,234,567".
-                if ((old.Length - i) % 3 == 0 && i != 0)
+                if ((old.Length - i) % 3 == 0 && i != 0 && old[i - 1] != '-')
                 {
                     str += ",";
                 }

@@ -188,9 +188,8 @@ namespace HotFix_Project
                     dataList.Add(userData.Items[i]);
             }
 
-            // Orders by config id ascending. Equal ids both compare as 1, so the order among
-            // duplicates is not fixed.
-            dataList.Sort((a, b) => { return a.CfgId >= b.CfgId ? 1 : -1; });
+            // Orders by config id ascending; the order among duplicates is not fixed.
+            dataList.Sort((a, b) => { return a.CfgId.CompareTo(b.CfgId); });
         }
 
         //刷新选中的Item

@@ -8,6 +8,7 @@ namespace HotFix_Project {
     public class JisuEffect : Singleton<JisuEffect> {
 
         private GameObject gameObject = null;
+        private int showCount = 0;
 
         public JisuEffect() {
             gameObject = PanelMgr.CreateWorldUI("_main_cityprefab_worldui", "FastSpeed", 2);
@@ -23,10 +24,10 @@ namespace HotFix_Project {
             gameObject.transform.position = pos;
             gameObject.SetActive(true);
 
-            // A second Show within the second does not cancel the first timer, so the effect can
-            // hide early.
+            // Only the timer of the last Show hides the effect, a full second after it.
+            int shown = ++showCount;
             Invoke(() => {
-                gameObject.SetActive(false);
+                if (shown == showCount) gameObject.SetActive(false);
             }, 1.0f);
         }
     }

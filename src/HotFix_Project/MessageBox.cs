@@ -52,26 +52,26 @@ namespace HotFix_Project
         }
 
         /// <summary>
-        /// The callback runs before Hide, so a callback that opens another message box is hidden
-        /// straight away by this shared instance.
+        /// The box hides before the callback runs, so a callback can open another message box on
+        /// this shared instance.
         /// </summary>
         protected void BtnOneOK_OnClick()
         {
+            Hide();
             if(Resp1!=null)
                 Resp1();
-            Hide();
         }
         protected void BtnTwo_OK_OnClick()
         {
+            Hide();
             if (Resp2 != null)
                 Resp2();
-            Hide();
         }
         protected void BtnTwo_Cance_OnClick()
         {
+            Hide();
             if (Resp3 != null)
                 Resp3();
-            Hide();
         }
 
         /// <summary>

@@ -177,9 +177,8 @@ namespace HotFix_Project
             var v3 = GetU3DPos(pos_x + 0.5f, pos_y + 0.5f);
             gameObject.name = pos_x + "_" + pos_y;
             Posotion = v3;
-            // Range(1, spriteCount) never returns spriteCount, so with spriteCount 3 only sprite1
-            // and sprite2 appear.
-            int i = UnityEngine.Random.Range(1, cfg.spriteCount);
+            // The upper bound of Range is exclusive, so spriteCount + 1 lets every variant appear.
+            int i = UnityEngine.Random.Range(1, cfg.spriteCount + 1);
             if (i == 1)
                 render.sprite = Base.ResMgr.LoadSprite(cfg.abName, cfg.sprite1);
             else if (i == 2)
@@ -195,8 +194,9 @@ namespace HotFix_Project
                     stateRender.sprite = Base.ResMgr.LoadSprite(cfg.abName, "lu_ditu02");
                 else
                 {
-                    // For any other state the overlay is removed and is recreated only by SetData.
-                    UnityEngine.Object.Destroy(stateRender);
+                    // For any other state the overlay object is removed and is recreated only by
+                    // SetData.
+                    UnityEngine.Object.Destroy(stateRender.gameObject);
                     stateRender = null;
                 }
             }

@@ -109,6 +109,8 @@ namespace HotFix_Project
         /// <param name="data"></param>
         void SeverItem_OnClick(ServerData data)
         {
+            // 未开服，无法点击
+            if (data.disable) return;
             // 请求登陆
             Singleton<Login>.Instance.Connet2Game(data.serverInfo);
         }
@@ -247,8 +249,8 @@ namespace HotFix_Project
                 serverInfo = _server;
                 serverInfo = _server;
                 headInfo = _head;
-                // A server listed but not yet open gets disable = true; the click handler shown
-                // here does not check this flag.
+                // A server listed but not yet open gets disable = true, and a click on it does
+                // nothing.
                 disable = (serverInfo.OpenTime > Instance.loginInfo.ServerTime);
             }
         }

@@ -24,8 +24,8 @@ namespace HotFix_Project
             GameEnter.AddUpdate(Update);
         }
         /// <summary>
-        /// The camera pan runs even when no story is playing. Linear mode moves at a fixed speed,
-        /// while Decelerate lerps by deltaTime*speed each frame.
+        /// The camera pan runs even when no story is playing. Linear mode moves at a fixed speed
+        /// and stops on the target, while Decelerate lerps by deltaTime*speed each frame.
         /// </summary>
         void Update(float deltaTime)
         {
@@ -33,7 +33,7 @@ namespace HotFix_Project
             {
                 Vector3 cpos = mainCamera.transform.position;
                 if (mode == LerpMode.Linear)
-                    mainCamera.transform.position += (targetPos - cpos).normalized * deltaTime * moveSpeed;
+                    mainCamera.transform.position = Vector3.MoveTowards(cpos, targetPos, deltaTime * moveSpeed);
                 else
                     mainCamera.transform.position = Vector3.Lerp(cpos, targetPos, deltaTime * moveSpeed);
                 // The stop test uses the position from before this frame's step. It ends the pan

@@ -66,11 +66,12 @@ namespace HotFix_Project
             {
                 if (string.IsNullOrEmpty(id))
                 {
+                    k++;
                     continue;
                 }
                 int resoucesId = int.Parse(id);
-                // Here k counts only non-empty ids, while the type and count arrays are indexed by
-                // it. An empty id therefore shifts the pairing of every later entry.
+                // k is the entry's position, empty ids included, so the type and count arrays
+                // stay paired with the ids.
                 if (resoucesTypes[k] == "2")//Resources
                 {
                     res = res + Funcs.GetResName(resoucesId) + "x " + resoucesCounts[k];
@@ -259,9 +260,9 @@ namespace HotFix_Project
         public static List<int> _alreadFinishTaskId = new List<int>();
         public static Color color_w = Color.white;
         /// <summary>
-        /// Color takes components in the 0–1 range, so these values go above 1.
+        /// Color takes components in the 0–1 range, so the 0–255 values are scaled down.
         /// </summary>
-        public static Color color_g = new Color(145f, 253f, 5f);
+        public static Color color_g = new Color(145f / 255f, 253f / 255f, 5f / 255f);
         public static int _alGetNum = 0;
         ItemCfg itemCfg = null;
         private void RefreshButtonStatus()
@@ -550,11 +551,10 @@ namespace HotFix_Project
                     }
 
                     int curValue = _sMsgTask.CurValue;
-                    // Progress is capped at the config target, but the shown target may already be
-                    // reduced by one, so type 7 can read 5/4.
-                    if (_sMsgTask.CurValue > cfg.targetValue)
+                    // Progress is capped at the shown target, which type 7 has reduced by one.
+                    if (_sMsgTask.CurValue > targetValues)
                     {
-                        curValue = cfg.targetValue;
+                        curValue = targetValues;
                     }
 
                     des1 = "(" + curValue + "/" + targetValues + ")" + string.Format(textTargetDesc, targetValues, buildname);
@@ -562,12 +562,17 @@ namespace HotFix_Project
 
                     if (_sMsgTask.Status == (int)TaskStatus.Finish)
                     {
-                        // The finished colour #91fd05 matches color_g's components (145, 253, 5)
-                        // written in hex.
+                        // The finished colour #91fd05 matches color_g's components (145, 253, 5 of
+                        // 255) written in hex.
                         des1 = "<color=#91fd05>" + des1 + "</color>";
                     }
                     textBuildDesc.text = des1;
 
+                }
+                // Both award slots start hidden, so a reused row keeps no award of an earlier task.
+                foreach (Transform award in _awardTf)
+                {
+                    award.gameObject.SetActive(false);
                 }
                 TaskRewardCfg data = Base.CfgMgr.GetData<TaskRewardCfg>(_awardId);
                 if (data != null)
@@ -579,8 +584,7 @@ namespace HotFix_Project
                     // below still run.
                     for (int i = 0; i < strtype.Length && i < _awardTf.Count; i++)
                     {
-                        // Only resource rewards fill a slot. Slots are never switched off here, so
-                        // a reused row can keep an award from an earlier task.
+                        // Only resource rewards fill a slot.
                         if (strtype[i] == "2")//Resources
                         {
                             _awardTf[i].gameObject.SetActive(true);

@@ -116,9 +116,10 @@ namespace HotFix_Project
 
         private void Slider1_OnValueChange(float value)
         {
-            // Truncates toward zero: with 7 items, a slider value of 0.5 gives 3, and values below
-            // 1/7 give 0.
+            // Truncates toward zero: with 7 items, a slider value of 0.5 gives 3; the lower bound
+            // is 1, as for the minus button.
             useCount = (int)(value * item.Count);
+            if (useCount < 1) useCount = 1;
             RefreshResValue();
         }
 
@@ -138,7 +139,7 @@ namespace HotFix_Project
             useCount = 1;
             textName.text = LocalizeMgr.GetStr(cfg.name);
             // Setting slider1.value raises onValueChanged, which recomputes useCount from the
-            // slider and so may overwrite the 1 set above.
+            // slider, at least 1.
             slider1.value = useCount / Convert.ToSingle(item.Count);
  
             RefreshResValue();

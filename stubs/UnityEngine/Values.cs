@@ -65,6 +65,9 @@ namespace UnityEngine
 
         public static float Magnitude(Vector3 vector) => vector.magnitude;
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
+        /// <summary>Moves current toward target by at most maxDistanceDelta, never past it.</summary>
+        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta) =>
+            Distance(current, target) <= maxDistanceDelta ? target : current + (target - current).normalized * maxDistanceDelta;
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) =>
