@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic; 
 using System.IO;
-using System.Text.RegularExpressions;
 using GameWork;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

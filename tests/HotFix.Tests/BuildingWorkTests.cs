@@ -41,29 +41,15 @@ namespace HotFix.Tests
             Client.Server.Inspect(state => { change(state.Players[Login.Instance.playerId]); return 0; });
         }
 
-        /// <summary>Sets a resource on the server and pushes it (202), as a purchase elsewhere would.</summary>
-        private static void SetResource(int type, long value)
-        {
-            MsgResourceSyn push = new MsgResourceSyn();
-            push.Resources.Add(new sResource { Type = (uint)type, Value = (uint)value });
-            Client.Server.Inspect(state =>
-            {
-                state.Players[Login.Instance.playerId].Resources[type] = value;
-                state.Players[Login.Instance.playerId].Connection.Send((int)Protocol.NmGameResourceSyn, 0, push);
-                return 0;
-            });
-            Assert.True(Client.RunUntil(() => GameMain.Instance.GetResourceValue((eResourceType)type) == value));
-        }
-
         /// <summary>With none of the slot's fuel in stock, a drag to 0 stops at the fill.</summary>
         private static void DragBelowTheFillWithNoStock(FillingRes slot, string slider, string text)
         {
             long stock = Client.Player.Resources[slot.resType];
-            SetResource(slot.resType, 0);
+            Client.SetResource(slot.resType, 0);
             Host.Find(slider).GetComponent<UnityEngine.UI.Slider>().value = 0;
             int fill = slot.GetCurRes();
             Assert.Contains(Client.Text(text), new[] { fill, fill + 1, fill + 2 }.Select(v => Funcs.GetStringValue((uint)v) + "  /  " + Funcs.GetStringValue((uint)slot.maxResValue)));
-            SetResource(slot.resType, stock);
+            Client.SetResource(slot.resType, stock);
         }
 
         /// <summary>Runs act under a culture that writes decimals with a comma.</summary>
@@ -243,12 +229,12 @@ namespace HotFix.Tests
             int price = Singleton<ResConvert>.Instance.GetCostZhuanshi(new System.Collections.Generic.List<sResource>(), row.UpgradeTime);
 
             // Too few diamonds on the client: the red tip, nothing sent.
-            SetResource(0, price - 1);
+            Client.SetResource(0, price - 1);
             Act(id, "Upgrade");
             Client.Click("LeverUpPanel/Content/Buttom/Content/BtnUpgradeNow");
             Assert.Contains("Not enough diamonds", Host.Show(""));
             Client.Run(1);
-            SetResource(0, diamonds);
+            Client.SetResource(0, diamonds);
             Assert.Equal(row.ID, Server(id).CfgId);
 
             Act(id, "Upgrade");

@@ -36,15 +36,6 @@ namespace HotFix.Tests
             Assert.True(Client.RunUntil(() => CityMain.Instance.GetBuilding(id).data.ToByteArray().SequenceEqual(bytes)));
         }
 
-        private static void SetResource(int type, long value)
-        {
-            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Resources[type] = value);
-            MsgResourceSyn syn = new MsgResourceSyn();
-            syn.Resources.Add(new sResource { Type = (uint)type, Value = (uint)value });
-            Client.Push(Protocol.NmGameResourceSyn, syn);
-            Assert.True(Client.RunUntil(() => GameMain.Instance.GetResourceValue((eResourceType)type) == value));
-        }
-
         /// <summary>Sends a request as the client does and returns the error code of its reply.</summary>
         private static int Request(Protocol proto)
         {
@@ -105,7 +96,7 @@ namespace HotFix.Tests
             try
             {
                 ChangeBuilding(1, b => b.CfgId = 100 + next.needLevel);
-                if (Client.Player.Resources[7] < next.needCost) SetResource(7, next.needCost);
+                if (Client.Player.Resources[7] < next.needCost) Client.SetResource(7, next.needCost);
                 long coins = Client.Player.Resources[7];
                 Assert.False(city.NodeIsRigter(next.pos_x * 8, next.pos_y * 8));
 
@@ -151,7 +142,7 @@ namespace HotFix.Tests
             {
                 // The headquarters one level short: disabled, with a cross on the level.
                 ChangeBuilding(1, b => b.CfgId = 100 + next.needLevel - 1);
-                SetResource(7, next.needCost);
+                Client.SetResource(7, next.needCost);
                 Client.Click("BigNodeUnLock/Content/BtUnLock");
                 unlock = Host.Find(Panel + "BtnJieSuo").GetComponent<Button>();
                 Assert.False(unlock.interactable);
@@ -171,7 +162,7 @@ namespace HotFix.Tests
 
                 // The level met and the cost one short: disabled, the server refuses, nothing changes.
                 ChangeBuilding(1, b => b.CfgId = 100 + next.needLevel);
-                SetResource(7, next.needCost - 1);
+                Client.SetResource(7, next.needCost - 1);
                 Client.Click("BigNodeUnLock/Content/BtUnLock");
                 Assert.False(unlock.interactable);
                 Assert.Equal("shengji_dui_01", Mark(1));
@@ -186,7 +177,7 @@ namespace HotFix.Tests
                 Assert.True(Client.RunUntil(() => (camera.transform.position - cameraPos).magnitude < 0.05f));
 
                 // Exactly the cost is enough.
-                SetResource(7, next.needCost);
+                Client.SetResource(7, next.needCost);
                 Client.Click("BigNodeUnLock/Content/BtUnLock");
                 Assert.True(unlock.interactable);
                 Client.Click("UnLockNodePanel/Content/TopLeft/BtnClose");
@@ -196,7 +187,7 @@ namespace HotFix.Tests
             {
                 if (Host.Find("UnLockNodePanel") != null) Client.Click("UnLockNodePanel/Content/TopLeft/BtnClose");
                 ChangeBuilding(1, b => b.CfgId = hqCfg);
-                SetResource(7, coins);
+                Client.SetResource(7, coins);
             }
         }
 

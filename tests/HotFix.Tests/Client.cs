@@ -93,6 +93,22 @@ namespace HotFix.Tests
             return Host.Show("").Contains(text);
         }
 
+        /// <summary>Sets a resource on the server and pushes it (202), as a change on the server's side would.</summary>
+        public static void SetResource(int type, long value)
+        {
+            MsgGameClient.MsgResourceSyn push = new MsgGameClient.MsgResourceSyn();
+            push.Resources.Add(new MsgGameClient.sResource { Type = (uint)type, Value = (uint)value });
+            Server.Inspect(state =>
+            {
+                state.Players[Login.Instance.playerId].Resources[type] = value;
+                state.Players[Login.Instance.playerId].Connection.Send((int)MsgGameClient.Protocol.NmGameResourceSyn, 0, push);
+            });
+            if (!RunUntil(() => Msgs.GetMsg<MsgGameClient.MsgPlayerData1Res>().Resources[type].Value == value))
+            {
+                throw new TimeoutException("resource " + type + " did not reach " + value + " on the client");
+            }
+        }
+
         /// <summary>Sends a push from the server to the signed-in player.</summary>
         public static void Push(MsgGameClient.Protocol proto, Google.Protobuf.IMessage msg)
         {

@@ -46,15 +46,6 @@ namespace HotFix.Tests
             Assert.True(Client.RunUntil(() => Owned(cfgId) == count));
         }
 
-        /// <summary>Sets a resource (202).</summary>
-        private static void SetResource(int type, long value)
-        {
-            MsgResourceSyn syn = new MsgResourceSyn();
-            syn.Resources.Add(new sResource { Type = (uint)type, Value = (uint)value });
-            Push(p => p.Resources[type] = value, Protocol.NmGameResourceSyn, syn);
-            Assert.True(Client.RunUntil(() => Msgs.GetMsg<MsgPlayerData1Res>().Resources[type].Value == value));
-        }
-
         /// <summary>Sets every fuel slot of the first population building, type 16 (205); returns the old values.</summary>
         private static uint[] Fuel(Func<int, uint> value)
         {
@@ -151,7 +142,7 @@ namespace HotFix.Tests
             Assert.Equal(Rows + "UseResItem0", Row("Materials Pack"));
 
             // The warning appears once the chosen packs would pass the cap (600 free, 500 each).
-            SetResource(1, Client.Player.ResourceMax(Client.Server.Config) - 600);
+            Client.SetResource(1, Client.Player.ResourceMax(Client.Server.Config) - 600);
             Stock(Pack, 3);
             Client.Click(Row("Materials Pack") + "/BtnUse");
             Assert.Null(Host.Find("UseItemPanel/Content/_TextTips"));
@@ -159,7 +150,7 @@ namespace HotFix.Tests
             Assert.Contains("Over the cap by 400", Client.Text("UseItemPanel/Content/_TextTips"));
             Client.Click("UseItemPanel/Content/BtnClose");
             // Already over the cap: all that a pack adds is over it.
-            SetResource(1, Client.Player.ResourceMax(Client.Server.Config) + 100);
+            Client.SetResource(1, Client.Player.ResourceMax(Client.Server.Config) + 100);
             Client.Click(Row("Materials Pack") + "/BtnUse");
             Assert.Contains("Over the cap by 600", Client.Text("UseItemPanel/Content/_TextTips"));
             Client.Click("UseItemPanel/Content/BtnClose");
@@ -181,8 +172,8 @@ namespace HotFix.Tests
 
             Client.Click("UseResPanel/Top/BtnClose");
             Stock(Pack, 0);
-            SetResource(0, premium);
-            SetResource(1, materials);
+            Client.SetResource(0, premium);
+            Client.SetResource(1, materials);
         }
 
         [Fact]
