@@ -459,14 +459,17 @@ namespace HotFix_Project
                 isEnd = true;
                 return true;
             }
+            // The press on a flag counts as its last touched tile, so it does not undo a tile.
             if (pointStart.PosX == x && pointStart.PosY == y)
             {
                 isEnd = false;
+                lastAddId = Node.GetID(x, y);
                 return true;
             }
             if (pointEnd.PosX == x && pointEnd.PosY == y)
             {
                 isEnd = true;
+                lastAddId = Node.GetID(x, y);
                 return true;
             }
             return false;

@@ -413,6 +413,7 @@ namespace HotFix_Project
             // The building type's comma-separated action list maps item by item onto buttons by
             // index, so more than six entries would go past the map.
             actions = curBuilding.typeCfg.actions.Split(',');
+            string[] shownActions = actions;
 
             for (int i = 0; i < actions.Length; i++)
             {
@@ -422,9 +423,10 @@ namespace HotFix_Project
                 Item.items[i].Refresh(cfg, actions.Length, i);
                 Invoke((o) =>
                 {
-                    // A menu hidden in the meantime keeps its buttons hidden.
+                    // A menu hidden or refreshed for another building in the meantime keeps its
+                    // buttons hidden.
                     Item item = o as Item;
-                    if (isShow) item.Show();
+                    if (isShow && actions == shownActions) item.Show();
                 }, 0.025f + 0.08f * i, Item.items[i]);
             }
         }

@@ -349,6 +349,8 @@ namespace HotFix_Project
 
         private void Msg_NmGameTaskRewardRes(NetArgs args)
         {
+            if (args.errocode != 0)
+                return;
             MsgTaskRewardRes _msg = Msgs.NewMsg<MsgTaskRewardRes>();
             _msg.MergeFrom(args.data);
 

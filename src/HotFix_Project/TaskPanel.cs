@@ -52,6 +52,8 @@ namespace HotFix_Project
 
         private void Msg_NmGameTaskRewardRes(NetArgs args)
         {
+            if (args.errocode != 0)
+                return;
             MsgGameClient.MsgTaskRewardRes msg = Msgs.NewMsg<MsgGameClient.MsgTaskRewardRes>();
             msg.MergeFrom(args.data);
 
@@ -121,6 +123,8 @@ namespace HotFix_Project
         MsgGameClient.MsgTaskChapterRes msg = null;//receive task chapter info
         public void Msg_NmGameTaskChapterRewardRes(NetArgs args)
         {
+            if (args.errocode != 0)
+                return;
             MsgGameClient.MsgTaskChapterRewardRes msgChapterReward = Msgs.NewMsg<MsgGameClient.MsgTaskChapterRewardRes>();
             msgChapterReward.MergeFrom(args.data);
             TaskChapterCfg chptercfg = Base.CfgMgr.GetData<TaskChapterCfg>(msgChapterReward.ChapterId);//get chapter

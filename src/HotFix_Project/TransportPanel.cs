@@ -217,8 +217,8 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
 
     /// <summary>
     /// Picks the one-item or two-item layout and sizes the background and the transport button for
-    /// it. Each slider starts at the current fill ratio, and setting it fires the change handler,
-    /// which fills in resValue1 and resValue2.
+    /// it. resValue1 and resValue2 start at the current fill, and each slider at the fill ratio;
+    /// setting a slider to another value fires its change handler.
     /// </summary>
     public override void Refresh() {
         if (info.resItems.Count == 1) {
@@ -232,6 +232,7 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
 
             textOneProcess1.text = Funcs.GetStringValue((uint)(res.GetCurRes())) + "  /  " + Funcs.GetStringValue((uint)res.maxResValue);
             textOneResHave1.text = Funcs.GetStringValue((uint)(res.GetCurRes()));
+            resValue1 = res.GetCurRes();
             sliderOne1.value = Convert.ToSingle(res.GetCurRes()) / res.maxResValue;
             textOneResTime1.text = Funcs.ToStrTime((int)(res.GetCurRes() / res.costSpeed));
             // The sprite name is the fixed prefix followed by the resource type number.
@@ -250,6 +251,7 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
             FillingRes res2 = info.resItems[1];
             textProcess1.text = Funcs.GetStringValue((uint)(res1.GetCurRes())) + "  /  " + Funcs.GetStringValue((uint)res1.maxResValue);
             textResHave1.text = Funcs.GetStringValue((uint)(res1.GetCurRes()));
+            resValue1 = res1.GetCurRes();
             slider1.value = Convert.ToSingle(res1.GetCurRes()) / res1.maxResValue;
             textResTime1.text = Funcs.ToStrTime((int)(res1.GetCurRes() / res1.costSpeed));
             imageResTop1.sprite = ResMgr.LoadSprite("_main_uitextures_buildinggrouppanel", "ziyuan0" + res1.resType);
@@ -257,6 +259,7 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
 
             textProcess2.text = Funcs.GetStringValue((uint)(res2.GetCurRes())) + "  /  " + Funcs.GetStringValue((uint)res2.maxResValue);
             textResHave2.text = Funcs.GetStringValue((uint)(res2.GetCurRes()));
+            resValue2 = res2.GetCurRes();
             slider2.value = Convert.ToSingle(res2.GetCurRes()) / res2.maxResValue;
             textResTime2.text = Funcs.ToStrTime((int)(res2.GetCurRes() / res2.costSpeed));
             imageResTop2.sprite = ResMgr.LoadSprite("_main_uitextures_buildinggrouppanel", "ziyuan0" + res2.resType);

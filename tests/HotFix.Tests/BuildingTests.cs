@@ -136,6 +136,17 @@ namespace HotFix.Tests
             Client.Click("BuildingActions/Items/Item2/BtnItem");
             Assert.NotNull(Host.Find("TransportPanel"));
             Client.Click("TransportPanel/Content/Top/BtnClose");
+
+            // A tap on another building before the headquarters' three buttons have all shown: the
+            // tower's two buttons alone.
+            Building hq = Built(1), tower = Built(17);
+            Client.RunUntil(() => !CityMain.Instance.buildingActions.moveCamera && !ShowBuildingMask.isShow && !ShowBuildingMask.playAnim);
+            Mouse("press", hq.pos_x, hq.pos_y);
+            Mouse("release", hq.pos_x, hq.pos_y);
+            Tap(tower.pos_x, tower.pos_y);
+            Client.Run(1);
+            Assert.Equal(new[] { ActionName(1), ActionName(2) }, Enumerable.Range(0, 6).Select(i => Client.Text("BuildingActions/Items/Item" + i + "/BtnItem/_TextName")).Where(t => t != null));
+            CityMain.Instance.buildingActions.HideView(false);
             Assert.True(Client.RunUntil(() => Host.Find("CityMainPanel/Content/Top/BtnVip/_TextVip") != null && !ShowBuildingMask.isShow));
         }
 
@@ -425,6 +436,10 @@ namespace HotFix.Tests
             Drag(run[0], run[1], run[0], run[1] + 1, run[0], run[1]);
             Assert.Single(CityMain.Instance.buildRoad.buildList);
             Assert.Equal("10", Client.Text("BuildingPanel/RoadBuild/_TextRoadCoast"));
+            // A press on the other flag only picks the end that follows: no tile is undone.
+            Drag(run[0], run[1], run[0], run[1] + 1);
+            Drag(run[0], run[1]);
+            Assert.Equal("20", Client.Text("BuildingPanel/RoadBuild/_TextRoadCoast"));
             Client.Click("BuildingPanel/RoadBuild/BtnRoadCancle");
         }
 

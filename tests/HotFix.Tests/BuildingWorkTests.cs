@@ -357,6 +357,21 @@ namespace HotFix.Tests
             // On arrival (205) the slot holds the chosen total, less what burnt since.
             Assert.True(Client.RunUntil(() => Worker().Action == 0 && BuildingFilling.Instance.GetFillingInfo(3).resItems[0].GetCurRes() > chosen - 10, 30));
             Assert.InRange(BuildingFilling.Instance.GetFillingInfo(3).resItems[0].GetCurRes(), chosen - 10, chosen);
+
+            // An empty slot whose slider already stands at 0 sends its own fill of 0, not the
+            // amount of the panel opened before.
+            SetFuel(3, i => i == 0 ? 0 : (uint)BuildingFilling.Instance.GetFillingInfo(3).resItems[i].maxResValue / 2);
+            Act(3, "Refuel");
+            Client.Click("TransportPanel/Content/Top/BtnClose");
+            Act(1, "Refuel");
+            Client.Click("TransportPanel/Content/Top/BtnClose");
+            Act(3, "Refuel");
+            before = Client.Player.Resources[petrol.resType];
+            Host.Find("TransportPanel/Content/TwoItem/Process/Item2/Slider2").GetComponent<UnityEngine.UI.Slider>().value = 1;
+            Client.Click("TransportPanel/Content/BtnTranspot");
+            Assert.True(Client.RunUntil(() => Worker().Action == 2));
+            Assert.Equal(before, Client.Player.Resources[petrol.resType]);
+            WaitIdle();
             BackOnTheMap();
         }
 

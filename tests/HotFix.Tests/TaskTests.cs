@@ -183,11 +183,17 @@ namespace HotFix.Tests
             OpenChapter(0, 3, 1, 1);
             Assert.Equal("(0/2)Upgrade Headquarters to Lv.2", Client.Text(Bar + "/_TextTask"));
 
-            // Nothing to claim yet: 253 and 254 are refused and change nothing.
+            // Nothing to claim yet: 253 and 254 are refused and change nothing, and the client takes
+            // the refusals without an exception.
             long coins = Client.Player.Resources[7];
+            System.IO.TextWriter err = System.Console.Error;
+            System.IO.StringWriter log = new System.IO.StringWriter();
+            System.Console.SetError(log);
             _NetWork.Send((int)Protocol.NmGameTaskRewardReq, new MsgTaskRewardReq { CfgId = Client.Player.Chapter.Tasks[1].CfgId, Type = 2 }.ToByteArray());
             _NetWork.Send((int)Protocol.NmGameTaskChapterRewardReq, null);
             Client.Run(0.5f);
+            System.Console.SetError(err);
+            Assert.DoesNotContain("[Exception]", log.ToString());
             Assert.Equal(1, TaskStatus(1));
             Assert.Equal(1, Client.Player.Chapter.CfgId);
             Assert.Equal(coins, Client.Player.Resources[7]);
