@@ -342,7 +342,8 @@ namespace HotFix_Project
         {
             if (args.errocode == 0)
             {
-
+                // The building's new place came before this reply, so its bars follow it now.
+                Refresh();
             }
             else
             {

@@ -333,6 +333,21 @@ namespace HotFix.Tests
             Mouse("release", x, y);
             Client.Click("MoveBuilding/ImageDipan/BtnOK");
             Assert.True(Client.RunUntil(() => Client.Player.Building(id).PosX == x && workshop.pos_x == x && workshop.IsValid));
+
+            // A building with a fuel bar takes the bar along, and back.
+            Building canteen = Built(16);
+            int[] from = { canteen.pos_x, canteen.pos_y }, plot = FreePlot(2);
+            foreach (int[] step in new[] { plot, from })
+            {
+                Mouse("press", canteen.pos_x, canteen.pos_y);
+                Client.Run(1.3f);
+                Mouse("move", step[0], step[1]);
+                Mouse("release", step[0], step[1]);
+                Client.Click("MoveBuilding/ImageDipan/BtnOK");
+                Assert.True(Client.RunUntil(() => canteen.pos_x == step[0] && canteen.pos_y == step[1]));
+                Client.Run(0.2f);
+                Assert.Equal(step[0], BuildingFilling.Instance.GetFillingInfo(canteen.id).pos_x);
+            }
         }
 
         [Fact]
