@@ -69,13 +69,25 @@ namespace HotFix.Tests
             return CityMain.Instance.GetAllBuildings().First(b => b.typeCfg.ID == type && b.cfg.Level >= 1);
         }
 
+        /// <summary>Waits until no camera move or mask animation holds the map.</summary>
+        private static void WaitForTheMap()
+        {
+            Client.RunUntil(() => !CityMain.Instance.buildingActions.moveCamera && !ShowBuildingMask.isShow && !ShowBuildingMask.playAnim);
+        }
+
+        /// <summary>The names of the menu's shown buttons.</summary>
+        private static string[] MenuButtons()
+        {
+            return Enumerable.Range(0, 6).Select(i => Client.Text("BuildingActions/Items/Item" + i + "/BtnItem/_TextName")).Where(t => t != null).ToArray();
+        }
+
         /// <summary>Taps a building and waits for its menu; returns the shown button names.</summary>
         private static string[] OpenMenu(Building b)
         {
-            Client.RunUntil(() => !CityMain.Instance.buildingActions.moveCamera && !ShowBuildingMask.isShow && !ShowBuildingMask.playAnim);
+            WaitForTheMap();
             Tap(b.pos_x, b.pos_y);
             Client.Run(1);
-            return Enumerable.Range(0, 6).Select(i => Client.Text("BuildingActions/Items/Item" + i + "/BtnItem/_TextName")).Where(t => t != null).ToArray();
+            return MenuButtons();
         }
 
         private static string ActionName(int id)
@@ -140,12 +152,12 @@ namespace HotFix.Tests
             // A tap on another building before the headquarters' three buttons have all shown: the
             // tower's two buttons alone.
             Building hq = Built(1), tower = Built(17);
-            Client.RunUntil(() => !CityMain.Instance.buildingActions.moveCamera && !ShowBuildingMask.isShow && !ShowBuildingMask.playAnim);
+            WaitForTheMap();
             Mouse("press", hq.pos_x, hq.pos_y);
             Mouse("release", hq.pos_x, hq.pos_y);
             Tap(tower.pos_x, tower.pos_y);
             Client.Run(1);
-            Assert.Equal(new[] { ActionName(1), ActionName(2) }, Enumerable.Range(0, 6).Select(i => Client.Text("BuildingActions/Items/Item" + i + "/BtnItem/_TextName")).Where(t => t != null));
+            Assert.Equal(new[] { ActionName(1), ActionName(2) }, MenuButtons());
             CityMain.Instance.buildingActions.HideView(false);
             Assert.True(Client.RunUntil(() => Host.Find("CityMainPanel/Content/Top/BtnVip/_TextVip") != null && !ShowBuildingMask.isShow));
         }
