@@ -78,7 +78,7 @@ namespace HotFix_Project
         {
             MsgSotryIdxReq msg = Msgs.NewMsg<MsgSotryIdxReq>();
             msg.StoryIdx = index;
-            _NetWork.Send(109, msg.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameSotryIdxReq, msg.ToByteArray());
         }
 
         protected BaseLocalizeCfg cfg = null;

@@ -49,10 +49,8 @@ namespace HotFix_Project
             cancel = sprite_dipan.transform.Find("BtnCancel").GetComponent<Button>();
             cancel.onClick.AddListener(BtnCancel_OnClick);
 
-            // 101 and 102 are the same ids used by SendAddBuilding and SendMoveBuilding for their
-            // replies.
-            _Event.AddListener(101, Msg_NmGameBuildingCreateRes);
-            _Event.AddListener(102, Msg_NmGameBuildingMoveRes);
+            _Event.AddListener((int)MsgGameClient.Protocol.NmGameBuildingCreateRes, Msg_NmGameBuildingCreateRes);
+            _Event.AddListener((int)MsgGameClient.Protocol.NmGameBuildingMoveRes, Msg_NmGameBuildingMoveRes);
         }
 
         public void BtnOk_OnClick()
@@ -276,7 +274,7 @@ namespace HotFix_Project
             req.Pos = new MsgGameClient.sPointInt();
             req.Pos.X = pos_x;
             req.Pos.Y = pos_y;
-            _NetWork.Send(101, req.ToByteArray());
+            _NetWork.Send((int)MsgGameClient.Protocol.NmGameBuildingCreateReq, req.ToByteArray());
         }
 
         private void Msg_NmGameBuildingCreateRes(NetArgs args)
@@ -335,7 +333,7 @@ namespace HotFix_Project
             req.Pos = new MsgGameClient.sPointInt();
             req.Pos.X = pos_x;
             req.Pos.Y = pos_y;
-            _NetWork.Send(102, req.ToByteArray());
+            _NetWork.Send((int)MsgGameClient.Protocol.NmGameBuildingMoveReq, req.ToByteArray());
         }
 
         private void Msg_NmGameBuildingMoveRes(NetArgs args)

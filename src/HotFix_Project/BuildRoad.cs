@@ -44,10 +44,8 @@ namespace HotFix_Project
         private SpriteRenderer spritePointEnd = null;
         public BuildRoad()
         {
-            // Message ids 104 and 105 must match the ids used in SendCreateRoad and
-            // SendRemoveRoad.
-            _Event.AddListener(104, Msg_NmGameRoadCreateRes);
-            _Event.AddListener(105, Msg_NmGameRoadRemoveRes);
+            _Event.AddListener((int)Protocol.NmGameRoadCreateRes, Msg_NmGameRoadCreateRes);
+            _Event.AddListener((int)Protocol.NmGameRoadRemoveRes, Msg_NmGameRoadRemoveRes);
         }
 
         /// <summary>
@@ -368,7 +366,7 @@ namespace HotFix_Project
             MsgRoadCreateReq msg = Msgs.GetMsg<MsgRoadCreateReq>();
             msg.Roads.Clear();
             msg.Roads.AddRange(buildList.Values);
-            _NetWork.Send(104, msg.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameRoadCreateReq, msg.ToByteArray());
             // The edit is cleared right after sending, before the reply, so the reply handler only
             // refreshes.
             Clear();
@@ -400,7 +398,7 @@ namespace HotFix_Project
             MsgRoadRemoveReq msg = Msgs.GetMsg<MsgRoadRemoveReq>();
             msg.Roads.Clear();
             msg.Roads.AddRange(buildList.Values);
-            _NetWork.Send(105, msg.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameRoadRemoveReq, msg.ToByteArray());
             Clear();
         }
         private void Msg_NmGameRoadRemoveRes(NetArgs args)

@@ -134,7 +134,7 @@ namespace HotFix_Project
                 topBubbleType = eTopBubbleType.NeedRoad;
             else if (cfg.Level == 0 && !isLevelUp)
                 topBubbleType = eTopBubbleType.NeedBuild;
-            else if (typeCfg.ID == 17 && yinLeiTime == 0 && !isLevelUp)
+            else if (typeCfg.ID == (int)eBuildingType.BuildingTypeYlt && yinLeiTime == 0 && !isLevelUp)
                 topBubbleType = eTopBubbleType.YinLei;
             else
                 topBubbleType = eTopBubbleType.None;

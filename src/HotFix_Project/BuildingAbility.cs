@@ -100,7 +100,7 @@ namespace HotFix_Project
                         items[i].SetValue(temp[i]);
                         // Abilities 18 to 25 are the production abilities; if several are listed,
                         // the last one's int value wins.
-                        if ((int)items[i].ID >= 18 && (int)items[i].ID <= 25)
+                        if ((int)items[i].ID >= (int)eBuildingAbility.BuildingAbility18 && (int)items[i].ID <= (int)eBuildingAbility.BuildingAbility25)
                             ResProductValue = items[i].value_int;
                     }
                     else

@@ -284,7 +284,7 @@ namespace HotFix_Project
             // state is 0.
             if (!Singleton<CityMain>.Instance.city.heatPic.IsOpen() 
                 && !BaseViewModel<BuildingPanel>.Instance.IsShow
-                && (int)Singleton<GameMain>.Instance.buildState == 0)
+                && Singleton<GameMain>.Instance.buildState == BuildState.None)
             {
                 Singleton<CityMain>.Instance.buildingInstructions.Hide();
                 curBuilding = Singleton<CityMain>.Instance.GetBuilding(bID);
@@ -339,7 +339,7 @@ namespace HotFix_Project
 
             for (int i = 0; i < Item.items.Count; i++)
             {
-                if (Singleton<GameMain>.Instance.taskType == 3 && Item.items[i]._Id == 7)
+                if (Singleton<GameMain>.Instance.taskType == (int)TaskConType.BuildingUnlocked && Item.items[i]._Id == 7)
                 {
                     Item.items[i].imgArrow.SetActive(true);
                 }

@@ -97,7 +97,7 @@ namespace HotFix_Project
             {
                 sWorker work = workerList.Workers[i];
                 // Action 0 workers are skipped.
-                if (work.Action == 0)
+                if (work.Action == (int)eWorkerAction.WorkerActionNone)
                     continue;
                 ButtomProgressData data = GetProgressData(work.TargetId);
                 data.bID = work.TargetId;
@@ -105,24 +105,24 @@ namespace HotFix_Project
                 data.endTime = work.EndTime;
                 if (work.EndTime > STime.GetTimeNow())
                 {
-                    if (work.Action == 1)
+                    if (work.Action == (int)eWorkerAction.WorkerActionBuildingUpgrade)
                     {
                         data.type = eButtomProcssType.LevelUp;
                     }
-                    else if (work.Action == 2)
+                    else if (work.Action == (int)eWorkerAction.WorkerActionTransport)
                     {
                         data.type = eButtomProcssType.Transport;
                     }
                 }
                 else
                 {
-                    if (work.Action == 1)
+                    if (work.Action == (int)eWorkerAction.WorkerActionBuildingUpgrade)
                         data.type = eButtomProcssType.LevelUp;
                 }
             }
             Building yinleita = null;
-            if (Singleton<CityMain>.Instance.GetBuildings(17).Count > 0)
-                yinleita = Singleton<CityMain>.Instance.GetBuildings(17)[0];
+            if (Singleton<CityMain>.Instance.GetBuildings((int)eBuildingType.BuildingTypeYlt).Count > 0)
+                yinleita = Singleton<CityMain>.Instance.GetBuildings((int)eBuildingType.BuildingTypeYlt)[0];
             if (yinleita != null)
             {
                 MsgPlayerData1Res mpd1r = Msgs.GetMsg<MsgPlayerData1Res>();

@@ -234,7 +234,7 @@ namespace HotFix_Project
             // a list to merge into.
             _msgTaskChapter = _msg;
             //tasks服务端任务集合
-            if (_msg.Status == 3)
+            if (_msg.Status == (int)EMTaskChapterStatus.AllFinish)
             {
                 _taskObj.SetActive(false);
                 return;
@@ -253,7 +253,7 @@ namespace HotFix_Project
             // the list.
             for (int i = 0; i < _msg.Tasks.Count; i++)
             {
-                if (_msg.Tasks[i].Status == 2)
+                if (_msg.Tasks[i].Status == (int)TaskStatus.Finish)
                 {
                     SetTaskText(_msg.Tasks[i], 1);
                     _isC = true;
@@ -264,7 +264,7 @@ namespace HotFix_Project
             {
                 for (int i = 0; i < _msg.Tasks.Count; i++)
                 {
-                    if (_msg.Tasks[i].Status == 1)
+                    if (_msg.Tasks[i].Status == (int)TaskStatus.UnFinish)
                     {
                         SetTaskText(_msg.Tasks[i], 1);
                         _isC = true;
@@ -318,13 +318,13 @@ namespace HotFix_Project
 
                     // Status 2 tasks are drawn in green, and the reward box icon shows only for
                     // them.
-                    if (sMsg.Status == 2)
+                    if (sMsg.Status == (int)TaskStatus.Finish)
                     {
                         _buildDesc = "<color=#91fd05>" + _buildDesc + "</color>";
                     }
                     textTask.text = _buildDesc;
                 }
-                _boxIcon.SetActive(sMsg.Status == 2);
+                _boxIcon.SetActive(sMsg.Status == (int)TaskStatus.Finish);
             }
             else
             {
@@ -468,16 +468,16 @@ namespace HotFix_Project
 
                 // A completed task (status 2) is claimed with reward type 2. An in-progress task
                 // (status 1) instead leads the player to the relevant building.
-                if (_curTask.Status == 2)
+                if (_curTask.Status == (int)TaskStatus.Finish)
                 {
                     MsgTaskRewardReq _msg = new MsgTaskRewardReq();
                     _msg.CfgId = _curTask.CfgId;
                     _msg.Type = 2;
                     _NetWork.Send((int)Protocol.NmGameTaskRewardReq, _msg.ToByteArray());
                 }
-                else if (_curTask.Status == 1)
+                else if (_curTask.Status == (int)TaskStatus.UnFinish)
                 {
-                    if (TaskConditionCfg.type == 1)
+                    if (TaskConditionCfg.type == (int)TaskConType.GeneralConstruct)
                     {
                         int _param1 = TaskConditionCfg.targetID;
                         BuildingTypeCfg _buildCfg = CfgMgr.GetData<BuildingTypeCfg>(_param1);
@@ -485,7 +485,7 @@ namespace HotFix_Project
                         Hide();
                     }
 
-                    if (TaskConditionCfg.type == 2)
+                    if (TaskConditionCfg.type == (int)TaskConType.BuildLvUp)
                     {
                         int _param1 = TaskConditionCfg.targetID;
                         BuildingTypeCfg _buildCfg = CfgMgr.GetData<BuildingTypeCfg>(_param1);
@@ -510,7 +510,7 @@ namespace HotFix_Project
 						}
                     }
 
-                    if (TaskConditionCfg.type == 3)
+                    if (TaskConditionCfg.type == (int)TaskConType.BuildingUnlocked)
                     {
                         int _param1 = TaskConditionCfg.targetID;
                         BuildingTypeCfg _buildCfg = CfgMgr.GetData<BuildingTypeCfg>(_param1);
@@ -747,7 +747,7 @@ namespace HotFix_Project
                 // Only key 1 and buildings whose type ID is 71 count toward the heat ratio. Every
                 // other key still goes through GetBuilding, so each key must resolve to a
                 // building.
-                if (item.Key == 1 || CityMain.Instance.GetBuilding(item.Key).typeCfg.ID == 71)
+                if (item.Key == 1 || CityMain.Instance.GetBuilding(item.Key).typeCfg.ID == (int)eBuildingType.BuildingTypeResourceType14)
                 {
                     _heatNum += 1;
                     FillingInfo fillingInfo = item.Value;

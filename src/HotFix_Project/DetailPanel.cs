@@ -98,10 +98,10 @@ namespace HotFix_Project
             for (int i = 0; i < building.ability.items.Count; i++)
             {
                 var ability = building.ability.items[i];
-                // Abilities excluded for this building type are skipped. Past five shown rows the
-                // rest are dropped; 5 is hard-coded here and matches MaxItemCount.
+                // Abilities excluded for this building type are skipped. Past MaxItemCount shown
+                // rows the rest are dropped.
                 if (ability.unShowTypeList.Contains(building.typeCfg.ID) ||
-                    index >= 5)
+                    index >= MaxItemCount)
                 {
                     continue;
                 }

@@ -76,7 +76,7 @@ namespace HotFix_Project
             SetUIPos(building);
             // For types 1 and 71, fuel affects the heat map and the fire effect; the heat only
             // counts if the building is also valid.
-            if (building.typeCfg.ID == 1 || building.typeCfg.ID == 71)
+            if (building.typeCfg.ID == (int)eBuildingType.BuildingTypeBase || building.typeCfg.ID == (int)eBuildingType.BuildingTypeResourceType14)
             {
                 Singleton<CityMain>.Instance.city.heatPic.SetGuoluIsValid(building.id, building.IsValid && !noFillingRes);
                 building.EnableEffectParticle(!noFillingRes);
@@ -97,11 +97,11 @@ namespace HotFix_Project
 
         private Vector3 GetTopUIOffset(int buildingType)
         {
-            if (buildingType == 1)
+            if (buildingType == (int)eBuildingType.BuildingTypeBase)
                 return new Vector3(-0.35f, 3.15f, GameDefine.BuildingStateUI);
-            else if (buildingType == 71)
+            else if (buildingType == (int)eBuildingType.BuildingTypeResourceType14)
                 return new Vector3(-0.05f, 2.2f, GameDefine.BuildingStateUI);
-            else if (buildingType == 16)
+            else if (buildingType == (int)eBuildingType.BuildingTypeCanteen)
                 return new Vector3(0.15f, 1.05f, GameDefine.BuildingStateUI);
             // Other types get no offset, so the bar sits right on the top edge.
             return Vector3.zero;

@@ -22,7 +22,7 @@ namespace HotFix_Project
         /// Start point for worker paths, looked up on the road grid by GetMoveTime.
         /// </summary>
         public static Vector2 WorkerBegPos = new Vector2(20f, 25f);
-        public static Vector3 CameraDefaultPostion = new Vector3(63.5f, 7.16f, -500);
+        public static Vector3 CameraDefaultPostion = new Vector3(63.5f, 7.16f, MainCameraPosz);
         public static int NodeState_Road = 10000;
         public static int NodeState_Res = 1000;
     }

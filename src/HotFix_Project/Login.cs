@@ -95,8 +95,8 @@ namespace HotFix_Project
         /// </summary>
         void Connet2Account()
         {
-            GameWork.AppConst.SocketAddress = "203.0.113.10";
-            GameWork.AppConst.SocketPort = 14011;
+            GameWork.AppConst.SocketAddress = GameEnter.IpAddress;
+            GameWork.AppConst.SocketPort = GameEnter.account_Port;
             currentState = ConnectState.Account;
             _NetWork.SendConnect();
         }
@@ -104,8 +104,8 @@ namespace HotFix_Project
         void Connet2Login()
         {
             currentState = ConnectState.Login;
-            GameWork.AppConst.SocketAddress = "203.0.113.10";
-            GameWork.AppConst.SocketPort = 14021;
+            GameWork.AppConst.SocketAddress = GameEnter.IpAddress;
+            GameWork.AppConst.SocketPort = GameEnter.login_Port;
             _NetWork.SendConnect();
         }
 

@@ -330,7 +330,7 @@ namespace HotFix_Project
             sWorker.BegTime = STime.GetTimeNow();
             sWorker.EndTime = sWorker.BegTime + buildTime;
             sWorker.TargetId = 2;
-            sWorker.Action = 1;
+            sWorker.Action = (int)MsgGameClient.eWorkerAction.WorkerActionBuildingUpgrade;
             CityMain.Instance.buildingState.RefreshButtomProgress();
         }
         void BuildEnd()
@@ -341,7 +341,7 @@ namespace HotFix_Project
             sWorker.BegTime =0;
             sWorker.EndTime = 0;
             sWorker.TargetId = 0;
-            sWorker.Action = 0;
+            sWorker.Action = (int)MsgGameClient.eWorkerAction.WorkerActionNone;
             buildEffect.SetActive(false);
             GameObject.Destroy(buildEffect);
             buildEffect = null;

@@ -138,7 +138,7 @@ namespace HotFix_Project
         /// </summary>
         bool GetRenkouState()
         {
-            List<Building> builds = CityMain.Instance.GetBuildings(16);
+            List<Building> builds = CityMain.Instance.GetBuildings((int)eBuildingType.BuildingTypeCanteen);
             if (builds == null || builds.Count == 0)
                 return false;
             if (BuildingFilling.Instance.GetFillingInfo(builds[0].id).noFillingRes)

@@ -49,7 +49,7 @@ namespace HotFix_Project
            return GameMain.Instance.GetResourceValue(type);
         }
 
-        float[] resCfg = new float[8];
+        float[] resCfg = new float[(int)eResourceType.ResourceTypeMax];
         float timeCfg = 0f;
     }
 }

@@ -171,7 +171,7 @@ namespace HotFix_Project
             foreach (var v in userData.Items)
             {
                 ItemCfg item = CfgMgr.GetData<ItemCfg>((int)v.CfgId);
-                if (item.type == 1
+                if (item.type == (int)eItemType.ItemTypeResource
                     && item.sub_type == resType)
                 {
                     totalValue += item.value * (int)v.Count;

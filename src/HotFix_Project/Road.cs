@@ -105,7 +105,7 @@ namespace HotFix_Project
             
             // Plots with any road state but 1 are marked 10000 on the city grid.
             if(data.state != 1)
-                CityMain.Instance.city.SetNodeState(pos_x, pos_y, 10000);
+                CityMain.Instance.city.SetNodeState(pos_x, pos_y, GameDefine.NodeState_Road);
             Refresh();
         }
 

@@ -44,7 +44,7 @@ namespace HotFix_Project
             base.Init(go, _layer);
 
             // 增加网络消息监听
-            _Event.AddListener(22, Msg_NmGamePlayerCreateRes);      // 角色创建消息返回
+            _Event.AddListener((int)MsgGameClient.Protocol.NmGamePlayerCreateRes, Msg_NmGamePlayerCreateRes);      // 角色创建消息返回
         }
 
         #region UIEvent
@@ -64,7 +64,7 @@ namespace HotFix_Project
         public override void Destory()
         {
             // 清除网络消息监听
-            _Event.RemoveListener(22, Msg_NmGamePlayerCreateRes);   // 角色创建消息返回
+            _Event.RemoveListener((int)MsgGameClient.Protocol.NmGamePlayerCreateRes, Msg_NmGamePlayerCreateRes);   // 角色创建消息返回
 
             base.Destory();
         }
@@ -81,7 +81,7 @@ namespace HotFix_Project
 
             var send = Msgs.GetMsg<MsgGameClient.MsgPlayerCreateReq>();
             send.Name = inputField.text;
-            _NetWork.Send(22, send.ToByteArray());
+            _NetWork.Send((int)MsgGameClient.Protocol.NmGamePlayerCreateReq, send.ToByteArray());
         }
 
         // 创建用户名成功响应

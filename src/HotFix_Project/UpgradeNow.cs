@@ -10,7 +10,7 @@ namespace HotFix_Project
     {
         public void Init()
         {
-            _Event.AddListener(108, Msg_MsgCompleteNowRes);
+            _Event.AddListener((int)Protocol.NmGameCompleteNowRes, Msg_MsgCompleteNowRes);
         }
 
         public void SendUpgradeNow(int type,int bID,int costZuanshi)
@@ -25,7 +25,7 @@ namespace HotFix_Project
             MsgCompleteNowReq msg = Msgs.NewMsg<MsgCompleteNowReq>();
             msg.Type =  type;
             msg.TargetId = bID;
-            _NetWork.Send(108, msg.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameCompleteNowReq, msg.ToByteArray());
         }
 
         private void Msg_MsgCompleteNowRes(NetArgs args)

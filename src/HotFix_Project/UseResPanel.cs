@@ -116,7 +116,7 @@ namespace HotFix_Project
             playerData2 = Msgs.GetMsg<MsgPlayerData2Res>();
             foreach (ItemCfg cfg in Base.CfgMgr.ItemCfg_Map.Values)
             {
-                if (cfg.type == 1 && cfg.sub_type == selectedResType)
+                if (cfg.type == (int)eItemType.ItemTypeResource && cfg.sub_type == selectedResType)
                 {
                     ItemData data = new ItemData(cfg);
                     data.count = FindItemCount(cfg.ID);

@@ -33,11 +33,11 @@ namespace HotFix_Project
             type = data.Type;
             // Action 2 and action 1 both start from the spawn point; any other action hides the
             // car.
-            if (data.Action == 2)
+            if (data.Action == (int)MsgGameClient.eWorkerAction.WorkerActionTransport)
             {
                 DoTransform();
             }
-            else if (data.Action == 1)
+            else if (data.Action == (int)MsgGameClient.eWorkerAction.WorkerActionBuildingUpgrade)
             {
                 DoBuildbuilding();
             }
@@ -76,13 +76,13 @@ namespace HotFix_Project
         /// </summary>
         public void OnMoveEnd()
         {
-            if (data.Action == 1)
+            if (data.Action == (int)MsgGameClient.eWorkerAction.WorkerActionBuildingUpgrade)
             {
                 // After a 1.5 second pause it switches between the target and a random depot,
                 // unless the work has ended in the meantime (the car stays hidden then).
                 Invoke(() =>
                 {
-                    if (data.Action != 1) return;
+                    if (data.Action != (int)MsgGameClient.eWorkerAction.WorkerActionBuildingUpgrade) return;
                     if (targetBID == data.TargetId)
                     {
                         // Leaving the target picks a new random depot each time; coming back

@@ -26,12 +26,12 @@ namespace HotFix_Project
         {
             // Must be paired with the RemoveListener in Destory, or the handler stays registered
             // after this manager is dropped.
-            _Event.AddListener(106, Msg_NmGameWorkerDispatchRes);
+            _Event.AddListener((int)Protocol.NmGameWorkerDispatchRes, Msg_NmGameWorkerDispatchRes);
         }
 
         public void Destory()
         {
-            _Event.RemoveListener(106, Msg_NmGameWorkerDispatchRes);
+            _Event.RemoveListener((int)Protocol.NmGameWorkerDispatchRes, Msg_NmGameWorkerDispatchRes);
         }
 
         public void WorkerDispatch(int workersType, int buildingID, int action)
@@ -39,7 +39,7 @@ namespace HotFix_Project
 
             // Action 2 is a transport, so it goes through WorkerTransport with the resources saved
             // by the last failed attempt.
-            if (action == 2)
+            if (action == (int)eWorkerAction.WorkerActionTransport)
             {
                 WorkerTransport(workersType, buildingID, lastRes1, lastRes2);
             }
@@ -50,7 +50,7 @@ namespace HotFix_Project
                 msg.WorkerType = workersType;
                 msg.TargetId = buildingID;
                 msg.MoveTime = GetMoveTime(buildingID);
-                _NetWork.Send(106, msg.ToByteArray());
+                _NetWork.Send((int)Protocol.NmGameWorkerDispatchReq, msg.ToByteArray());
             }
         }
 
@@ -71,7 +71,7 @@ namespace HotFix_Project
             }
 
             MsgWorkerDispatchReq msg = Msgs.GetMsg<MsgWorkerDispatchReq>();
-            msg.Action = 2;
+            msg.Action = (int)eWorkerAction.WorkerActionTransport;
             msg.WorkerType = woker;
             msg.TargetId = buildingID;
             // The request object comes from Msgs.GetMsg and may be reused, so resources from an
@@ -83,7 +83,7 @@ namespace HotFix_Project
             if (res2 != null)
                 msg.Resources.Add(res2);
 
-            _NetWork.Send(106, msg.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameWorkerDispatchReq, msg.ToByteArray());
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace HotFix_Project
             MsgWorkerListRes workerData = Msgs.GetMsg<MsgWorkerListRes>();
             for (int i = 0; i < workerData.Workers.Count; i++)
             {
-                if (workerData.Workers[i].Action == 0)
+                if (workerData.Workers[i].Action == (int)eWorkerAction.WorkerActionNone)
                     return workerData.Workers[i].Type;
             }
 

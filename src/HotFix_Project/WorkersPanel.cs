@@ -89,18 +89,18 @@ namespace HotFix_Project
             /// </summary>
             protected void BtnWork_OnClick()
             {
-                if (data.state == 0)
+                if (data.state == (int)eWorkerAction.WorkerActionNone)
                 {
                     if (BaseViewModel<WorkersPanel>.Instance.workerAction != eWorkerAction.WorkerActionExplore)
                         Singleton<WorkerTeamsMgr>.Instance.WorkerDispatch(data.worker.Type, BaseViewModel<WorkersPanel>.Instance.targetID, (int)BaseViewModel<WorkersPanel>.Instance.workerAction);
                     // With no action set, the row stays open and the panel is not hidden.
-                    if ((int)BaseViewModel<WorkersPanel>.Instance.workerAction != 0)
+                    if (BaseViewModel<WorkersPanel>.Instance.workerAction != eWorkerAction.WorkerActionNone)
                     {
                         EnabelJindutiao(true);
                         BaseViewModel<WorkersPanel>.Instance.Hide();
                     }
                 }
-                else if (data.state == 1)
+                else if (data.state == (int)eWorkerAction.WorkerActionBuildingUpgrade)
                 {
                     Building building = Singleton<CityMain>.Instance.GetBuilding(data.worker.TargetId);
                     BaseViewModel<UseJiasuPanel>.Instance.ShowWithJiasuType(eActionJiasuType.Build, building);
@@ -126,7 +126,7 @@ namespace HotFix_Project
                 imageIcon.gameObject.SetActive(true);
                 // State 0 with no matching action keeps whatever button text was set the last time
                 // this row was used.
-                if (data.state == 0)
+                if (data.state == (int)eWorkerAction.WorkerActionNone)
                 {
                     textCenterDesc.text = LocalizeMgr.GetStr(53);
                     if (BaseViewModel<WorkersPanel>.Instance.workerAction == eWorkerAction.WorkerActionBuildingUpgrade)
@@ -140,7 +140,7 @@ namespace HotFix_Project
                         textBtnWork.text = LocalizeMgr.GetStr(54);
                     }
                 }
-                else if (data.state == 1)
+                else if (data.state == (int)eWorkerAction.WorkerActionBuildingUpgrade)
                 {
                     EnabelJindutiao(true);
                     // Assumes TargetId names an existing building; a missing one would fail on
@@ -149,13 +149,13 @@ namespace HotFix_Project
                     textBuildDesc.text = "Lv." + building.cfg.Level + " " + LocalizeMgr.GetStr(building.typeCfg.name) + LocalizeMgr.GetStr(62);
                     textBtnWork.text = LocalizeMgr.GetStr(36);
                 }
-                else if (data.state == 2)
+                else if (data.state == (int)eWorkerAction.WorkerActionTransport)
                 {
                     EnabelJindutiao(true);
                     textBuildDesc.text = LocalizeMgr.GetStr(67);
                     EnabelBtn(false);
                 }
-                else if (data.state == 3)
+                else if (data.state == (int)eWorkerAction.WorkerActionExplore)
                 {
                     EnabelJindutiao(true);
                     textBuildDesc.text = LocalizeMgr.GetStr(66);

@@ -45,7 +45,7 @@ namespace HotFix_Project
             rewardCfg = Singleton<CfgManager>.Instance.GetData<GameConfigCfg>(27);
             itemCfg = Singleton<CfgManager>.Instance.GetData<ItemCfg>(int.Parse(rewardCfg.Cfg));
 
-            _Event.AddListener(112, Msg_OnReceiveRewardRes);
+            _Event.AddListener((int)Protocol.NmGameReceiveRewardRes, Msg_OnReceiveRewardRes);
             GameEnter.AddUpdate(Update);
         }
         public void Open(int bid)
@@ -155,7 +155,7 @@ namespace HotFix_Project
 
         private void SendGetMsg()
         {
-            _NetWork.Send(112, null);
+            _NetWork.Send((int)Protocol.NmGameReceiveRewardReq, null);
         }
 
         /// <summary>

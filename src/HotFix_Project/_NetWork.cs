@@ -69,18 +69,18 @@ namespace HotFix_Project
             else
                 Debug.LogWarning("recive msg->>" + args);
 
-            // Protocol 54 errors are logged but show no red tip.
-            if (args.errocode != 0 && args.proto != 54)
+            // PlayerData5 errors are logged but show no red tip.
+            if (args.errocode != 0 && args.proto != (int)MsgGameClient.Protocol.NmGamePlayerData5Res)
                 OnErrorCode(args.errocode);
 
-            // 10001 marks connected, 10002 and 10003 disconnected; disconnect events are not
-            // broadcast to listeners.
-            if (args.proto == 10001)
+            // A connect marks connected, a close or a failed connect disconnected; disconnect
+            // events are not broadcast to listeners.
+            if (args.proto == NetworkManager.Connected)
             {
                 OnConnect();
                 _Event.Brocast(args.proto, args);
             }
-            else if (args.proto == 10002 || args.proto == 10003)
+            else if (args.proto == NetworkManager.Closed || args.proto == NetworkManager.ConnectFailed)
             {
                 OnDisConnet();
             }
@@ -100,8 +100,8 @@ namespace HotFix_Project
 
         private static void SendHert()
         {
-            // Heartbeat is protocol 1 with no body.
-            Base.NetworkMgr.SendMessage((ushort)1, null);
+            // The heartbeat has no body.
+            Base.NetworkMgr.SendMessage((ushort)MsgGameClient.Protocol.NmGameHeartbeatReq, null);
         }
 
         private static void OnDisConnet()
