@@ -37,7 +37,7 @@ namespace HotFix_Project
             btnMark = go.transform.Find("BtnMark").GetComponent<Button>();
             btnClose = go.transform.Find("Top/BtnClose").GetComponent<Button>();
             btnStart = go.transform.Find("Top/BtnStart").GetComponent<Button>();
-            toggleShowCgl = go.transform.Find("Top/ToggleShowCgl").GetComponent<UnityEngine.UI.Toggle>();
+            toggleShowCgl = go.transform.Find("Top/ToggleShowCgl").GetComponent<Toggle>();
             // The response listener is registered once in Init, not on each Show, so one panel
             // instance handles every reply.
             _Event.AddListener((int)Protocol.NmGameResourceExpediteRes, Msg_NmGameResourceExpediteRes);

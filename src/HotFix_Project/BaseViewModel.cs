@@ -27,7 +27,7 @@ namespace HotFix_Project
                 {
                     if (instance == null)
                         instance = new class_T();
-                    return instance as class_T;
+                    return instance;
                 }
             }
         }

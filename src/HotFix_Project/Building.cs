@@ -225,7 +225,7 @@ namespace HotFix_Project
             {
                 for (int x = 0; x < typeCfg.size_x; x++)
                 {
-                    if (HotFix_Project.ResBuilding.Mgr.IsResBuilding(typeCfg.ID))
+                    if (ResBuilding.Mgr.IsResBuilding(typeCfg.ID))
                         Singleton<CityMain>.Instance.city.SetNodeState(pos_x + x, pos_y + y, typeCfg.ID);
                     else
                         Singleton<CityMain>.Instance.city.SetNodeState(pos_x + x, pos_y + y, 0);

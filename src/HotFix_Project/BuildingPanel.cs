@@ -40,11 +40,11 @@ namespace HotFix_Project
 
 		public override void AddUIEvent()
 		{
-			this.closeButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.CloseButton_OnClick));
-			this.btnRoadCancle.onClick.AddListener(new UnityEngine.Events.UnityAction(this.BtnRoadCancle_OnClick));
-			this.btnRoadOK.onClick.AddListener(new UnityEngine.Events.UnityAction(this.BtnRoadOK_OnClick));
-			this.btnRemoveRoadCancle.onClick.AddListener(new UnityEngine.Events.UnityAction(this.BtnRemoveRoadCancle_OnClick));
-			this.btnRemoveRoadOK.onClick.AddListener(new UnityEngine.Events.UnityAction(this.BtnRemoveRoadOK_OnClick));
+			this.closeButton.onClick.AddListener(this.CloseButton_OnClick);
+			this.btnRoadCancle.onClick.AddListener(this.BtnRoadCancle_OnClick);
+			this.btnRoadOK.onClick.AddListener(this.BtnRoadOK_OnClick);
+			this.btnRemoveRoadCancle.onClick.AddListener(this.BtnRemoveRoadCancle_OnClick);
+			this.btnRemoveRoadOK.onClick.AddListener(this.BtnRemoveRoadOK_OnClick);
 		}
 
 		/// <summary>
@@ -200,7 +200,7 @@ namespace HotFix_Project
 			}
 			// Each item takes 190 units of scroll width. For example, 5 types give a content width
 			// of 950.
-			this.rt_ItemContent.sizeDelta = new Vector2((float)(190 * this.buildingTypes.Count), 0f);
+			this.rt_ItemContent.sizeDelta = new Vector2(190 * this.buildingTypes.Count, 0f);
 		}
 
 		/// <summary>
@@ -267,7 +267,7 @@ namespace HotFix_Project
 
 			public void AddUIEvent()
 			{
-				this.btnCloseDesc.onClick.AddListener(new UnityEngine.Events.UnityAction(this.BtnCloseDesc_OnClick));
+				this.btnCloseDesc.onClick.AddListener(this.BtnCloseDesc_OnClick);
 			}
 
 			protected void BtnCloseDesc_OnClick()
@@ -368,11 +368,11 @@ namespace HotFix_Project
 				// OnDragBegin child, not on the root object.
 				EventTrigger.Entry entry = new EventTrigger.Entry();
 				entry.eventID = EventTriggerType.BeginDrag;
-				entry.callback.AddListener(new UnityEngine.Events.UnityAction<BaseEventData>(this.OnBeginDrag));
+				entry.callback.AddListener(this.OnBeginDrag);
 				this.onDragBegin.triggers.Add(entry);
 				EventTrigger.Entry entry2 = new EventTrigger.Entry();
 				entry2.eventID = EventTriggerType.PointerClick;
-				entry2.callback.AddListener(new UnityEngine.Events.UnityAction<BaseEventData>(this.OnClick));
+				entry2.callback.AddListener(this.OnClick);
 				this.onDragBegin.triggers.Add(entry2);
 				this.bg = go.transform.Find("Bg").GetComponent<Image>();
 				this.imageLock = go.transform.Find("ImageLock").GetComponent<Image>();

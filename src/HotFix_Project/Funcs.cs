@@ -52,7 +52,7 @@ namespace HotFix_Project
             string str = "";
             // The span is built from seconds only; hours wrap at 24 and the rest moves into Days,
             // e.g. 90061 gives "1d 01:01:01".
-            System.TimeSpan ts = new System.TimeSpan(0, 0, System.Convert.ToInt32(second));
+            System.TimeSpan ts = new System.TimeSpan(0, 0, second);
             if (ts.Days > 0)
                 str = ts.Days.ToString() + "d ";
              str += ts.Hours.ToString("00") + ":" + ts.Minutes.ToString("00") + ":" + ts.Seconds.ToString("00");
@@ -66,7 +66,7 @@ namespace HotFix_Project
         public static int GetNodeID(string s)
         {
             string[] arr = s.Split(',');
-            return HotFix_Project.Node.GetID(int.Parse(arr[0]), int.Parse(arr[1]));
+            return Node.GetID(int.Parse(arr[0]), int.Parse(arr[1]));
         }
 
 

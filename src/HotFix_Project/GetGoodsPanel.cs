@@ -121,7 +121,7 @@ namespace HotFix_Project
                 // Items appear one after another, 0.2 s apart: the fourth appears at 0.6 s. Each
                 // delayed call reads _goodsId and _goodsNum when it runs, so a new Show before it
                 // fires changes what it shows.
-                Invoke(new Action<object>(RefreshItems), i * 0.2f, i);
+                Invoke(RefreshItems, i * 0.2f, i);
             }
 
             _action = hideAction;

@@ -17,7 +17,7 @@ namespace HotFix_Project
 
 		public override void AddUIEvent()
 		{
-			this.btn_Load.onClick.AddListener(new UnityEngine.Events.UnityAction(this.Btn_Load_OnClick));
+			this.btn_Load.onClick.AddListener(this.Btn_Load_OnClick);
 		}
 
 		/// <summary>

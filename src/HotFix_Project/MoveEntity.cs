@@ -48,7 +48,7 @@ namespace HotFix_Project
             }
             // The grid cell is re-derived from the world position every frame, even when not
             // moving, so gameObject must not be null here.
-            realPos = HotFix_Project.Entity.GetLogicPos(gameObject.transform.position);
+            realPos = Entity.GetLogicPos(gameObject.transform.position);
             pos_x = (int)realPos.x;
             pos_y = (int)realPos.y;
         }
@@ -61,7 +61,7 @@ namespace HotFix_Project
             // The extra 0.5 places the unit at the centre of the cell rather than at its corner.
             realPos.x = x + 0.5f;
             realPos.y = y + 0.5f;
-            SetPostion(HotFix_Project.Entity.GetU3DPos(realPos));
+            SetPostion(Entity.GetU3DPos(realPos));
         }
         public virtual void SetPostion(Vector3 v3)
         {
@@ -112,7 +112,7 @@ namespace HotFix_Project
                         moveDir = eMoveDir.Top;
                     else
                         moveDir = eMoveDir.Buttom;
-                    var v3 = HotFix_Project.Entity.GetU3DPos(new Vector2(v2.x + 0.5f, v2.y + 0.5f));
+                    var v3 = Entity.GetU3DPos(new Vector2(v2.x + 0.5f, v2.y + 0.5f));
                     targetV3 = new Vector3(v3.x, v3.y, GetPosZ());
                 }
             }

@@ -205,7 +205,7 @@ namespace HotFix_Project
 
         public void RemoveWorldUI(string name)
         {
-            GameObject.Destroy((worldUIMap[name] as GameObject).gameObject);
+            GameObject.Destroy(worldUIMap[name].gameObject);
             worldUIMap.Remove(name);
         }
 

@@ -318,7 +318,7 @@ namespace HotFix_Project
             EnabelBuild_1(false);
             // The effect is parented to the pooled worker hut, which is then moved to cell (21,
             // 26) so the effect shows at the build site.
-            buildEffect = GameObject.Instantiate(ResMgr.LoadPrefab("_main_animprefab_buildeffect", "BuildEffect1")) as GameObject;
+            buildEffect = GameObject.Instantiate(ResMgr.LoadPrefab("_main_animprefab_buildeffect", "BuildEffect1"));
             buildEffect.gameObject.transform.SetParent(xiaowu.transform);
             var u3dPos = Entity.GetU3DPos(new Vector2(21, 26));
             xiaowu.transform.position = GetPostion(new Vector2(u3dPos.x, u3dPos.y), 1);
@@ -376,7 +376,7 @@ namespace HotFix_Project
         }
         void CreateShiTi()
         {
-            shiti = GameObject.Instantiate(ResMgr.LoadPrefab("_main_cityprefab_other", "Shiti")) as GameObject;
+            shiti = GameObject.Instantiate(ResMgr.LoadPrefab("_main_cityprefab_other", "Shiti"));
             cheheng = shiti.transform.Find("shiti3");
             cheheng.gameObject.SetActive(false);
         }
@@ -385,7 +385,7 @@ namespace HotFix_Project
             if (value)
             {
                 // Placed at the same cell (21.5, 26.5) as the guidance tap.
-                build_1 = GameObject.Instantiate(ResMgr.LoadPrefab("_main_cityprefab_other", "StoryPart1_build")) as GameObject;
+                build_1 = GameObject.Instantiate(ResMgr.LoadPrefab("_main_cityprefab_other", "StoryPart1_build"));
                 var position = Entity.GetU3DPos(new Vector2(21.5f, 26.5f));
                 build_1.transform.position = GetPostion(new Vector2(position.x, position.y), 1);
 

@@ -26,7 +26,7 @@ namespace HotFix_Project
                 {
                     if (instance == null)
                         instance = new T();
-                    return instance as T;
+                    return instance;
                 }
             }
         }

@@ -16,12 +16,12 @@ namespace HotFix_Project
         /// </summary>
         public GameObject Jidiche { get {
                 if (jidiche == null)
-                    jidiche = GameObject.Instantiate(ResMgr.LoadPrefab("_main_animprefab_building", "Zhujidi_move")) as GameObject;
+                    jidiche = GameObject.Instantiate(ResMgr.LoadPrefab("_main_animprefab_building", "Zhujidi_move"));
                 return jidiche;
             } }
         public GameObject Gongrenxiaowu {get {
                 if(gongrenxiaowu == null)
-                    gongrenxiaowu= GameObject.Instantiate(ResMgr.LoadPrefab("_main_cityprefab_building", "gongrenxiaowu")) as GameObject;
+                    gongrenxiaowu= GameObject.Instantiate(ResMgr.LoadPrefab("_main_cityprefab_building", "gongrenxiaowu"));
                 return gongrenxiaowu; } }
 
 

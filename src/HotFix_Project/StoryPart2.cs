@@ -240,12 +240,12 @@ namespace HotFix_Project
             // The moving vehicle is hidden, not destroyed, so the pool keeps it, and the transform
             // prefab takes over its position.
             jidiche.gameObject.SetActive(false);
-            jidiche_trans = GameObject.Instantiate(ResMgr.LoadPrefab("_main_animprefab_building", "Zhujidi_trans")) as GameObject;
+            jidiche_trans = GameObject.Instantiate(ResMgr.LoadPrefab("_main_animprefab_building", "Zhujidi_trans"));
             jidiche_trans.transform.position = jidiche.transform.position;
         }
         void CreateDixiaCangku()
         {
-            GameObject g = GameObject.Instantiate(ResMgr.LoadPrefab("_main_animprefab_building", "dixiacangku")) as GameObject;
+            GameObject g = GameObject.Instantiate(ResMgr.LoadPrefab("_main_animprefab_building", "dixiacangku"));
             cangku = new Dixiacangku(g);
         }
         void CreateWorker1()

@@ -194,7 +194,7 @@ namespace HotFix_Project
             {
                 // Fill fraction = elapsed / total; for example 30 s into a 120 s build gives 0.25.
                 imageValue.fillAmount = (STime.GetTimeNow() - progressData.begTime) / Convert.ToSingle(progressData.endTime - progressData.begTime);
-                timeSecond = (int)(progressData.endTime - STime.GetTimeNow());
+                timeSecond = progressData.endTime - STime.GetTimeNow();
                 textValue.text = Funcs.ToStrTime(timeSecond);
                 // Closes this panel and any open waste warning once under a second remains, since
                 // speed-ups no longer apply.
@@ -269,7 +269,7 @@ namespace HotFix_Project
             sItem item = new sItem();
             item.CfgId = (uint)useItem.data.cfg.ID;
             // Always consumes exactly one item per request.
-            item.Count = (uint)1;
+            item.Count = 1;
             msg.Items = item;
             msg.TargetId = building.id;
             msg.Type = (int)jiasuType;

@@ -79,7 +79,7 @@ namespace HotFix_Project
             int serverTime = STime.GetTimeNow();
             // Day or night follows server time in 30 s slots, e.g. time 95 gives slot 3, odd, so
             // night.
-            int dayState = Convert.ToInt32(serverTime / DayTimeLong);
+            int dayState = serverTime / DayTimeLong;
             IsDay = dayState % 2 == 0;
             if (IsDay)
             {

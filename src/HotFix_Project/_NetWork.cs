@@ -142,7 +142,7 @@ namespace HotFix_Project
         }
         public static void OnErrorCode(int errorCode) 
         {
-            MsgErrorCodeCfg cfg = Base.CfgMgr.GetData<MsgErrorCodeCfg>((int)errorCode);
+            MsgErrorCodeCfg cfg = Base.CfgMgr.GetData<MsgErrorCodeCfg>(errorCode);
             if (cfg != null) {
                 string msg = Base.LocalizeMgr.type == eLanguageType.English ? cfg.Eng : cfg.Ch;
                 BaseViewModel<TipsPanel>.Instance.ShowRedTip(msg, 1);
