@@ -46,7 +46,6 @@ namespace HotFix_Project
         /// </summary>
         public bool HaveNode(int bigNodeCount, int dir)
         {
-            bool result = false;
             int x = cfg.pos_x;
             int y = cfg.pos_y;
             if (dir == (int)Dir.Left) x = cfg.pos_x - 1;
@@ -62,7 +61,7 @@ namespace HotFix_Project
                         return true;
                 }
             }
-            return result;
+            return false;
         }
 
         public void Refresh(int bigNodeCount) {

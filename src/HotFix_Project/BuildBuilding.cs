@@ -220,7 +220,6 @@ namespace HotFix_Project
             }
             else
             {
-                bool r = true;
                 for (int i = x; i < x + typeCfg.size_x; i++)
                 {
                     for (int j = y; j < y + typeCfg.size_y; j++)
@@ -229,7 +228,7 @@ namespace HotFix_Project
                             return false;
                     }
                 }
-                return r;
+                return true;
             }
         }
 

@@ -403,8 +403,7 @@ namespace HotFix_Project
             _resFlyAni.SetParent(_go);
             _resFlyAni.localRotation = Quaternion.identity;
             _resFlyAni.localScale = Vector3.one;
-            ResFlyAni _resFly = _resFlyAni.GetComponent<ResFlyAni>();
-            _resFly.Show(_id, pos1, pos2);
+            _resFlyAni.GetComponent<ResFlyAni>().Show(_id, pos1, pos2);
         }
         #region 点击事件
 

@@ -59,8 +59,7 @@ namespace HotFix_Project
             var tempRoad = CityMain.Instance.GetRoad((int)moveCtrl.realPos.x, (int)moveCtrl.realPos.y);
             var target = CityMain.Instance.GetRandomRoad();
             if (target == null) return;
-            var b = target.GetData();
-            var path = PathFinding.Instance.GetPath(tempRoad, b);
+            var path = PathFinding.Instance.GetPath(tempRoad, target.GetData());
             moveCtrl.BegMove(path);
         }
     }

@@ -44,8 +44,7 @@ namespace HotFix_Project
         }
         private static T Create<T>()
         {
-            T msg = (T)Activator.CreateInstance(typeof(T));
-            return msg;
+            return (T)Activator.CreateInstance(typeof(T));
         }
     }
 }

@@ -115,8 +115,7 @@ namespace HotFix_Project
                     endData = GetRoad(building);
                 if (endData == null)
                     return null;
-                List<Vector2> path = GetPath(_beg, endData);
-                return path;
+                return GetPath(_beg, endData);
             }
 
         }

@@ -25,8 +25,7 @@ namespace HotFix_Project
         {
             // Local Unix seconds plus the stored offset, so this stays correct if the device clock
             // is wrong but still steady.
-            int now = System.Convert.ToInt32((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds) + temp;
-            return now;
+            return System.Convert.ToInt32((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds) + temp;
         }
 
         public static int GetTime(int target)

@@ -173,7 +173,7 @@ namespace HotFix_Project
                 {
                     // Rows are never destroyed, only hidden, so a shorter list later reuses the
                     // first rows and keeps the spare ones inactive.
-                    var newItem = new ServerItem();
+                    new ServerItem();
                 }
 
                 ServerItem.items[i].obj.SetActive(true);                        // 显示服务器

@@ -312,8 +312,7 @@ namespace HotFix_Project
         }
         void PlayCameraShake()
         {
-            CamShakeEffect c = mainCamera.GetComponent<CamShakeEffect>();
-            c.Play();
+            mainCamera.GetComponent<CamShakeEffect>().Play();
         }
         /// <summary>
         /// Wraps the warehouse prefab. The child paths found in the constructor must exist in the

@@ -167,8 +167,7 @@ namespace HotFix_Project
                 if (!Item.items[i].isShow)
                     return Item.items[i];
             }
-            Item item = new Item();
-            return item;
+            return new Item();
         }
 
         /// <summary>

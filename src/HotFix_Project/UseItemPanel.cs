@@ -198,8 +198,7 @@ namespace HotFix_Project
             MsgPlayerData1Res msg = Msgs.GetMsg<MsgPlayerData1Res>();
             // Indexes Resources directly by sub_type, so the list position must match the resource
             // type number.
-            uint value = msg.Resources[cfg.sub_type].Value;
-            return value;
+            return msg.Resources[cfg.sub_type].Value;
         }
 
         private bool IsShowTipsForWasteRes()
@@ -209,8 +208,7 @@ namespace HotFix_Project
             uint maxValue = GetResMaxValue();
             uint value = (uint)(useCount * cfg.value);
             // Compared as a sum, so a current amount above max (no free space) also warns.
-            bool b = (long)current + value > maxValue ? true : false;
-            return b;
+            return (long)current + value > maxValue;
         }
 
         sItem item;

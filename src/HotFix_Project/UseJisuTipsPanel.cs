@@ -53,8 +53,7 @@ namespace HotFix_Project
         {
             // The wasted time shown is the item value minus the remaining seconds from the build
             // panel's last Update.
-            string str = string.Format( LocalizeMgr.GetStr(2998),Funcs.ToStrTime(item.data.cfg.value - UseJiasuPanel.Instance.timeSecond));
-            textContent.text = str;
+            textContent.text = string.Format( LocalizeMgr.GetStr(2998),Funcs.ToStrTime(item.data.cfg.value - UseJiasuPanel.Instance.timeSecond));
 
             base.Refresh();
         }
