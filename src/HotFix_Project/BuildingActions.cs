@@ -76,7 +76,7 @@ namespace HotFix_Project
             public Image btnImage = null;
             public GameObject imgArrow = null;
             private int index = 0;
-            public int _Id = 0;
+            public int actionId = 0;
             public static Dictionary<int, Item> items = new Dictionary<int, Item>();
 
 
@@ -157,7 +157,7 @@ namespace HotFix_Project
                     Debug.LogError("位置和索引越界");
                 btnImage.sprite = ResMgr.LoadSprite(cfg.abName, cfg.spriteName);
                 textName.text = LocalizeMgr.GetStr(cfg.name);
-                _Id = cfg.ID;
+                actionId = cfg.ID;
             }
 
             public void Show()
@@ -314,7 +314,7 @@ namespace HotFix_Project
                 imgBg.fillAmount = 0f;
                 isShow = true;
                 Refresh();
-                IsMoveCamera();
+                CheckMoveCamera();
 
                 ShowGuide(curBuilding.typeCfg.ID);
             }
@@ -324,11 +324,11 @@ namespace HotFix_Project
         /// Guide arrows show only for the guided building type, and only on the action with id 7
         /// when the task type is 3. Any other building clears the guide state.
         /// </summary>
-        public void ShowGuide(int _bID)
+        public void ShowGuide(int buildingTypeId)
         {
-            if (_bID != Singleton<GameMain>.Instance.buildingId)
+            if (buildingTypeId != Singleton<GameMain>.Instance.buildingTypeId)
             {
-                Singleton<GameMain>.Instance.buildingId = -1;
+                Singleton<GameMain>.Instance.buildingTypeId = -1;
                 Singleton<GameMain>.Instance.taskType = -1;
                 for (int j = 0; j < Item.items.Count; j++)
                 {
@@ -339,7 +339,7 @@ namespace HotFix_Project
 
             for (int i = 0; i < Item.items.Count; i++)
             {
-                if (Singleton<GameMain>.Instance.taskType == (int)TaskConType.BuildingUnlocked && Item.items[i]._Id == 7)
+                if (Singleton<GameMain>.Instance.taskType == (int)TaskConType.BuildingUnlocked && Item.items[i].actionId == 7)
                 {
                     Item.items[i].imgArrow.SetActive(true);
                 }
@@ -354,7 +354,7 @@ namespace HotFix_Project
         /// The camera moves only when the anchor is within the outer fifth of the screen width, or
         /// the bottom sixth of its height.
         /// </summary>
-        void IsMoveCamera()
+        void CheckMoveCamera()
         {
             moveCamera = false;
             Vector3 pPos = Entity.GetU3DPos(curBuilding.pos_x + curBuilding.typeCfg.size_x, curBuilding.pos_y);

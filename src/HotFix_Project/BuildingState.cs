@@ -23,15 +23,15 @@ namespace HotFix_Project
             gameObject.SetActive(true);
             GameEnter.AddUpdateLow(Update);
         }
-        BuildState temp = BuildState.None;
+        BuildState lastBuildState = BuildState.None;
         private void Update(float deltaTime)
         {
             // The layer is shown only when no build state is active, and is toggled only when that
             // state changes.
-            if (temp != Singleton<GameMain>.Instance.buildState)
+            if (lastBuildState != Singleton<GameMain>.Instance.buildState)
             {
                 gameObject.SetActive(Singleton<GameMain>.Instance.buildState == BuildState.None);
-                temp = Singleton<GameMain>.Instance.buildState;
+                lastBuildState = Singleton<GameMain>.Instance.buildState;
             }
             for (int i = 0; i < ButtomProgress.items.Count; i++)
                 ButtomProgress.items[i].Update(deltaTime);

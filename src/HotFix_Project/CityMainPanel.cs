@@ -247,7 +247,7 @@ namespace HotFix_Project
         private void GetTaskData(MsgTaskChapterRes _msg)
         {
             //tasks服务端任务集合
-            bool _isC = false;
+            bool taskShown = false;
             // Task to show: a task with status 2 comes first, otherwise the first task with status
             // 1. If neither exists, Tasks[0] is shown in mode 2, which needs at least one task in
             // the list.
@@ -256,22 +256,22 @@ namespace HotFix_Project
                 if (_msg.Tasks[i].Status == (int)TaskStatus.Finish)
                 {
                     SetTaskText(_msg.Tasks[i], 1);
-                    _isC = true;
+                    taskShown = true;
                     break;
                 }
             }
-            if (!_isC)
+            if (!taskShown)
             {
                 for (int i = 0; i < _msg.Tasks.Count; i++)
                 {
                     if (_msg.Tasks[i].Status == (int)TaskStatus.UnFinish)
                     {
                         SetTaskText(_msg.Tasks[i], 1);
-                        _isC = true;
+                        taskShown = true;
                         break;
                     }
                 }
-                if (!_isC)
+                if (!taskShown)
                 {
                     SetTaskText(_msg.Tasks[0], 2);
                 }
@@ -307,14 +307,14 @@ namespace HotFix_Project
 
 					// The shown progress is capped at the target. For example, a current value of
 					// 12 against a target of 10 shows "(10/10)".
-					var xxx =  sMsg.CurValue;
+					var shownValue =  sMsg.CurValue;
 					if(sMsg.CurValue > TaskConditionCfg.targetValue)
 					{
-						xxx = TaskConditionCfg.targetValue;
+						shownValue = TaskConditionCfg.targetValue;
 					}
 					// The localized text gets the target as {0} and the building name as {1}. For
 					// type 7, or when the building config is missing, the name is null.
-					_buildDesc = "(" + xxx + "/" + _totalValue + ")" + string.Format(text, _totalValue, _buildName);
+					_buildDesc = "(" + shownValue + "/" + _totalValue + ")" + string.Format(text, _totalValue, _buildName);
 
                     // Status 2 tasks are drawn in green, and the reward box icon shows only for
                     // them.
@@ -456,7 +456,7 @@ namespace HotFix_Project
         {
             // Cleared on every press. Only the type 3 branch sets them again, so stale values
             // never carry over from an earlier task.
-            GameMain.Instance.buildingId = -1;
+            GameMain.Instance.buildingTypeId = -1;
             GameMain.Instance.taskType = -1;
 
             if (_curTask != null)
@@ -515,7 +515,7 @@ namespace HotFix_Project
                         BuildingTypeCfg _buildCfg = CfgMgr.GetData<BuildingTypeCfg>(_param1);
 
                         Building _building = CityMain.Instance.GetMaxLevelBuilding(_buildCfg.ID);
-                        GameMain.Instance.buildingId = _buildCfg.ID;
+                        GameMain.Instance.buildingTypeId = _buildCfg.ID;
                         GameMain.Instance.taskType = TaskConditionCfg.type;
                         if(_building == null)
 						{

@@ -143,17 +143,17 @@ namespace HotFix_Project
         private static float lowEventTime1 = 0;
         private static float lowEventTime2 = 0;
         private static float lowEventTime3 = 0;
-        private static int tempCount = 0;
+        private static int lowUpdateCount = 0;
         public static void AddUpdateLow(Action<float> action)
         {
             // Spreads new throttled hooks across the four groups in turn; RemoveUpdateLow takes
             // them out again.
-            int temp = tempCount % 4;
+            int temp = lowUpdateCount % 4;
             if (temp == 0) e_UpdateEventLow0 += action;
             if (temp == 1) e_UpdateEventLow1 += action;
             if (temp == 2) e_UpdateEventLow2 += action;
             if (temp == 3) e_UpdateEventLow3 += action;
-            tempCount++;
+            lowUpdateCount++;
         }
 
         public static void RemoveUpdateLow(Action<float> action)

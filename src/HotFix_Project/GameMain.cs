@@ -21,7 +21,7 @@ namespace HotFix_Project
         public MsgTaskChapterRes taskData = null;																				//客户端存储的用户任务数据
         public Camera _mainCamera;
 
-        public int buildingId = -1;
+        public int buildingTypeId = -1;
         public int taskType = -1;   
 
         private float time = 20f;

@@ -436,8 +436,8 @@ namespace HotFix_Project
                 // 满足条件为白色，否则为红色
                 textValue.color = (condition.isOK ? Color.white : Color.red);
                 // 图片
-                var abIcon = condition.isOK ? "shengji_dui_01" : "shengji_cuo_01";
-                imageOK.sprite = ResMgr.LoadSprite("_main_uitextures_common", abIcon);
+                var iconName = condition.isOK ? "shengji_dui_01" : "shengji_cuo_01";
+                imageOK.sprite = ResMgr.LoadSprite("_main_uitextures_common", iconName);
 
                 // The get-more button appears only for unmet conditions. Building conditions use
                 // string 68 for its label and all others use 63.

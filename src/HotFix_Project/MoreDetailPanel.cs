@@ -175,12 +175,12 @@ namespace HotFix_Project
 
             for (int i = 0; i < building.ability.items.Count; i++)
             {
-                BuildingAbility.AbilityItem key = building.ability.items[i];
+                BuildingAbility.AbilityItem abilityItem = building.ability.items[i];
 
                 // Abilities hidden for this building type, and any past the fifth shown one, are
                 // skipped; showIndexList keeps the original indices so columns match the config
                 // values.
-                if(key.unShowTypeList.Contains(building.typeCfg.ID) || index >= titleList.Length)
+                if(abilityItem.unShowTypeList.Contains(building.typeCfg.ID) || index >= titleList.Length)
                 {
                     continue;
                 }
@@ -188,7 +188,7 @@ namespace HotFix_Project
                 // Holds positions in ability_value, not header slots; GetShowStrList depends on it
                 // to pick columns.
                 showIndexList.Add(i);
-                titleList[index].text = key.name;
+                titleList[index].text = abilityItem.name;
                 titleList[index].gameObject.SetActive(true);
                 index++;
             }

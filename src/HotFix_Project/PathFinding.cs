@@ -15,7 +15,7 @@ namespace HotFix_Project
         RoadData endData;
         List<Vector2> v2List = null;
         bool isFind = false;
-        int temp = 0;
+        int insertIndex = 0;
 
         /// <summary>
         /// First tries walking up from beg to reach end. If that fails, it walks up from end to
@@ -28,7 +28,7 @@ namespace HotFix_Project
             begData = beg;
             endData = end;
 
-            temp = 0;
+            insertIndex = 0;
             // The list is kept only when the walk from beg reached end.
             if (GetBegRoadPath(beg) == null && isFind)
             {
@@ -36,11 +36,11 @@ namespace HotFix_Project
             }
             else
             {
-                temp = 0;
+                insertIndex = 0;
                 v2List.Clear();
                 if (GetEndRoadPath(end) == null && !isFind)
                 {
-                    temp = 0;
+                    insertIndex = 0;
                     GetBegRoadPath(beg);
                 }
                 return v2List;
@@ -79,10 +79,10 @@ namespace HotFix_Project
                 }
                 else
                 {
-                    // temp keeps the insert order forward: each parent is added after the previous
-                    // one.
-                    v2List.Insert(temp, new Vector2((float)data.parent.sRoad.PosX, (float)data.parent.sRoad.PosY));
-                    temp++;
+                    // insertIndex keeps the insert order forward: each parent is added after the
+                    // previous one.
+                    v2List.Insert(insertIndex, new Vector2((float)data.parent.sRoad.PosX, (float)data.parent.sRoad.PosY));
+                    insertIndex++;
                     return GetBegRoadPath(data.parent);
                 }
             }

@@ -6,7 +6,7 @@ namespace HotFix_Project
     public class STime
     {
         //服务器时间和本机的时差(单位秒)
-        private static int temp = 0;
+        private static int serverTimeOffset = 0;
         /// <summary>
         /// 设置服务器时间
         /// </summary>
@@ -15,8 +15,8 @@ namespace HotFix_Project
             //这里获取的是UTC时间
             TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0);
             // Stores the offset from local UTC to server time in whole seconds; a device clock 5
-            // seconds behind gives temp = 5.
-            temp = System.Convert.ToInt32(ServerTime - ts.TotalSeconds);
+            // seconds behind gives serverTimeOffset = 5.
+            serverTimeOffset = System.Convert.ToInt32(ServerTime - ts.TotalSeconds);
         }
         /// <summary>
         /// 获取当前服务器时间
@@ -25,7 +25,7 @@ namespace HotFix_Project
         {
             // Local Unix seconds plus the stored offset, so this stays correct if the device clock
             // is wrong but still steady.
-            return System.Convert.ToInt32((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds) + temp;
+            return System.Convert.ToInt32((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds) + serverTimeOffset;
         }
 
         public static int GetTime(int target)

@@ -447,7 +447,7 @@ namespace HotFix_Project
             public int id { get; private set; }
             public GameObject obj = null;
             public Text textBtnWork = null;
-            public Text textBtnWorkGet = null;
+            public Text textBtnGoto = null;
             public Text textBuildDesc = null;//建预设名+优先
             public Text textId = null;
             public Text textFinish = null;
@@ -483,8 +483,8 @@ namespace HotFix_Project
                 //text
                 textBtnWork = go.transform.Find("BtnWork/_TextBtnWork").GetComponent<Text>();
                 textBtnWork.text = Singleton<LocalizationMgr>.Instance.GetStr(78);
-                textBtnWorkGet = go.transform.Find("BtnGoto/_TextBtnWork").GetComponent<Text>();
-                textBtnWorkGet.text = Singleton<LocalizationMgr>.Instance.GetStr(102);
+                textBtnGoto = go.transform.Find("BtnGoto/_TextBtnWork").GetComponent<Text>();
+                textBtnGoto.text = Singleton<LocalizationMgr>.Instance.GetStr(102);
                 textBuildDesc = go.transform.Find("OnBuilding/_TextBuildDesc").GetComponent<Text>();
                 Text TextAward = go.transform.Find("OnBuilding/TextAward").GetComponent<Text>();
                 TextAward.text = Singleton<LocalizationMgr>.Instance.GetStr(79);
@@ -667,7 +667,7 @@ namespace HotFix_Project
                     Building building = CityMain.Instance.GetMaxLevelBuilding(buildingCfg.ID);
                     // The target building and task type are stored on GameMain before any panel
                     // opens.
-                    GameMain.Instance.buildingId = buildingCfg.ID;
+                    GameMain.Instance.buildingTypeId = buildingCfg.ID;
                     GameMain.Instance.taskType = cfg.type;
                     if (building == null)
                     {

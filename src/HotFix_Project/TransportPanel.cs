@@ -96,7 +96,7 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
     /// into the next time the panel opens.
     /// </summary>
     public override void Hide() {
-        Singleton<GameMain>.Instance.buildingId = -1;
+        Singleton<GameMain>.Instance.buildingTypeId = -1;
         Singleton<GameMain>.Instance.taskType = -1;
         isFirstOne = false;
         isFirstTwo1 = false;
@@ -131,7 +131,7 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
 
         // The guide arrow is only touched while a tutorial building is set. The first call, from
         // Refresh setting the slider, leaves it showing; any later drag hides it.
-        if (Singleton<GameMain>.Instance.buildingId != -1) {
+        if (Singleton<GameMain>.Instance.buildingTypeId != -1) {
             _imgArrow0.SetActive(!isFirstOne);
         }
         // Set after the check so the arrow survives the programmatic change made when the panel
@@ -153,7 +153,7 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
         textProcess1.text = Funcs.GetStringValue((uint)resValue1) + "  /  " + Funcs.GetStringValue((uint)res.maxResValue);
         textResTime1.text = Funcs.ToStrTime((int)(resValue1 / res.costSpeed));
 
-        if (Singleton<GameMain>.Instance.buildingId != -1) {
+        if (Singleton<GameMain>.Instance.buildingTypeId != -1) {
             _imgArrow1.SetActive(!isFirstTwo1);
         }
         isFirstTwo1 = true;
@@ -173,7 +173,7 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
         textProcess2.text = Funcs.GetStringValue((uint)resValue2) + "  /  " + Funcs.GetStringValue((uint)res.maxResValue);
         textResTime2.text = Funcs.ToStrTime((int)(resValue2 / res.costSpeed));
 
-        if (Singleton<GameMain>.Instance.buildingId != -1) {
+        if (Singleton<GameMain>.Instance.buildingTypeId != -1) {
             _imgArrow2.SetActive(!isFirstTwo2);
         }
         isFirstTwo2 = true;
@@ -204,13 +204,13 @@ public class TransportPanel : BaseViewModel<TransportPanel> {
     /// Otherwise it drops the tutorial target and task, so the slider handlers will not show the
     /// arrows either.
     /// </summary>
-    public void ShowGuide(int _bID) {
-        _imgArrow0.SetActive(_bID == Singleton<GameMain>.Instance.buildingId);
-        _imgArrow1.SetActive(_bID == Singleton<GameMain>.Instance.buildingId);
-        _imgArrow2.SetActive(_bID == Singleton<GameMain>.Instance.buildingId);
+    public void ShowGuide(int buildingTypeId) {
+        _imgArrow0.SetActive(buildingTypeId == Singleton<GameMain>.Instance.buildingTypeId);
+        _imgArrow1.SetActive(buildingTypeId == Singleton<GameMain>.Instance.buildingTypeId);
+        _imgArrow2.SetActive(buildingTypeId == Singleton<GameMain>.Instance.buildingTypeId);
 
-        if (_bID != Singleton<GameMain>.Instance.buildingId) {
-            Singleton<GameMain>.Instance.buildingId = -1;
+        if (buildingTypeId != Singleton<GameMain>.Instance.buildingTypeId) {
+            Singleton<GameMain>.Instance.buildingTypeId = -1;
             Singleton<GameMain>.Instance.taskType = -1;
         }
     }

@@ -148,29 +148,29 @@ namespace HotFix_Project
         }
         private void RefreshResValue()
         {
-            uint val1 = GetResCurrentValue();
-            uint val2 = GetResMaxValue();
+            uint current = GetResCurrentValue();
+            uint maxValue = GetResMaxValue();
             // Total amount added, for example 3 items of value 500 give 1500.
-            uint val3 = (uint)(useCount * cfg.value);
+            uint added = (uint)(useCount * cfg.value);
 
             // Sub-type 7 shows "--" instead of a capacity figure.
             string str=  cfg.sub_type == 7 ? "--" : Funcs.GetStringValue(GetResMaxValue());
             if (IsShowTipsForWasteRes())
             {
-                string str1 = " <color=#ff0000>" + Funcs.GetStringValue((uint)(val1 + useCount * cfg.value)) + "</color> ";
-                string str2 = " <color=#00ff00>(" + Funcs.GetStringValue(val1) + ")</color> ";
+                string str1 = " <color=#ff0000>" + Funcs.GetStringValue((uint)(current + useCount * cfg.value)) + "</color> ";
+                string str2 = " <color=#00ff00>(" + Funcs.GetStringValue(current) + ")</color> ";
                 textDesc.text = LocalizationMgr.Instance.GetStr(118) + str1 + "/" + str + str2;
 
                 // Overflow amount = added − free space; with current 800, max 1000 and added 1500,
                 // it shows 1300.
-                string str3 = string.Format(LocalizeMgr.GetStr(2997), Funcs.GetStringValue(val3 - (val2 - val1)));
+                string str3 = string.Format(LocalizeMgr.GetStr(2997), Funcs.GetStringValue(added - (maxValue - current)));
                 textTips.gameObject.SetActive(true);
                 textTips.text = " <color=#ff0000>" + str3+ "</color> ";
             }
             else
             {
-                string str1 = Funcs.GetStringValue((uint)(val1 + useCount * cfg.value));
-                string str2 = " <color=#00ff00>("+ Funcs.GetStringValue(val1) + ")</color> ";
+                string str1 = Funcs.GetStringValue((uint)(current + useCount * cfg.value));
+                string str2 = " <color=#00ff00>("+ Funcs.GetStringValue(current) + ")</color> ";
                 textDesc.text = LocalizationMgr.Instance.GetStr(118)  + str1 + "/" + str+ str2;
                 textTips.gameObject.SetActive(false);
             }

@@ -35,7 +35,7 @@ namespace HotFix_Project
             // car.
             if (data.Action == (int)MsgGameClient.eWorkerAction.WorkerActionTransport)
             {
-                DoTransform();
+                DoTransport();
             }
             else if (data.Action == (int)MsgGameClient.eWorkerAction.WorkerActionBuildingUpgrade)
             {
@@ -47,7 +47,7 @@ namespace HotFix_Project
             }
         }
 
-        void DoTransform()
+        void DoTransport()
         {
             Enable(true);
             beg = CityMain.Instance.GetRoadWithV2(GameDefine.WorkerBegPos);

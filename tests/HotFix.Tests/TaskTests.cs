@@ -219,14 +219,14 @@ namespace HotFix.Tests
             Client.Click(Rows + "TaskItem2/BtnGoto");
             Assert.Null(Host.Find("TaskPanel"));
             Assert.Equal(3, GameMain.Instance.taskType);
-            Assert.Equal(16, GameMain.Instance.buildingId);
+            Assert.Equal(16, GameMain.Instance.buildingTypeId);
             Assert.NotNull(Host.Find("BuildingInstructions"));
             // The pointer hides on its own after 5 s.
             Client.Run(5.5f);
             Assert.Null(Host.Find("BuildingInstructions"));
             CityMain.Instance.showBuildingMask.Hide(true);
             GameMain.Instance.taskType = -1;
-            GameMain.Instance.buildingId = -1;
+            GameMain.Instance.buildingTypeId = -1;
             OpenChapter(0);
         }
     }
