@@ -343,7 +343,7 @@ namespace HotFix_Project
 			public Item()
 			{
 				// Each new Item loads and instantiates its own copy of the prefab from the bundle.
-				this.Init(Object.Instantiate<GameObject>(Base.ResMgr.LoadPrefab("_main_uiprefabs_buildingpanel", "Item")));
+				this.Init(Object.Instantiate<GameObject>(Base.ResMgr.LoadPrefab(abName, assetName)));
 			}
 
 			public Item(GameObject go)
@@ -377,7 +377,7 @@ namespace HotFix_Project
 				this.bg = go.transform.Find("Bg").GetComponent<Image>();
 				this.imageLock = go.transform.Find("ImageLock").GetComponent<Image>();
 				this.id = BuildingPanel.Item.items.Count;
-				go.name = "Item" + this.id.ToString();
+				go.name = assetName + this.id.ToString();
 				BuildingPanel.Item.items.Add(this.id, this);
 			}
 

@@ -69,8 +69,8 @@ namespace HotFix_Project
 
         public override void Hide()
         {
-            // Passing true here, while the upgrade panel passes false when it moves on to another
-            // screen, changes how the mask is hidden; the shown code does not say how.
+            // Passing true animates the camera back; the upgrade panel passes false when it moves
+            // on to another screen, which puts the camera back at once.
             Singleton<CityMain>.Instance.showBuildingMask.Hide(true);
             base.Hide();
         }
