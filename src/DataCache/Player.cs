@@ -284,7 +284,7 @@ namespace DataCache {
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         public void WriteTo(pb::CodedOutputStream output) {
-            // A present but empty sData1 is still written as tag 10 plus a zero length, so "set
+            // A present but empty Data1 is still written as tag 10 plus a zero length, so "set
             // but empty" survives a round trip, unlike zero scalars.
             if (data1_ != null) {
                 output.WriteRawTag(10);

@@ -105,7 +105,7 @@ namespace MsgLoginClient {
 
   /// <summary>
   /// 登录服务器返回 (8000): the game server list and the player's characters.
-  /// The client merges it into a cached instance, so both lists append on every reply.
+  /// The client parses each reply into a fresh instance, so the lists hold that reply alone.
   /// </summary>
   public sealed class MsgUserLoginRes : pb::IMessage {
     private static readonly pb::MessageParser<MsgUserLoginRes> _parser = new pb::MessageParser<MsgUserLoginRes>(() => new MsgUserLoginRes());

@@ -5,11 +5,11 @@ namespace SqlRanking
     /// Protocol buffer message for one reward record. Fields left at their default (0 or false) are
     /// never written, so a decoded message cannot tell "unset" from "zero".
     /// </summary>
-    public sealed class sReward : Google.Protobuf.IMessage
+    public sealed class sReward : IMessage
     {
-        private static readonly Google.Protobuf.MessageParser<sReward> _parser = new Google.Protobuf.MessageParser<sReward>(() => new sReward());
+        private static readonly MessageParser<sReward> _parser = new MessageParser<sReward>(() => new sReward());
         [System.Diagnostics.DebuggerNonUserCode]
-        public static Google.Protobuf.MessageParser<sReward> Parser { get { return _parser; } }
+        public static MessageParser<sReward> Parser { get { return _parser; } }
 
         public const int RoleIdFieldNumber = 1;
         [System.Diagnostics.DebuggerNonUserCode]
@@ -47,7 +47,7 @@ namespace SqlRanking
         }
         private bool isReceive_;
         [System.Diagnostics.DebuggerNonUserCode]
-        public void WriteTo(Google.Protobuf.CodedOutputStream output)
+        public void WriteTo(CodedOutputStream output)
         {
             if (RoleId != 0L)
             {
@@ -83,11 +83,11 @@ namespace SqlRanking
             {
                 // One byte for the tag (field numbers up to 15 fit a single tag byte) plus the
                 // varint length, e.g. RoleId 300 gives 1 + 2 = 3.
-                size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt64Size(RoleId);
+                size += 1 + CodedOutputStream.ComputeInt64Size(RoleId);
             }
             if (Rank != 0)
             {
-                size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(Rank);
+                size += 1 + CodedOutputStream.ComputeInt32Size(Rank);
             }
             if (IsReceive != false)
             {
@@ -98,7 +98,7 @@ namespace SqlRanking
         }
 
         [System.Diagnostics.DebuggerNonUserCode]
-        public void MergeFrom(Google.Protobuf.CodedInputStream input)
+        public void MergeFrom(CodedInputStream input)
         {
             uint tag;
             while ((tag = input.ReadTag()) != 0)
@@ -135,11 +135,11 @@ namespace SqlRanking
     /// Protocol buffer message for one leaderboard entry. Field numbers 1 to 4 are part of the wire
     /// contract with the other side and must not be renumbered.
     /// </summary>
-    public sealed class sData : Google.Protobuf.IMessage
+    public sealed class sData : IMessage
     {
-        private static readonly Google.Protobuf.MessageParser<sData> _parser = new Google.Protobuf.MessageParser<sData>(() => new sData());
+        private static readonly MessageParser<sData> _parser = new MessageParser<sData>(() => new sData());
         [System.Diagnostics.DebuggerNonUserCode]
-        public static Google.Protobuf.MessageParser<sData> Parser { get { return _parser; } }
+        public static MessageParser<sData> Parser { get { return _parser; } }
 
         public const int IdFieldNumber = 1;
         [System.Diagnostics.DebuggerNonUserCode]
@@ -189,7 +189,7 @@ namespace SqlRanking
         }
         private int rank_;
         [System.Diagnostics.DebuggerNonUserCode]
-        public void WriteTo(Google.Protobuf.CodedOutputStream output)
+        public void WriteTo(CodedOutputStream output)
         {
             if (Id != 0L)
             {
@@ -220,25 +220,25 @@ namespace SqlRanking
             int size = 0;
             if (Id != 0L)
             {
-                size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt64Size(Id);
+                size += 1 + CodedOutputStream.ComputeInt64Size(Id);
             }
             if (Value1 != 0)
             {
-                size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(Value1);
+                size += 1 + CodedOutputStream.ComputeInt32Size(Value1);
             }
             if (Value2 != 0)
             {
-                size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(Value2);
+                size += 1 + CodedOutputStream.ComputeInt32Size(Value2);
             }
             if (Rank != 0)
             {
-                size += 1 + Google.Protobuf.CodedOutputStream.ComputeInt32Size(Rank);
+                size += 1 + CodedOutputStream.ComputeInt32Size(Rank);
             }
             return size;
         }
 
         [System.Diagnostics.DebuggerNonUserCode]
-        public void MergeFrom(Google.Protobuf.CodedInputStream input)
+        public void MergeFrom(CodedInputStream input)
         {
             uint tag;
             while ((tag = input.ReadTag()) != 0)
@@ -277,18 +277,18 @@ namespace SqlRanking
     /// <summary>
     /// Protocol buffer message that wraps a repeated list of sData entries in field 1.
     /// </summary>
-    public sealed class sDataList : Google.Protobuf.IMessage
+    public sealed class sDataList : IMessage
     {
-        private static readonly Google.Protobuf.MessageParser<sDataList> _parser = new Google.Protobuf.MessageParser<sDataList>(() => new sDataList());
+        private static readonly MessageParser<sDataList> _parser = new MessageParser<sDataList>(() => new sDataList());
         [System.Diagnostics.DebuggerNonUserCode]
-        public static Google.Protobuf.MessageParser<sDataList> Parser { get { return _parser; } }
+        public static MessageParser<sDataList> Parser { get { return _parser; } }
 
         public const int DatasFieldNumber = 1;
         /// <summary>
         /// Tag 10u is field 1 with wire type 2 (length-delimited), so each entry is written as a
         /// length prefix followed by its nested sData bytes.
         /// </summary>
-        private static readonly Google.Protobuf.FieldCodec<sData> _repeated_datas_codec = Google.Protobuf.FieldCodec.ForMessage<sData>(10u, sData.Parser);
+        private static readonly FieldCodec<sData> _repeated_datas_codec = FieldCodec.ForMessage(10u, sData.Parser);
         [System.Diagnostics.DebuggerNonUserCode]
         public Google.Protobuf.Collections.RepeatedField<sData> Datas
         {
@@ -299,7 +299,7 @@ namespace SqlRanking
         private readonly Google.Protobuf.Collections.RepeatedField<sData> datas_ = new Google.Protobuf.Collections.RepeatedField<sData>();
 
         [System.Diagnostics.DebuggerNonUserCode]
-        public void WriteTo(Google.Protobuf.CodedOutputStream output)
+        public void WriteTo(CodedOutputStream output)
         {
             // An empty list writes nothing, so an empty sDataList encodes to zero bytes.
             datas_.WriteTo(output, _repeated_datas_codec);
@@ -314,7 +314,7 @@ namespace SqlRanking
         }
 
         [System.Diagnostics.DebuggerNonUserCode]
-        public void MergeFrom(Google.Protobuf.CodedInputStream input)
+        public void MergeFrom(CodedInputStream input)
         {
             uint tag;
             while ((tag = input.ReadTag()) != 0)
@@ -340,17 +340,17 @@ namespace SqlRanking
     /// <summary>
     /// Protocol buffer message that wraps a repeated list of sReward records in field 1.
     /// </summary>
-    public sealed class sRewardList : Google.Protobuf.IMessage
+    public sealed class sRewardList : IMessage
     {
-        private static readonly Google.Protobuf.MessageParser<sRewardList> _parser = new Google.Protobuf.MessageParser<sRewardList>(() => new sRewardList());
+        private static readonly MessageParser<sRewardList> _parser = new MessageParser<sRewardList>(() => new sRewardList());
         [System.Diagnostics.DebuggerNonUserCode]
-        public static Google.Protobuf.MessageParser<sRewardList> Parser { get { return _parser; } }
+        public static MessageParser<sRewardList> Parser { get { return _parser; } }
 
         public const int RewardsFieldNumber = 1;
         /// <summary>
         /// Tag 10u is field 1, length-delimited, with each reward nested as its own message.
         /// </summary>
-        private static readonly Google.Protobuf.FieldCodec<sReward> _repeated_rewards_codec = Google.Protobuf.FieldCodec.ForMessage<sReward>(10u, sReward.Parser);
+        private static readonly FieldCodec<sReward> _repeated_rewards_codec = FieldCodec.ForMessage(10u, sReward.Parser);
         [System.Diagnostics.DebuggerNonUserCode]
         public Google.Protobuf.Collections.RepeatedField<sReward> Rewards
         {
@@ -359,7 +359,7 @@ namespace SqlRanking
         private readonly Google.Protobuf.Collections.RepeatedField<sReward> rewards_ = new Google.Protobuf.Collections.RepeatedField<sReward>();
 
         [System.Diagnostics.DebuggerNonUserCode]
-        public void WriteTo(Google.Protobuf.CodedOutputStream output)
+        public void WriteTo(CodedOutputStream output)
         {
             rewards_.WriteTo(output, _repeated_rewards_codec);
         }
@@ -373,7 +373,7 @@ namespace SqlRanking
         }
 
         [System.Diagnostics.DebuggerNonUserCode]
-        public void MergeFrom(Google.Protobuf.CodedInputStream input)
+        public void MergeFrom(CodedInputStream input)
         {
             uint tag;
             while ((tag = input.ReadTag()) != 0)

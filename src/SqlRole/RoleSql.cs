@@ -181,7 +181,7 @@ namespace SqlRole {
     /// on read.
     /// </summary>
     private static readonly pb::FieldCodec<global::SqlRole.sResource> _repeated_materials_codec
-        = pb::FieldCodec.ForMessage<global::SqlRole.sResource>(26, global::SqlRole.sResource.Parser);
+        = pb::FieldCodec.ForMessage(26, global::SqlRole.sResource.Parser);
     /// <summary>
     /// This is readonly and exposed only through a getter. Callers change the contents in place,
     /// and the list itself is never swapped out, so the codec always works on this one instance.
@@ -502,7 +502,7 @@ namespace SqlRole {
     /// tagged sub-message, and all of them are appended on read.
     /// </summary>
     private static readonly pb::FieldCodec<global::SqlRole.sHeroSkill> _repeated_skills_codec
-        = pb::FieldCodec.ForMessage<global::SqlRole.sHeroSkill>(50, global::SqlRole.sHeroSkill.Parser);
+        = pb::FieldCodec.ForMessage(50, global::SqlRole.sHeroSkill.Parser);
     private readonly pbc::RepeatedField<global::SqlRole.sHeroSkill> skills_ = new pbc::RepeatedField<global::SqlRole.sHeroSkill>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public static pb::MessageParser<sHero> Parser { get { return _parser; } }
@@ -885,11 +885,11 @@ namespace SqlRole {
     /// every soldier carries its own tag.
     /// </summary>
     private static readonly pb::FieldCodec<global::SqlRole.sSoldier> _repeated_soldiers_codec
-        = pb::FieldCodec.ForMessage<global::SqlRole.sSoldier>(34, global::SqlRole.sSoldier.Parser);
+        = pb::FieldCodec.ForMessage(34, global::SqlRole.sSoldier.Parser);
     /// <summary>
     /// The codec is built with the packed tag 42 (field 5 &lt;&lt; 3 | wire type 2), so WriteTo
     /// emits all heroes as one length-prefixed run rather than one tag per value. Example: heroes
-    /// {3, 7} are written as 42, 2, 3, 7, which is four bytes instead of six.
+    /// {3, 7} are written as 42, 2, 3, 7.
     /// </summary>
     private static readonly pb::FieldCodec<int> _repeated_heros_codec
         = pb::FieldCodec.ForInt32(42);
