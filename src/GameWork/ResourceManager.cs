@@ -11,7 +11,7 @@ namespace GameWork
     /// Hands out the assets of the bundles. Prefabs, sprites and materials are blank placeholders,
     /// cached per bundle and name; text assets are read from the bundle's folder under
     /// Assets/GameWork/Res (bundle name = folder path below Res, '/' as '_', lower case). A prefab
-    /// whose children a job counts gets them from "Name.prefab.json" in its bundle's folder.
+    /// whose children the code counts gets them from "Name.prefab.json" in its bundle's folder.
     /// </summary>
     public class ResourceManager : SingletonBehaviour<ResourceManager>
     {

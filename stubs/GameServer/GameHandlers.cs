@@ -1,6 +1,6 @@
 // Stands in for the game's servers (account, login and game): not a rebuilt game server.
-// This file answers the game server's requests (protocol.md 3.4) from the request, the player's
-// state and the config tables, and sends the pushes (200-207, 251, 252) that show the results.
+// This file answers the game server's requests from the request, the player's state and the
+// config tables, and sends the pushes (200-207, 251, 252) that show the results.
 // A success sends its pushes first and its reply last (except 20 → 21 and 254 → 251); a failure
 // answers the request's proto with a MsgGameClient.ErrorCode and an empty body, and changes nothing.
 using System;

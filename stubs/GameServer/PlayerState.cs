@@ -75,7 +75,7 @@ namespace GameServer
         public long ItemCount(int cfgId) { long n; return Items.TryGetValue(cfgId, out n) ? n : 0; }
 
         /// <summary>
-        /// A new player, as jobs.md B.3 lists: five buildings, the GameConfig 4 roads plus five more,
+        /// A new player: five buildings, the GameConfig 4 roads plus five more,
         /// fuel for the buildings with fuel slots, expedites for producers, one idle worker, the
         /// first task chapter, 8 resources, a few items of ItemCfg, StoryIdx 0, BigNodeId 1.
         /// </summary>

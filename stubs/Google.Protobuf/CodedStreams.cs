@@ -1,5 +1,5 @@
 // Replacement for the trimmed protobuf runtime: the coded streams the message classes read and
-// write. Varints, lengths, strings, tags and field skipping are done by the served package.
+// write. Varints, lengths, strings, tags and field skipping are done by the NuGet package.
 extern alias wire;
 
 namespace Google.Protobuf

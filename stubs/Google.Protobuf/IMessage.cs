@@ -1,5 +1,5 @@
 // Replacement for the trimmed protobuf runtime: the non-generic message contract, its parser and
-// the byte-array helpers. The wire encoding itself is handed on to the served Google.Protobuf package.
+// the byte-array helpers. The wire encoding itself is handed on to the Google.Protobuf NuGet package.
 using System;
 
 namespace Google.Protobuf

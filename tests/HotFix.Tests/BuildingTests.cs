@@ -9,7 +9,7 @@ using Xunit;
 
 namespace HotFix.Tests
 {
-    /// <summary>J11-J14: the building menu, placing and moving buildings, resource points and roads.</summary>
+    /// <summary>The building menu, placing and moving buildings, resource points and roads.</summary>
     public class BuildingTests
     {
         private const string ListItems = "BuildingPanel/Content/Buttom/Scroll View-Server List/Viewport/Content/";

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace HotFix.Tests
 {
-    /// <summary>J15-J20: details, upgrade, workers, speed-up items, fuel transport, expedite and repair.</summary>
+    /// <summary>Details, upgrade, workers, speed-up items, fuel transport, expedite and repair.</summary>
     public class BuildingWorkTests
     {
         private const string WorkerRows = "WorkersPanel/Scroll View/Viewport/Content/";

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace HotFix.Tests
 {
-    /// <summary>J25 big-node unlock, J26 heat map, J27 lightning tower, J28 building status overlay.</summary>
+    /// <summary>Big-node unlock, the heat map, the lightning tower and the building status overlay.</summary>
     public class CityOverlayTests
     {
         private const string Panel = "UnLockNodePanel/Content/Buttom/Content/";
@@ -78,7 +78,7 @@ namespace HotFix.Tests
             return Host.Find(Panel + "ItemContent/Item" + n + "/Content/_ImageOK" + n).GetComponent<Image>().sprite.name;
         }
 
-        // ---- J25 ----
+        // ---- Big-node unlock ----
 
         /// <summary>The big node the marker offers, once the client is in the city.</summary>
         private static BigNodeCfg NextNode()
@@ -191,7 +191,7 @@ namespace HotFix.Tests
             }
         }
 
-        // ---- J26 ----
+        // ---- Heat map ----
 
         [Fact]
         public void HeatMapShowsEachBuildingsHeatLevel()
@@ -226,7 +226,7 @@ namespace HotFix.Tests
             Assert.All(CityMain.Instance.GetAllBuildings(), b => Assert.Equal(Color.white, b.render.color));
         }
 
-        // ---- J27 ----
+        // ---- Lightning tower ----
 
         /// <summary>
         /// When the tower's countdown still runs, moves the server's clock and the client's to its
@@ -304,7 +304,7 @@ namespace HotFix.Tests
             }
         }
 
-        // ---- J28 ----
+        // ---- Building status overlay ----
 
         [Fact]
         public void BuildingsShowBubblesBadgesBarsAndProduction()

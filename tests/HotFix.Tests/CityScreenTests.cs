@@ -10,7 +10,7 @@ using Xunit;
 
 namespace HotFix.Tests
 {
-    /// <summary>J9 HUD, J10 camera, J32 tips and message boxes, J33 localization, J34 settings, J35 server time.</summary>
+    /// <summary>The HUD, the camera, tips and message boxes, localization, settings and the server time.</summary>
     public class CityScreenTests
     {
         private const string Hud = "CityMainPanel/Content/";

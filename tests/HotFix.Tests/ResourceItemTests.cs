@@ -8,7 +8,7 @@ using Xunit;
 
 namespace HotFix.Tests
 {
-    /// <summary>J21-J23: resource info and resource items, population info, the item bag.</summary>
+    /// <summary>Resource info and resource items, population info, the item bag.</summary>
     public class ResourceItemTests
     {
         private const string Top = "CityMainPanel/Content/Top/";

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace HotFix.Tests
 {
-    /// <summary>J3-J8: the sign-in chain, the first data load, pushes, reconnect and error tips.</summary>
+    /// <summary>The sign-in chain, the first data load, pushes, reconnect and error tips.</summary>
     public class SignInTests
     {
         [Fact]

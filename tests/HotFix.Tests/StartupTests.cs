@@ -7,7 +7,7 @@ using Xunit;
 
 namespace HotFix.Tests
 {
-    /// <summary>J1 start-up and J2 per-frame scheduling.</summary>
+    /// <summary>Start-up and per-frame scheduling.</summary>
     public class StartupTests
     {
         [Fact]

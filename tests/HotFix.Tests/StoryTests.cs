@@ -9,7 +9,7 @@ using Xunit;
 
 namespace HotFix.Tests
 {
-    /// <summary>J29-J31: the opening story, the weather and the citizens.</summary>
+    /// <summary>The opening story, the weather and the citizens.</summary>
     public class StoryTests
     {
         private const string Guidance = "GuidanceClick/ScaleContent/Content/BtnClick";

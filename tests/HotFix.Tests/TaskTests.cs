@@ -8,7 +8,7 @@ using Xunit;
 
 namespace HotFix.Tests
 {
-    /// <summary>J24: the task bar, the task panel, task and chapter rewards and the go-to guidance.</summary>
+    /// <summary>The task bar, the task panel, task and chapter rewards and the go-to guidance.</summary>
     public class TaskTests
     {
         private const string Bar = "CityMainPanel/Content/Buttom/TaskContent";
