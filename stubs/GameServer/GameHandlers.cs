@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Google.Protobuf;
+using HotFix_Project;
 using MsgGameClient;
 
 namespace GameServer
@@ -212,16 +213,16 @@ namespace GameServer
         /// </summary>
         private void TaskProgress(Player p, int conditionType, int buildingType, int value)
         {
-            if (p.Chapter.Status == 3) return;
+            if (p.Chapter.Status == (int)EMTaskChapterStatus.AllFinish) return;
             MsgTaskSyn syn = new MsgTaskSyn();
             foreach (sMsgTask task in p.Chapter.Tasks)
             {
                 TaskConditionCfg cond = Config.TaskCondition.Get(task.CfgId);
-                if (task.Status != 1 || cond == null || cond.type != conditionType || cond.targetID != buildingType) continue;
-                int cur = conditionType == 2 ? Math.Max(task.CurValue, value) : task.CurValue + 1;
+                if (task.Status != (int)TaskStatus.UnFinish || cond == null || cond.type != conditionType || cond.targetID != buildingType) continue;
+                int cur = conditionType == (int)TaskConType.BuildLvUp ? Math.Max(task.CurValue, value) : task.CurValue + 1;
                 if (cur == task.CurValue) continue;
                 task.CurValue = cur;
-                if (cur >= cond.targetValue) task.Status = 2;
+                if (cur >= cond.targetValue) task.Status = (int)TaskStatus.Finish;
                 syn.Tasks.Add(task);
             }
             if (syn.Tasks.Count > 0) Push(p, Protocol.NmGameTaskSyn, syn);
@@ -236,13 +237,13 @@ namespace GameServer
         {
             int index = -1;
             for (int i = 0; i < p.Chapter.Tasks.Count; i++) if (p.Chapter.Tasks[i].CfgId == req.CfgId) index = i;
-            if (index < 0 || p.Chapter.Tasks[index].Status != 2) return ErrorCode.Failed;
+            if (index < 0 || p.Chapter.Tasks[index].Status != (int)TaskStatus.Finish) return ErrorCode.Failed;
             TaskChapterCfg chapter = Config.TaskChapter.Get(p.Chapter.CfgId);
             List<int> rewards = ConfigTables.Ints(chapter == null ? "" : chapter.ConditionRewards, ',');
             int rewardId = index < rewards.Count ? rewards[index] : 0;
 
             sMsgTask task = p.Chapter.Tasks[index];
-            task.Status = 3;
+            task.Status = (int)TaskStatus.NoGet;
             MsgTaskSyn syn = new MsgTaskSyn();
             syn.Tasks.Add(task);
             Push(p, Protocol.NmGameTaskSyn, syn);
@@ -258,14 +259,14 @@ namespace GameServer
         private ErrorCode ChapterReward(Connection c, Player p)
         {
             TaskChapterCfg chapter = Config.TaskChapter.Get(p.Chapter.CfgId);
-            if (chapter == null || p.Chapter.Status == 3 || p.Chapter.Tasks.Any(t => t.Status != 3)) return ErrorCode.Failed;
+            if (chapter == null || p.Chapter.Status == (int)EMTaskChapterStatus.AllFinish || p.Chapter.Tasks.Any(t => t.Status != (int)TaskStatus.NoGet)) return ErrorCode.Failed;
             List<int> reward = ConfigTables.Ints(chapter.Rewards, ',');
             if (reward.Count > 0) GiveReward(p, Config.TaskReward.Get(reward[0]));
             c.Send((int)Protocol.NmGameTaskChapterRewardRes, 0, new MsgTaskChapterRewardRes { ChapterId = chapter.ID });
 
             int at = Config.TaskChapter.Rows.IndexOf(chapter);
             if (at + 1 < Config.TaskChapter.Rows.Count) p.StartChapter(Config, Config.TaskChapter.Rows[at + 1]);
-            else p.Chapter.Status = 3;
+            else p.Chapter.Status = (int)EMTaskChapterStatus.AllFinish;
             MsgTaskChapterSyn syn = new MsgTaskChapterSyn { CfgId = p.Chapter.CfgId, Status = p.Chapter.Status };
             syn.Tasks.AddRange(p.Chapter.Tasks);
             Push(p, Protocol.NmGameTaskChapterSyn, syn);
@@ -278,7 +279,7 @@ namespace GameServer
         private ErrorCode BigNodeUnlock(Connection c, Player p)
         {
             BigNodeCfg next = Config.BigNode.Get(p.BigNodeId + 1);
-            if (next == null || p.MaxLevel(Config, 1) < next.needLevel || p.Resources[7] < next.needCost) return ErrorCode.Failed;
+            if (next == null || p.MaxLevel(Config, (int)eBuildingType.BuildingTypeBase) < next.needLevel || p.Resources[7] < next.needCost) return ErrorCode.Failed;
             p.Resources[7] -= next.needCost;
             p.BigNodeId++;
             PushResources(p, new[] { 7 });
@@ -317,7 +318,7 @@ namespace GameServer
             PushResources(p, paid);
             if (p.Material(b.Id) != null) PushMaterial(p, p.Material(b.Id));
             if (p.Expedite(b.Id) != null) PushExpedite(p, p.Expedite(b.Id));
-            TaskProgress(p, 1, req.Type, 1);
+            TaskProgress(p, (int)TaskConType.GeneralConstruct, req.Type, 1);
             c.Send((int)Protocol.NmGameBuildingCreateRes, 0, null);
             return ErrorCode.Success;
         }
@@ -415,7 +416,7 @@ namespace GameServer
             BuildingCfg row = b == null ? null : Config.Building.Get(b.CfgId);
             if (row == null) return ErrorCode.BuildingUpgradeFail;
             if (row.NextId == 0 || Config.Building.Get(row.NextId) == null) return ErrorCode.BuildingUpgradeFail1;
-            if (p.Workers.Any(w => w.Action != 0 && w.TargetId == b.Id)) return ErrorCode.BuildingUpgradeFail4;
+            if (p.Workers.Any(w => w.Action != (int)eWorkerAction.WorkerActionNone && w.TargetId == b.Id)) return ErrorCode.BuildingUpgradeFail4;
             foreach (KeyValuePair<int, int> need in ConfigTables.Pairs(row.UpgradeBuilding))
                 if (p.MaxLevel(Config, need.Key) < need.Value) return ErrorCode.BuildingUpgradeFail5;
             p.UpdatePopulation(Config, now);
@@ -429,7 +430,7 @@ namespace GameServer
             sBuilding b = p.Building(req.TargetId);
             sWorker w = p.Worker(req.WorkerType);
             if (w == null) return ErrorCode.BuildingUpgradeFail2;
-            if (w.Action != 0) return ErrorCode.BuildingUpgradeFail3;
+            if (w.Action != (int)eWorkerAction.WorkerActionNone) return ErrorCode.BuildingUpgradeFail3;
             ErrorCode blocked = UpgradeBlocked(p, b, now);
             if (blocked != ErrorCode.Success) return blocked;
             BuildingCfg row = Config.Building.Get(b.CfgId);
@@ -458,7 +459,7 @@ namespace GameServer
             sBuildMaterial m = b == null ? null : p.Material(b.Id);
             if (m == null) return ErrorCode.MaterialTransportFail;
             sWorker w = p.Worker(req.WorkerType);
-            if (w == null || w.Action != 0) return ErrorCode.MaterialTransportFail1;
+            if (w == null || w.Action != (int)eWorkerAction.WorkerActionNone) return ErrorCode.MaterialTransportFail1;
             if (p.Transports.Values.Any(t => t.BuildingId == b.Id)) return ErrorCode.MaterialTransportFail2;
             int burnTime;
             List<KeyValuePair<int, int>> slots = Player.FuelSlots(Config, b.CfgId, out burnTime);
@@ -496,7 +497,7 @@ namespace GameServer
             foreach (Player p in State.Players.Values)
             {
                 foreach (sWorker w in p.Workers)
-                    if (w.Action != 0 && w.EndTime <= now) FinishWork(p, w, now);
+                    if (w.Action != (int)eWorkerAction.WorkerActionNone && w.EndTime <= now) FinishWork(p, w, now);
                 foreach (sBuildMaterial m in p.Materials)
                 {
                     if (!Enumerable.Range(0, m.Materials.Count).Any(i => m.Materials[i].Value > 0 && p.FuelNow(Config, m, i, now) == 0)) continue;
@@ -519,7 +520,7 @@ namespace GameServer
             p.Transports.TryGetValue(w.Type, out carried);
             p.Transports.Remove(w.Type);
             int action = w.Action;
-            w.Action = 0;
+            w.Action = (int)eWorkerAction.WorkerActionNone;
             w.TargetId = 0;
             w.BegTime = 0;
             w.EndTime = 0;
@@ -553,7 +554,7 @@ namespace GameServer
             PushBuildings(p, new[] { b });
             if (!hadMaterial && p.Material(b.Id) != null) PushMaterial(p, p.Material(b.Id));
             if (!hadExpedite && p.Expedite(b.Id) != null) PushExpedite(p, p.Expedite(b.Id));
-            TaskProgress(p, 2, row.Type, Player.Level(Config, b));
+            TaskProgress(p, (int)TaskConType.BuildLvUp, row.Type, Player.Level(Config, b));
         }
 
         /// <summary>
@@ -566,7 +567,7 @@ namespace GameServer
             ItemCfg item = Config.Item.Get((int)req.Items.CfgId);
             if (item == null || item.type != (int)eItemType.ItemTypeTime) return ErrorCode.AccelerateFail1;
             if (req.Type != (int)eAccelereteType.AccelereteTypeWorker) return ErrorCode.AccelerateFail2;
-            sWorker w = p.Workers.FirstOrDefault(o => o.Action != 0 && o.TargetId == req.TargetId);
+            sWorker w = p.Workers.FirstOrDefault(o => o.Action != (int)eWorkerAction.WorkerActionNone && o.TargetId == req.TargetId);
             if (w == null) return ErrorCode.AccelerateFail3;
             int count = (int)Math.Max(1, req.Items.Count);
             if (p.ItemCount(item.ID) >= count)
@@ -632,7 +633,7 @@ namespace GameServer
             if (w != null)
             {
                 p.Transports.Remove(w.Type);
-                w.Action = 0;
+                w.Action = (int)eWorkerAction.WorkerActionNone;
                 w.TargetId = 0;
                 w.BegTime = 0;
                 w.EndTime = 0;
@@ -697,7 +698,7 @@ namespace GameServer
         private ErrorCode ReceiveReward(Connection c, Player p, int now)
         {
             int itemId;
-            if (p.MaxLevel(Config, 17) < 1 || now < p.ReceiveRewardTime) return ErrorCode.Failed;
+            if (p.MaxLevel(Config, (int)eBuildingType.BuildingTypeYlt) < 1 || now < p.ReceiveRewardTime) return ErrorCode.Failed;
             if (!int.TryParse(Config.GameConfigText(27), NumberStyles.Integer, CultureInfo.InvariantCulture, out itemId) || Config.Item.Get(itemId) == null) return ErrorCode.Failed;
             p.Items[itemId] = p.ItemCount(itemId) + 1;
             p.ReceiveRewardTime = now + (int)Config.GameConfigFloat(26);

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using HotFix_Project;
 using MsgGameClient;
 
 namespace GameServer
@@ -53,7 +54,7 @@ namespace GameServer
         public int StoryIdx;
         public int ReceiveRewardTime;
         public int BigNodeId;
-        public long[] Resources = new long[8];
+        public long[] Resources = new long[(int)eResourceType.ResourceTypeMax];
         public readonly SortedDictionary<int, long> Items = new SortedDictionary<int, long>();
         public readonly List<sBuilding> Buildings = new List<sBuilding>();
         public readonly List<sRoad> Roads = new List<sRoad>();
@@ -100,12 +101,12 @@ namespace GameServer
             }
             p.UpdateValidity(cfg);
 
-            p.Workers.Add(new sWorker { Type = 1, Action = 0 });
+            p.Workers.Add(new sWorker { Type = 1, Action = (int)eWorkerAction.WorkerActionNone });
 
             // Three of each of the first two time items (type 2), two of each of the first two
             // resource items (type 1), all from ItemCfg.
-            foreach (ItemCfg item in cfg.Item.Rows.Where(r => r.type == 2).Take(2)) p.Items[item.ID] = 3;
-            foreach (ItemCfg item in cfg.Item.Rows.Where(r => r.type == 1).Take(2)) p.Items[item.ID] = 2;
+            foreach (ItemCfg item in cfg.Item.Rows.Where(r => r.type == (int)eItemType.ItemTypeTime).Take(2)) p.Items[item.ID] = 3;
+            foreach (ItemCfg item in cfg.Item.Rows.Where(r => r.type == (int)eItemType.ItemTypeResource).Take(2)) p.Items[item.ID] = 2;
 
             TaskChapterCfg first = cfg.TaskChapter.Rows.FirstOrDefault();
             if (first != null) p.StartChapter(cfg, first);
@@ -121,7 +122,7 @@ namespace GameServer
         public void StartChapter(ConfigTables cfg, TaskChapterCfg chapter)
         {
             Chapter = new MsgTaskChapterRes { CfgId = chapter.ID, Status = 1 };
-            foreach (TaskConditionCfg task in cfg.ChapterTasks(chapter)) Chapter.Tasks.Add(new sMsgTask { CfgId = task.ID, CurValue = 0, Status = 1 });
+            foreach (TaskConditionCfg task in cfg.ChapterTasks(chapter)) Chapter.Tasks.Add(new sMsgTask { CfgId = task.ID, CurValue = 0, Status = (int)TaskStatus.UnFinish });
         }
 
         // ---- fuel and production entries ----
@@ -333,9 +334,9 @@ namespace GameServer
             if (steps <= 0) return;
             PopulationTime += steps * period;
             int max = PopulationMax(cfg);
-            sBuilding house = Buildings.Where(b => TypeOf(cfg, b) == 16).OrderBy(b => b.Id).FirstOrDefault();
-            sBuildMaterial fuel = house == null ? null : Material(house.Id);
-            bool rising = house != null && house.IsValid && fuel != null
+            sBuilding canteen = Buildings.Where(b => TypeOf(cfg, b) == (int)eBuildingType.BuildingTypeCanteen).OrderBy(b => b.Id).FirstOrDefault();
+            sBuildMaterial fuel = canteen == null ? null : Material(canteen.Id);
+            bool rising = canteen != null && canteen.IsValid && fuel != null
                 && Enumerable.Range(0, fuel.Materials.Count).All(i => FuelNow(cfg, fuel, i, now) >= 1);
             if (!rising) return;
             List<KeyValuePair<int, int>> tiers = ConfigTables.Pairs(cfg.GameConfigText(11));
@@ -369,7 +370,7 @@ namespace GameServer
         /// <summary>Storage cap of every resource: 10000 per headquarters (type 1) level, plus 10000.</summary>
         public long ResourceMax(ConfigTables cfg)
         {
-            return 10000L * (1 + Math.Max(0, MaxLevel(cfg, 1)));
+            return 10000L * (1 + Math.Max(0, MaxLevel(cfg, (int)eBuildingType.BuildingTypeBase)));
         }
     }
 }

@@ -94,8 +94,8 @@ namespace GameServer
 
     public sealed class ServerOptions
     {
-        public int AccountPort = 14011;
-        public int LoginPort = 14021;
+        public int AccountPort = HotFix_Project.GameEnter.account_Port;
+        public int LoginPort = HotFix_Project.GameEnter.login_Port;
         /// <summary>The game port the login server's list gives. 0 picks a free port (also for the other two).</summary>
         public int GamePort = 14031;
         /// <summary>The Assets folder holding GameWork/Res/_Main/TextsCfg; null: see ConfigTables.FindAssets.</summary>
