@@ -148,7 +148,7 @@ namespace GameServer
         }
 
         /// <summary>Changes the state under the server lock (for tests: set up resources, items, ...).</summary>
-        public void Inspect(Action<GameState> change)
+        public void Change(Action<GameState> change)
         {
             lock (gate) change(State);
         }

@@ -144,14 +144,14 @@ namespace HotFix.Tests
             Assert.NotNull(Host.Find("ActionJisuPanel"));
             Client.Click("ActionJisuPanel/Top/BtnClose");
 
-            Assert.Equal(ActionName(7), OpenMenu(Built(1))[2]);
+            Assert.Equal(ActionName(7), OpenMenu(Built((int)eBuildingType.BuildingTypeBase))[2]);
             Client.Click("BuildingActions/Items/Item2/BtnItem");
             Assert.NotNull(Host.Find("TransportPanel"));
             Client.Click("TransportPanel/Content/Top/BtnClose");
 
             // A tap on another building before the headquarters' three buttons have all shown: the
             // tower's two buttons alone.
-            Building hq = Built(1), tower = Built(17);
+            Building hq = Built((int)eBuildingType.BuildingTypeBase), tower = Built((int)eBuildingType.BuildingTypeYlt);
             WaitForTheMap();
             Mouse("press", hq.pos_x, hq.pos_y);
             Mouse("release", hq.pos_x, hq.pos_y);
@@ -184,7 +184,7 @@ namespace HotFix.Tests
             Client.RunUntil(() => !workshop.isNeedFixed);
 
             // Upgrading (a short job the server never ran): 2 becomes 12 (UseJiasuPanel).
-            sWorker worker = new sWorker { Type = Client.Player.Workers[0].Type, Action = 1, TargetId = id, BegTime = STime.GetTimeNow(), EndTime = STime.GetTimeNow() + 3 };
+            sWorker worker = new sWorker { Type = Client.Player.Workers[0].Type, Action = (int)eWorkerAction.WorkerActionBuildingUpgrade, TargetId = id, BegTime = STime.GetTimeNow(), EndTime = STime.GetTimeNow() + 3 };
             MsgWorkerSyn busy = new MsgWorkerSyn();
             busy.Workers.Add(worker);
             Client.Push(Protocol.NmGameWorkerSyn, busy);
@@ -287,7 +287,7 @@ namespace HotFix.Tests
             Assert.Equal(Entity.GetU3DPos(22, 30), Host.Find("ResBuildings/" + point.prefabName + "(Clone)").transform.position);
             int count = Client.Player.Buildings.Count;
             long held = Client.Player.Resources[2];
-            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Resources[2] = 0);
+            Client.Server.Change(state => state.Players[Login.Instance.playerId].Resources[2] = 0);
             OpenGroup("Line3", 32);
             DragItem(Singleton<LocalizationMgr>.Instance.GetStr(1069), 22, 29);
             Assert.Equal("yidong_dipan_02", Ghost());
@@ -301,7 +301,7 @@ namespace HotFix.Tests
             Assert.Null(Host.Find("MoveBuilding"));
             Assert.Equal(count, Client.Player.Buildings.Count);
             Assert.Equal(0, Host.Find("ResBuildings").transform.Cast<Transform>().Count(t => t.name.StartsWith("ResBuildingMark") && t.gameObject.activeSelf));
-            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Resources[2] = held);
+            Client.Server.Change(state => state.Players[Login.Instance.playerId].Resources[2] = held);
 
             // A building placed next is judged by its own rule from the first frame, not the resource point's.
             OpenGroup("Line4", 41);
@@ -313,9 +313,9 @@ namespace HotFix.Tests
             Client.Click("BuildingPanel/Content/Buttom/Close Button");
 
             // The server's other refusals: occupied plots, none left to unlock.
-            _NetWork.Send(101, new MsgBuildingCreateReq { Type = 50, Pos = new sPointInt { X = workshop.pos_x, Y = workshop.pos_y } }.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameBuildingCreateReq, new MsgBuildingCreateReq { Type = 50, Pos = new sPointInt { X = workshop.pos_x, Y = workshop.pos_y } }.ToByteArray());
             Assert.True(Client.RunUntil(() => Client.Shown("(" + (int)ErrorCode.BuildingCreateFail3 + ")")));
-            _NetWork.Send(101, new MsgBuildingCreateReq { Type = 17, Pos = new sPointInt { X = at[0], Y = at[1] } }.ToByteArray());
+            _NetWork.Send((int)Protocol.NmGameBuildingCreateReq, new MsgBuildingCreateReq { Type = (int)eBuildingType.BuildingTypeYlt, Pos = new sPointInt { X = at[0], Y = at[1] } }.ToByteArray());
             Assert.True(Client.RunUntil(() => Client.Shown("(" + (int)ErrorCode.BuildingCreateFail1 + ")")));
             Assert.Equal(count, Client.Player.Buildings.Count);
         }
@@ -347,7 +347,7 @@ namespace HotFix.Tests
             Assert.True(Client.RunUntil(() => Client.Player.Building(id).PosX == x && workshop.pos_x == x && workshop.IsValid));
 
             // A building with a fuel bar takes the bar along, and back.
-            Building canteen = Built(16);
+            Building canteen = Built((int)eBuildingType.BuildingTypeCanteen);
             int[] from = { canteen.pos_x, canteen.pos_y }, plot = FreePlot(2);
             foreach (int[] step in new[] { plot, from })
             {
@@ -387,7 +387,7 @@ namespace HotFix.Tests
             // The server holds a road the screen does not show there: the move is refused and the
             // building goes back.
             int[] to = FreePlot(1);
-            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Roads.Add(new sRoad { PosX = to[0], PosY = to[1] }));
+            Client.Server.Change(state => state.Players[Login.Instance.playerId].Roads.Add(new sRoad { PosX = to[0], PosY = to[1] }));
             try
             {
                 Mouse("press", x, y);
@@ -404,7 +404,7 @@ namespace HotFix.Tests
             }
             finally
             {
-                Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Roads.RemoveAll(r => r.PosX == to[0] && r.PosY == to[1]));
+                Client.Server.Change(state => state.Players[Login.Instance.playerId].Roads.RemoveAll(r => r.PosX == to[0] && r.PosY == to[1]));
             }
         }
 

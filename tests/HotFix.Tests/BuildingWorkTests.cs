@@ -31,14 +31,14 @@ namespace HotFix.Tests
             throw new InvalidOperationException("no " + label + " on building " + id + ":\n" + Host.Show(""));
         }
 
-        private static sBuilding Server(int id)
+        private static sBuilding ServerBuilding(int id)
         {
             return Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Buildings.First(b => b.Id == id));
         }
 
         private static void SetServer(Action<GameServer.Player> change)
         {
-            Client.Server.Inspect(state => { change(state.Players[Login.Instance.playerId]); return 0; });
+            Client.Server.Change(state => change(state.Players[Login.Instance.playerId]));
         }
 
         /// <summary>With none of the slot's fuel in stock, a drag to 0 stops at the fill.</summary>
@@ -82,7 +82,7 @@ namespace HotFix.Tests
         /// <summary>Waits until the worker is idle on the server and the client has been told so.</summary>
         private static void WaitIdle()
         {
-            Assert.True(Client.RunUntil(() => Worker().Action == 0 && Msgs.GetMsg<MsgWorkerListRes>().Workers.All(w => w.Action == 0), 40));
+            Assert.True(Client.RunUntil(() => Worker().Action == (int)eWorkerAction.WorkerActionNone && Msgs.GetMsg<MsgWorkerListRes>().Workers.All(w => w.Action == (int)eWorkerAction.WorkerActionNone), 40));
         }
 
         /// <summary>Sets a building's fuel slots on the server from now and pushes them (205), as a refuel would.</summary>
@@ -90,7 +90,7 @@ namespace HotFix.Tests
         {
             MsgBuildMaterialSyn push = new MsgBuildMaterialSyn();
             uint[] values = BuildingFilling.Instance.GetFillingInfo(id).resItems.Select((r, i) => value(i)).ToArray();
-            Client.Server.Inspect(state =>
+            Client.Server.Change(state =>
             {
                 sBuildMaterial m = state.Players[Login.Instance.playerId].Material(id);
                 for (int i = 0; i < m.Materials.Count; i++) m.Materials[i].Value = values[i];
@@ -124,7 +124,7 @@ namespace HotFix.Tests
         private static int StartUpgrade(params int[] ids)
         {
             WaitIdle();
-            int id = ids.First(b => Row(Server(b).CfgId).NextId != 0);
+            int id = ids.First(b => Row(ServerBuilding(b).CfgId).NextId != 0);
             Act(id, "Upgrade");
             Client.Click("LeverUpPanel/Content/Buttom/Content/BtnLeverUP");
             Client.Click(WorkerRows + "Item0/BtnWork");
@@ -144,7 +144,7 @@ namespace HotFix.Tests
         {
             Client.Click(JiasuRows + "UseResItem1/" + (Msgs.GetMsg<MsgPlayerData2Res>().Items.Any(i => i.CfgId == 1002 && i.Count > 0) ? "BtnUse" : "BtnCost"));
             Client.Click("UseJisuTipsPanel/Content/BtnUse");
-            Assert.True(Client.RunUntil(() => Bar(id) == null && Worker().Action == 0 && CityMain.Instance.GetBuilding(id).cfg.ID == Server(id).CfgId, 30));
+            Assert.True(Client.RunUntil(() => Bar(id) == null && Worker().Action == (int)eWorkerAction.WorkerActionNone && CityMain.Instance.GetBuilding(id).cfg.ID == ServerBuilding(id).CfgId, 30));
         }
 
         [Fact]
@@ -153,7 +153,7 @@ namespace HotFix.Tests
             Client.InCity();
             Vector3 camera = Camera.main.transform.position;
             float size = Camera.main.orthographicSize;
-            BuildingCfg row = Row(Server(3).CfgId);
+            BuildingCfg row = Row(ServerBuilding(3).CfgId);
             Act(3, "Details");
             Assert.True(ShowBuildingMask.isShow);
             Assert.NotEqual(size, Camera.main.orthographicSize);
@@ -187,8 +187,8 @@ namespace HotFix.Tests
         {
             Client.InCity();
             WaitIdle();
-            int id = new[] { 4, 5, 3, 1 }.First(b => Row(Server(b).CfgId).NextId != 0);
-            BuildingCfg row = Row(Server(id).CfgId);
+            int id = new[] { 4, 5, 3, 1 }.First(b => Row(ServerBuilding(b).CfgId).NextId != 0);
+            BuildingCfg row = Row(ServerBuilding(id).CfgId);
             long[] before = Client.Player.Resources.ToArray();
             Act(id, "Upgrade");
             Assert.Equal("Next Level " + (row.Level + 1), Client.Text("LeverUpPanel/Content/Buttom/Content/ImageMoveTip/_TextNextLever"));
@@ -207,11 +207,11 @@ namespace HotFix.Tests
             Assert.Equal(before[1] - 200, Client.Player.Resources[1]);
             Assert.Equal(before[7] - 100, Client.Player.Resources[7]);
             Assert.Equal(Worker().BegTime + row.UpgradeTime, Worker().EndTime);
-            Assert.NotNull(Host.Find("Buildings/" + id + "_" + Server(id).PosX + "_" + Server(id).PosY + "/BuildEffect2"));
+            Assert.NotNull(Host.Find("Buildings/" + id + "_" + ServerBuilding(id).PosX + "_" + ServerBuilding(id).PosY + "/BuildEffect2"));
 
             SpeedUpToTheEnd(id);
-            Assert.Equal(row.NextId, Server(id).CfgId);
-            Assert.Null(Host.Find("Buildings/" + id + "_" + Server(id).PosX + "_" + Server(id).PosY + "/BuildEffect2"));
+            Assert.Equal(row.NextId, ServerBuilding(id).CfgId);
+            Assert.Null(Host.Find("Buildings/" + id + "_" + ServerBuilding(id).PosX + "_" + ServerBuilding(id).PosY + "/BuildEffect2"));
             Assert.True(Effect("eff_BuildingComplete2"));
             BackOnTheMap();
         }
@@ -221,8 +221,8 @@ namespace HotFix.Tests
         {
             Client.InCity();
             WaitIdle();
-            int id = new[] { 5, 3, 4, 1 }.First(b => Row(Server(b).CfgId).NextId != 0);
-            BuildingCfg row = Row(Server(id).CfgId);
+            int id = new[] { 5, 3, 4, 1 }.First(b => Row(ServerBuilding(b).CfgId).NextId != 0);
+            BuildingCfg row = Row(ServerBuilding(id).CfgId);
             long diamonds = Client.Player.Resources[0];
             // The rates are read at start-up as written (0.05 a second), whatever the culture; the server charges the same.
             InCommaCulture(() => Singleton<ResConvert>.Instance.Init());
@@ -235,7 +235,7 @@ namespace HotFix.Tests
             Assert.Contains("Not enough diamonds", Host.Show(""));
             Client.Run(1);
             Client.SetResource(0, diamonds);
-            Assert.Equal(row.ID, Server(id).CfgId);
+            Assert.Equal(row.ID, ServerBuilding(id).CfgId);
 
             Act(id, "Upgrade");
             Client.Click("LeverUpPanel/Content/Buttom/Content/BtnUpgradeNow");
@@ -250,7 +250,7 @@ namespace HotFix.Tests
         {
             Client.InCity();
             WaitIdle();
-            Assert.Equal(0, Row(Server(2).CfgId).Level);
+            Assert.Equal(0, Row(ServerBuilding(2).CfgId).Level);
             // A car's turn due from earlier work (1.5 s after it arrives) is let pass first.
             Client.Run(2);
             TopBubble bubble = TopBubble.items.Values.First(b => b.obj.activeSelf && b.imageValue.sprite.name == "building_bubble_02");
@@ -259,7 +259,7 @@ namespace HotFix.Tests
             Assert.Equal("Idle", Client.Text(WorkerRows + "Item0/_TextCenterDesc"));
             Assert.Equal("Hire a new worker", Client.Text(WorkerRows + "Item1/_TextCenterDesc"));
             Client.Click(WorkerRows + "Item0/BtnWork");
-            Assert.True(Client.RunUntil(() => Worker().Action == 1 && Worker().TargetId == 2 && Msgs.GetMsg<MsgWorkerListRes>().Workers[0].Action == 1));
+            Assert.True(Client.RunUntil(() => Worker().Action == (int)eWorkerAction.WorkerActionBuildingUpgrade && Worker().TargetId == 2 && Msgs.GetMsg<MsgWorkerListRes>().Workers[0].Action == (int)eWorkerAction.WorkerActionBuildingUpgrade));
 
             // The car starts at (20,25) and ends on the road beside the building.
             GameObject car = null;
@@ -301,14 +301,14 @@ namespace HotFix.Tests
             Client.Click("UseJisuTipsPanel/Content/BtnCancel");
             Client.Run(1);
             Assert.Equal(owned, Client.Player.ItemCount(1001));
-            Assert.Equal(1, Worker().Action);
+            Assert.Equal((int)eWorkerAction.WorkerActionBuildingUpgrade, Worker().Action);
 
             // Confirmed: 107 takes the item and 300 s; under 1 s left, both panels close.
             Client.Click(JiasuRows + "UseResItem" + row + "/" + (owned > 0 ? "BtnUse" : "BtnCost"));
             Client.Click("UseJisuTipsPanel/Content/BtnUse");
             Assert.True(Client.RunUntil(() => Host.Find("UseJiasuPanel") == null && Host.Find("UseJisuTipsPanel") == null));
             if (owned > 0) Assert.Equal(owned - 1, Client.Player.ItemCount(1001));
-            Assert.True(Client.RunUntil(() => Bar(id) == null && Worker().Action == 0 && CityMain.Instance.GetBuilding(id).cfg.ID == Server(id).CfgId, 30));
+            Assert.True(Client.RunUntil(() => Bar(id) == null && Worker().Action == (int)eWorkerAction.WorkerActionNone && CityMain.Instance.GetBuilding(id).cfg.ID == ServerBuilding(id).CfgId, 30));
             BackOnTheMap();
         }
 
@@ -335,14 +335,14 @@ namespace HotFix.Tests
             Assert.InRange(int.Parse(Client.Text("TransportPanel/Content/TwoItem/Process/Item1/_TextProcess1").Split(' ')[0]), petrol.GetCurRes() - 1, petrol.GetCurRes() + 1);
             int chosen = Math.Min(petrol.maxResValue, petrol.GetCurRes() + stock) - 1;
             slider.value = 1;
-            Assert.StartsWith(Funcs.GetStringValue((uint)Math.Min(petrol.GetCurRes() + stock, Convert.ToInt32(petrol.maxResValue))) + "  /", Client.Text("TransportPanel/Content/TwoItem/Process/Item1/_TextProcess1"));
+            Assert.StartsWith(Funcs.GetStringValue((uint)Math.Min(petrol.GetCurRes() + stock, petrol.maxResValue)) + "  /", Client.Text("TransportPanel/Content/TwoItem/Process/Item1/_TextProcess1"));
             slider.value = (float)chosen / petrol.maxResValue;
             Assert.Equal(Funcs.ToStrTime((int)(chosen / petrol.costSpeed)), Client.Text("TransportPanel/Content/TwoItem/BigRes/Item1/_TextResTime1"));
             long before = Client.Player.Resources[petrol.resType];
             int fill = petrol.GetCurRes();
             Client.Click("TransportPanel/Content/BtnTranspot");
             Assert.True(Client.RunUntil(() => Bar(3) == "work_icon_06"));
-            Assert.Equal(2, Worker().Action);
+            Assert.Equal((int)eWorkerAction.WorkerActionTransport, Worker().Action);
             Assert.InRange(before - Client.Player.Resources[petrol.resType], chosen - fill - 2, chosen - fill + 2);
 
             // With the worker away, a second transport opens the workers panel in transport mode.
@@ -355,7 +355,7 @@ namespace HotFix.Tests
             Client.Click("WorkersPanel/Top/BtnClose");
 
             // On arrival (205) the slot holds the chosen total, less what burnt since.
-            Assert.True(Client.RunUntil(() => Worker().Action == 0 && BuildingFilling.Instance.GetFillingInfo(3).resItems[0].GetCurRes() > chosen - 10, 30));
+            Assert.True(Client.RunUntil(() => Worker().Action == (int)eWorkerAction.WorkerActionNone && BuildingFilling.Instance.GetFillingInfo(3).resItems[0].GetCurRes() > chosen - 10, 30));
             Assert.InRange(BuildingFilling.Instance.GetFillingInfo(3).resItems[0].GetCurRes(), chosen - 10, chosen);
 
             // An empty slot whose slider already stands at 0 sends its own fill of 0, not the
@@ -369,7 +369,7 @@ namespace HotFix.Tests
             before = Client.Player.Resources[petrol.resType];
             Host.Find("TransportPanel/Content/TwoItem/Process/Item2/Slider2").GetComponent<UnityEngine.UI.Slider>().value = 1;
             Client.Click("TransportPanel/Content/BtnTranspot");
-            Assert.True(Client.RunUntil(() => Worker().Action == 2));
+            Assert.True(Client.RunUntil(() => Worker().Action == (int)eWorkerAction.WorkerActionTransport));
             Assert.Equal(before, Client.Player.Resources[petrol.resType]);
             WaitIdle();
             BackOnTheMap();
@@ -411,8 +411,8 @@ namespace HotFix.Tests
             Act(1, "Refuel");
             Host.Find("TransportPanel/Content/Onetem/Process/Item1/SliderOne1").GetComponent<UnityEngine.UI.Slider>().value = 0.5f;
             Client.Click("TransportPanel/Content/BtnTranspot");
-            Assert.True(Client.RunUntil(() => Worker().Action == 2));
-            Assert.True(Client.RunUntil(() => Worker().Action == 0 && CityMain.Instance.city.heatPic.guoluValid[1], 30));
+            Assert.True(Client.RunUntil(() => Worker().Action == (int)eWorkerAction.WorkerActionTransport));
+            Assert.True(Client.RunUntil(() => Worker().Action == (int)eWorkerAction.WorkerActionNone && CityMain.Instance.city.heatPic.guoluValid[1], 30));
             BackOnTheMap();
         }
 
@@ -423,7 +423,7 @@ namespace HotFix.Tests
             sResourceExpedite Exp() => Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Expedites.First(e => e.Id == 5));
             int percent = Exp().Percent;
             long stock = Client.Player.Resources[1];
-            int gain = int.Parse(Row(Server(5).CfgId).ability_value.Split(';').Last());
+            int gain = int.Parse(Row(ServerBuilding(5).CfgId).ability_value.Split(';').Last());
             Act(5, Exp().Durable < 100 ? "Repair" : "Expedite");
             if (Host.Find("ActionFixedPanel") != null)
             {

@@ -22,7 +22,7 @@ namespace HotFix.Tests
         private static void ChangeBuilding(int id, Action<sBuilding> change)
         {
             byte[] bytes = null;
-            Client.Server.Inspect(state =>
+            Client.Server.Change(state =>
             {
                 sBuilding b = state.Players[Login.Instance.playerId].Building(id);
                 change(b);
@@ -247,7 +247,7 @@ namespace HotFix.Tests
         public void LightningTowerGivesItsItemAndCountsDownToTheNext()
         {
             Client.InCity();
-            Building tower = CityMain.Instance.GetBuildings(17)[0];
+            Building tower = CityMain.Instance.GetBuildings((int)eBuildingType.BuildingTypeYlt)[0];
             ItemCfg item = Cfg.GetData<ItemCfg>(GameConfig(27));
             TowerReady();
             long items = Client.Player.ItemCount(item.ID);
@@ -278,19 +278,19 @@ namespace HotFix.Tests
         public void TowerRewardIsRefusedBeforeItsTimeAndWithoutABuiltTower()
         {
             Client.InCity();
-            Building tower = CityMain.Instance.GetBuildings(17)[0];
+            Building tower = CityMain.Instance.GetBuildings((int)eBuildingType.BuildingTypeYlt)[0];
             int item = GameConfig(27);
             int cfgId = tower.data.CfgId;
             int time = Client.Player.ReceiveRewardTime;
             long items = Client.Player.ItemCount(item);
             try
             {
-                Client.Server.Inspect(state => state.Players[Login.Instance.playerId].ReceiveRewardTime = Client.Server.Now() + 100);
+                Client.Server.Change(state => state.Players[Login.Instance.playerId].ReceiveRewardTime = Client.Server.Now() + 100);
                 Assert.NotEqual(0, Request(Protocol.NmGameReceiveRewardReq));
                 Assert.Equal(items, Client.Player.ItemCount(item));
 
                 // A tower still at level 0 asks to be built, and gives nothing.
-                Client.Server.Inspect(state => state.Players[Login.Instance.playerId].ReceiveRewardTime = 0);
+                Client.Server.Change(state => state.Players[Login.Instance.playerId].ReceiveRewardTime = 0);
                 ChangeBuilding(tower.id, b => b.CfgId = cfgId / 100 * 100);
                 Assert.Equal(eTopBubbleType.NeedBuild, tower.topBubbleType);
                 Assert.NotEqual(0, Request(Protocol.NmGameReceiveRewardReq));
@@ -299,7 +299,7 @@ namespace HotFix.Tests
             }
             finally
             {
-                Client.Server.Inspect(state => state.Players[Login.Instance.playerId].ReceiveRewardTime = time);
+                Client.Server.Change(state => state.Players[Login.Instance.playerId].ReceiveRewardTime = time);
                 ChangeBuilding(tower.id, b => b.CfgId = cfgId);
             }
         }
@@ -329,12 +329,12 @@ namespace HotFix.Tests
                 && Host.Find("BuildingState/PreductRes/" + l.obj.name + "/ImageText").GetComponent<ImageText>().text == expected), 30));
 
             // A worker busy on a building: its bar counts down, then goes.
-            Building busy = CityMain.Instance.GetAllBuildings().First(b => b.cfg.Level > 0 && b.id != 1 && b.typeCfg.ID != 17);
+            Building busy = CityMain.Instance.GetAllBuildings().First(b => b.cfg.Level > 0 && b.id != 1 && b.typeCfg.ID != (int)eBuildingType.BuildingTypeYlt);
             MsgWorkerSyn syn = new MsgWorkerSyn();
-            Client.Server.Inspect(state =>
+            Client.Server.Change(state =>
             {
-                sWorker w = state.Players[Login.Instance.playerId].Workers.First(x => x.Action == 0);
-                syn.Workers.Add(new sWorker { Type = w.Type, Action = 1, TargetId = busy.id, BegTime = Client.Server.Now(), EndTime = Client.Server.Now() + 5 });
+                sWorker w = state.Players[Login.Instance.playerId].Workers.First(x => x.Action == (int)eWorkerAction.WorkerActionNone);
+                syn.Workers.Add(new sWorker { Type = w.Type, Action = (int)eWorkerAction.WorkerActionBuildingUpgrade, TargetId = busy.id, BegTime = Client.Server.Now(), EndTime = Client.Server.Now() + 5 });
             });
             Client.Push(Protocol.NmGameWorkerSyn, syn);
             Assert.True(Client.RunUntil(() => Bar(busy.id) != null && Bar(busy.id).textTime.text.StartsWith("00:00:0")));

@@ -48,10 +48,9 @@ namespace HotFix.Tests
         {
             MsgWorkerSyn push = new MsgWorkerSyn();
             push.Workers.Add(worker);
-            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Connection.Send((int)Protocol.NmGameWorkerSyn, 0, push));
+            Client.Server.Change(state => state.Players[Login.Instance.playerId].Connection.Send((int)Protocol.NmGameWorkerSyn, 0, push));
         }
 
-        /// <summary>Taps the middle of a building's cell, as a user opening its action menu.</summary>
         /// <summary>Clicks the action menu's button named by the action's localized name.</summary>
         private static void ClickAction(int actionId)
         {
@@ -80,7 +79,7 @@ namespace HotFix.Tests
             }
             Assert.Equal(player.Name, Client.Text(Hud + "Top/BtnVip/_TextVip"));
             Assert.Matches(@"^\d+(\.\dK)? / \d+(\.\dK)?$", Client.Text(Hud + "Top/BtnRenKou/_TextRenKou"));
-            Assert.Equal(player.Workers.Count(w => w.Action != 0) + "/" + player.Workers.Count, Client.Text(Hud + "TopLeftMenus/Workers/BtnWorkers/_TextWorkers"));
+            Assert.Equal(player.Workers.Count(w => w.Action != (int)eWorkerAction.WorkerActionNone) + "/" + player.Workers.Count, Client.Text(Hud + "TopLeftMenus/Workers/BtnWorkers/_TextWorkers"));
             Assert.Equal(BuildingGroupPanel.Instance.RefreshTips().ToString(), Client.Text(Hud + "ButtomRight/BtnBuilding/_ImageBuildTip/_TextBuildTip"));
 
             Client.Click(Hud + "ButtomRight/BtnBuilding");
@@ -270,7 +269,7 @@ namespace HotFix.Tests
             Client.InCity();
             Assert.Equal(eLanguageType.English, LocalizationMgr.Instance.type);
             BuildingGroupPanel.Instance.Show();
-            string group = Host.Show("BuildingGroupPanel");
+            Host.Show("BuildingGroupPanel");
             BuildingGroupPanel.Instance.Hide();
             Client.Click(Hud + "ButtomRight/BtnHero");
             Assert.Contains("text=\"" + Cfg.localizationCfg_Map[2990].Eng + "\"", Host.Show("TipsPanel"));
@@ -357,7 +356,7 @@ namespace HotFix.Tests
                 // bar counts the three seconds, not two hours, and ends on time.
                 int now = Client.Server.Now();
                 sWorker worker = Client.Player.Workers[0];
-                PushWorker(new sWorker { Type = worker.Type, Action = 1, TargetId = 1, BegTime = now, EndTime = now + 3 });
+                PushWorker(new sWorker { Type = worker.Type, Action = (int)eWorkerAction.WorkerActionBuildingUpgrade, TargetId = 1, BegTime = now, EndTime = now + 3 });
                 Assert.True(Client.RunUntil(() => Host.Show("BuildingState/ButtomTips").Contains("text=\"00:00:0")));
                 Assert.Matches("text=\"00:00:0[1-3]\"", Host.Show("BuildingState/ButtomTips"));
                 Client.Click(Hud + "TopLeftMenus/Workers/BtnWorkers");
@@ -371,7 +370,7 @@ namespace HotFix.Tests
             finally
             {
                 Client.Server.ClockOffset = 0;
-                Client.Server.Inspect(state =>
+                Client.Server.Change(state =>
                 {
                     for (int i = 0; i < times.Length; i++)
                     {

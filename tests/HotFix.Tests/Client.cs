@@ -19,7 +19,7 @@ namespace HotFix.Tests
         public static void Start()
         {
             if (Server != null) return;
-            Environment.SetEnvironmentVariable("HOTFIX_SERVER_ADDRESS", "127.0.0.1");
+            Environment.SetEnvironmentVariable(GameWork.NetworkManager.AddressSetting, "127.0.0.1");
             Environment.SetEnvironmentVariable("HOTFIX_DEVICE_ID", "test-device-" + Guid.NewGuid());
             Environment.SetEnvironmentVariable("HOTFIX_PREFS_FILE", Path.Combine(Path.GetTempPath(), "hotfix-prefs-" + Guid.NewGuid() + ".json"));
             Server server = new Server(new ServerOptions { GamePort = 0, Log = line => { } });
@@ -98,7 +98,7 @@ namespace HotFix.Tests
         {
             MsgGameClient.MsgResourceSyn push = new MsgGameClient.MsgResourceSyn();
             push.Resources.Add(new MsgGameClient.sResource { Type = (uint)type, Value = (uint)value });
-            Server.Inspect(state =>
+            Server.Change(state =>
             {
                 state.Players[Login.Instance.playerId].Resources[type] = value;
                 state.Players[Login.Instance.playerId].Connection.Send((int)MsgGameClient.Protocol.NmGameResourceSyn, 0, push);
@@ -112,7 +112,7 @@ namespace HotFix.Tests
         /// <summary>Sends a push from the server to the signed-in player.</summary>
         public static void Push(MsgGameClient.Protocol proto, Google.Protobuf.IMessage msg)
         {
-            Server.Inspect(state => state.Players[Login.Instance.playerId].Connection.Send((int)proto, 0, msg));
+            Server.Change(state => state.Players[Login.Instance.playerId].Connection.Send((int)proto, 0, msg));
         }
 
         /// <summary>The text shown at path, or null when nothing is shown there.</summary>

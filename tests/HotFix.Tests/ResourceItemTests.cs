@@ -30,7 +30,7 @@ namespace HotFix.Tests
         /// <summary>Changes the player on the server and sends the push that tells the client, as a change on the server's side would.</summary>
         private static void Push(Action<GameServer.Player> change, Protocol proto, Google.Protobuf.IMessage msg)
         {
-            Client.Server.Inspect(s =>
+            Client.Server.Change(s =>
             {
                 change(Me(s));
                 Me(s).Connection.Send((int)proto, 0, msg);
@@ -53,8 +53,8 @@ namespace HotFix.Tests
             MsgBuildMaterialSyn syn = new MsgBuildMaterialSyn();
             Push(p =>
             {
-                sBuilding house = p.Buildings.Where(b => GameServer.Player.TypeOf(Client.Server.Config, b) == 16).OrderBy(b => b.Id).First();
-                sBuildMaterial m = p.Material(house.Id);
+                sBuilding canteen = p.Buildings.Where(b => GameServer.Player.TypeOf(Client.Server.Config, b) == (int)eBuildingType.BuildingTypeCanteen).OrderBy(b => b.Id).First();
+                sBuildMaterial m = p.Material(canteen.Id);
                 old = m.Materials.Select(r => r.Value).ToArray();
                 for (int i = 0; i < m.Materials.Count; i++) m.Materials[i].Value = value(i);
                 m.Time = Client.Server.Now();
@@ -111,7 +111,7 @@ namespace HotFix.Tests
             Assert.Equal(Funcs.GetStringValue((uint)(materials + 1000)), Client.Text(Top + "ResContent/Item1/BtnRes1/_TextRes1"));
             Assert.Equal("1", Client.Text(Row("Materials Pack") + "/_TextCount"));
 
-            Client.Server.Inspect(s => Me(s).Resources[0] += 60);
+            Client.Server.Change(s => Me(s).Resources[0] += 60);
             long premium = Client.Player.Resources[0];
             Client.Click(Row("Large Materials Pack") + "/BtnCost");
             Assert.True(Client.RunUntil(() => Client.Shown("text=\"Large Materials Pack x 1\"")));
@@ -157,14 +157,14 @@ namespace HotFix.Tests
 
             // The server no longer holds the pack the client shows: refused, nothing changes.
             Stock(Pack, 1);
-            Client.Server.Inspect(s => Me(s).Items[Pack] = 0);
+            Client.Server.Change(s => Me(s).Items[Pack] = 0);
             long before = Client.Player.Resources[1];
             Client.Click(Row("Materials Pack") + "/BtnUse");
             Assert.True(Client.RunUntil(() => Client.Shown("Could not use the item (" + (int)ErrorCode.ItemUseFail2 + ")")));
             Assert.Equal(before, Client.Player.Resources[1]);
 
             // Not enough of the premium resource to buy: refused, nothing changes.
-            Client.Server.Inspect(s => Me(s).Resources[0] = 10);
+            Client.Server.Change(s => Me(s).Resources[0] = 10);
             Client.Click(Row("Large Materials Pack") + "/BtnCost");
             Assert.True(Client.RunUntil(() => Client.Shown("Could not buy the item (" + (int)ErrorCode.ItemBuyFail3 + ")")));
             Assert.Equal(0, Client.Player.ItemCount(LargePack));
@@ -206,11 +206,11 @@ namespace HotFix.Tests
             Assert.Null(Host.Find("RenkouInfoPanel/Cotent/_ImageUp"));
 
             // At the cap (reported by the 54 poll) the text says full whatever the fuel.
-            Client.Server.Inspect(s => Me(s).Population = Me(s).PopulationMax(Client.Server.Config));
+            Client.Server.Change(s => Me(s).Population = Me(s).PopulationMax(Client.Server.Config));
             Assert.True(Client.RunUntil(() => Client.Text("RenkouInfoPanel/Cotent/_TextDesc") == "Population is full"));
             Assert.Equal(Client.Player.Population.ToString(), Client.Text("RenkouInfoPanel/Cotent/_TextTotal"));
             Client.Click("RenkouInfoPanel/BtnMark");
-            Client.Server.Inspect(s => Me(s).Population = population);
+            Client.Server.Change(s => Me(s).Population = population);
             Fuel(i => fuel[i]);
         }
 

@@ -83,7 +83,7 @@ namespace HotFix.Tests
             // The server stops answering while the socket stays open: after 10 s with no reply,
             // heartbeat replies included, the client reconnects.
             ManualResetEventSlim held = new ManualResetEventSlim();
-            Task stall = Task.Run(() => Client.Server.Inspect(state => { held.Set(); Thread.Sleep(3000); }));
+            Task stall = Task.Run(() => Client.Server.Change(state => { held.Set(); Thread.Sleep(3000); }));
             held.Wait();
             Client.Run(12);
             Assert.True(Client.Shown("正在重连..."));
@@ -96,7 +96,7 @@ namespace HotFix.Tests
         public void PushesAndThePopulationPollUpdateTheScreen()
         {
             Client.InCity();
-            Client.Server.Inspect(state =>
+            Client.Server.Change(state =>
             {
                 GameServer.Player player = state.Players[Login.Instance.playerId];
                 player.Population = 77;
@@ -108,7 +108,7 @@ namespace HotFix.Tests
             Assert.True(Client.RunUntil(() => Client.Text("CityMainPanel/Content/Top/BtnRenKou/_TextRenKou").StartsWith("77 / "), 30));
             MsgResourceSyn push = new MsgResourceSyn();
             push.Resources.Add(new sResource { Type = 0, Value = 4321 });
-            Client.Server.Inspect(state => state.Players[Login.Instance.playerId].Connection.Send((int)Protocol.NmGameResourceSyn, 0, push));
+            Client.Server.Change(state => state.Players[Login.Instance.playerId].Connection.Send((int)Protocol.NmGameResourceSyn, 0, push));
             Assert.True(Client.RunUntil(() => Client.Text("CityMainPanel/Content/Top/BtnDianjuan/_TextDianjuan") == 4321.ToString("N0")));
         }
 

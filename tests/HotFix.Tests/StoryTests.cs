@@ -161,7 +161,7 @@ namespace HotFix.Tests
                 Assert.Equal(GameState.None, GameMain.Instance.gameState);
 
                 // StoryIdx 1 starts at Part2, the vehicle already at its stop.
-                Client.Server.Inspect(state => state.Players[Login.Instance.playerId].StoryIdx = 1);
+                Client.Server.Change(state => state.Players[Login.Instance.playerId].StoryIdx = 1);
                 GameEnter.PlayStory = true;
                 SignIn(device);
                 Assert.True(StoryMgr.Instance.IsPlay);

@@ -18,7 +18,7 @@ namespace HotFix.Tests
         private static void OpenChapter(int index, params int[] statuses)
         {
             MsgTaskChapterRes shown = Msgs.GetMsg<MsgTaskChapterRes>();
-            Client.Server.Inspect(state =>
+            Client.Server.Change(state =>
             {
                 GameServer.Player p = state.Players[Login.Instance.playerId];
                 p.StartChapter(Client.Server.Config, Client.Server.Config.TaskChapter.Rows[index]);
@@ -38,7 +38,7 @@ namespace HotFix.Tests
         /// <summary>Makes task i of the open chapter claimable on the server, as its action would, and pushes it (252).</summary>
         private static void MakeClaimable(int i)
         {
-            Client.Server.Inspect(state =>
+            Client.Server.Change(state =>
             {
                 GameServer.Player p = state.Players[Login.Instance.playerId];
                 sMsgTask task = p.Chapter.Tasks[i];
@@ -199,7 +199,7 @@ namespace HotFix.Tests
             Assert.Equal(coins, Client.Player.Resources[7]);
 
             // An upgrade task: the camera goes to the headquarters under the pointer; the pointer opens its menu.
-            Building hq = CityMain.Instance.GetMaxLevelBuilding(1);
+            Building hq = CityMain.Instance.GetMaxLevelBuilding((int)eBuildingType.BuildingTypeBase);
             Client.Click(Bar + "/BtnTask");
             Client.Run(2);
             Vector3 centre = Entity.GetU3DPos(hq.pos_x + hq.typeCfg.size_x / 2f, hq.pos_y + hq.typeCfg.size_y / 2f);
@@ -218,8 +218,8 @@ namespace HotFix.Tests
             Client.Run(0.5f);
             Client.Click(Rows + "TaskItem2/BtnGoto");
             Assert.Null(Host.Find("TaskPanel"));
-            Assert.Equal(3, GameMain.Instance.taskType);
-            Assert.Equal(16, GameMain.Instance.buildingTypeId);
+            Assert.Equal((int)TaskConType.BuildingUnlocked, GameMain.Instance.taskType);
+            Assert.Equal((int)eBuildingType.BuildingTypeCanteen, GameMain.Instance.buildingTypeId);
             Assert.NotNull(Host.Find("BuildingInstructions"));
             // The pointer hides on its own after 5 s.
             Client.Run(5.5f);
