@@ -48,7 +48,7 @@ namespace HotFix.Tests
         {
             MsgWorkerSyn push = new MsgWorkerSyn();
             push.Workers.Add(worker);
-            Client.Server.Change(state => state.Players[Login.Instance.playerId].Connection.Send((int)Protocol.NmGameWorkerSyn, 0, push));
+            Client.Push(Protocol.NmGameWorkerSyn, push);
         }
 
         /// <summary>Clicks the action menu's button named by the action's localized name.</summary>

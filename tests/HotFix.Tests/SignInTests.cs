@@ -108,7 +108,7 @@ namespace HotFix.Tests
             Assert.True(Client.RunUntil(() => Client.Text("CityMainPanel/Content/Top/BtnRenKou/_TextRenKou").StartsWith("77 / "), 30));
             MsgResourceSyn push = new MsgResourceSyn();
             push.Resources.Add(new sResource { Type = 0, Value = 4321 });
-            Client.Server.Change(state => state.Players[Login.Instance.playerId].Connection.Send((int)Protocol.NmGameResourceSyn, 0, push));
+            Client.Push(Protocol.NmGameResourceSyn, push);
             Assert.True(Client.RunUntil(() => Client.Text("CityMainPanel/Content/Top/BtnDianjuan/_TextDianjuan") == 4321.ToString("N0")));
         }
 
